@@ -1,0 +1,61 @@
+using ValdaRix.Common;
+using Lanlezo.Util;
+using Pool = MoreMountains.Tools.MMObjectPooler;
+using System.Runtime.InteropServices;
+using System.Diagnostics.Contracts;
+using Lanlezo.Statics;
+
+namespace ValdaRix.Battle
+{
+    public class BulletPool : ObjectPoolManager<Bullet>
+    {
+        protected static bool IsInitialized => _isInitialized;
+        static bool _isInitialized = false;
+
+        public static void InitObjectPool()
+        {
+            if (IsInitialized)
+                return;
+
+            Statics_Bullet
+                .ForEach_BulletInfoList(info =>
+                {
+                    InitPool(info.Key, info.PrefabLoadHref);
+                });
+
+            _isInitialized = true;
+        }
+
+        public static Bullet CreateBullet(string bulletName, [Optional] Unit hostUnit, [Optional] UnityEngine.Vector3 lookVectorOverride, [Optional] UnityEngine.Vector3 forcePosition)
+        {
+            var info = Statics_Bullet.GetData(bulletName);
+            if (forcePosition == UnityEngine.Vector3.zero)
+                forcePosition = hostUnit.FollowPosition + hostUnit.PivotGap;
+
+            var nObj = Spawn(bulletName, forcePosition, lookVectorOverride == UnityEngine.Vector3.zero ? hostUnit.transform.forward : lookVectorOverride, null);
+
+            nObj.IsHostPlayer = hostUnit.IsPlayer;
+            nObj.HostTeamId = hostUnit.TeamId;
+            nObj.HostUnit = hostUnit;
+
+            nObj.gameObject.SetActive(true);
+
+            return nObj;
+        }
+
+        public static Bullet CreateBullet(string bulletName, [Optional] Bullet hostBullet, [Optional] UnityEngine.Vector3 lookVectorOverride, [Optional] UnityEngine.Vector3 forcePosition)
+        {
+            var info = Statics_Bullet.GetData(bulletName);
+
+            var nObj = Spawn(bulletName, forcePosition, lookVectorOverride == UnityEngine.Vector3.zero ? hostBullet.transform.forward : lookVectorOverride, null);
+
+            nObj.IsHostPlayer = hostBullet.IsHostPlayer;
+            nObj.HostTeamId = hostBullet.HostTeamId;
+            nObj.HostUnit = hostBullet.HostUnit;
+
+            nObj.gameObject.SetActive(true);
+
+            return nObj;
+        }
+    }
+}

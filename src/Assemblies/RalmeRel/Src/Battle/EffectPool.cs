@@ -1,0 +1,36 @@
+using ValdaRix.Common;
+using Lanlezo.Util;
+using Pool = MoreMountains.Tools.MMObjectPooler;
+using Lanlezo.Statics;
+
+namespace ValdaRix.Battle
+{
+    public class EffectPool : ObjectPoolManager<Effect>
+    {
+        protected static bool IsInitialized => _isInitialized;
+        static bool _isInitialized = false;
+
+        public static void InitObjectPool()
+        {
+            if (IsInitialized)
+                return;
+
+            EffectInfo
+                .ForEach_EffectInfoList(info => {
+                    InitPool(info.Href, info.PrefabLoadHref);
+                });
+
+            _isInitialized = true;
+        }
+
+        public static Effect CreateEffect(string effectName, UnityEngine.Vector3 startPos, UnityEngine.Vector3 lookVector)
+        {
+            var info = EffectInfo.GetData(effectName);
+            var nObj = Spawn(info.Href, startPos, lookVector, fx =>
+            {
+                
+            });
+            return nObj;
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+using ValdaRix.Battle;
+using Lanlezo.Statics;
+
+namespace ValdaRix.Battle
+{
+    public class SKO_Barrier : BattleSkillObject
+    {
+        public override void Init()
+        {
+            SkillId = "SKO_Barrier";
+            base.Init();
+        }
+
+        public override void DoSkill(Unit hostUnit, Unit aimingTargetUnit = null)
+        {
+            CoroutineUtil
+                .Ins
+                .Start(
+                this,
+                SkillUtils.CO_TakeBarrierCharge(aimingTargetUnit, Info.Param1 / Info.TotalAtkTime, Info.InstanceTime)
+                );
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using ValdaRix.Common;
+using Lanlezo.Util;
+using Lanlezo.Statics;
+using Pool = MoreMountains.Tools.MMObjectPooler;
+
+namespace ValdaRix.Battle
+{
+    public class UnitPool : ObjectPoolManager<Unit>
+    {
+        protected static bool IsInitialized => _isInitialized;
+        static bool _isInitialized = false;
+
+        public static void InitObjectPool()
+        {
+            if (IsInitialized)
+                return;
+
+            UnitInfo
+                .ForEach_UnitInfoList(playerInfo => InitPool(playerInfo.Href, playerInfo.PrefabLoadHref));
+
+            _isInitialized = true;
+        }
+
+        public static Unit CreateUnit(string unitName, UnityEngine.Vector3 startPos, UnityEngine.Vector3 lookVector) {
+            var info = UnitInfo.GetData(unitName);
+            var nObj = Spawn(info.Href, startPos, lookVector, obj =>
+            {
+                obj.UnitInfo = info;
+            });
+            return nObj;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace ValdaRix.Battle
+{
+	public class SKO_SK_RV_2: BattleSkillObject
+	{
+	}
+}

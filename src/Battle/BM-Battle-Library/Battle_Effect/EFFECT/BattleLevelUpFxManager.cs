@@ -1,0 +1,7 @@
+using UnityEngine;
+using ValdaRix.Data;
+
+namespace ValdaRix.Battle {
+	public class BattleLevelUpFXManager : MonoBehaviour {
+	}
+}

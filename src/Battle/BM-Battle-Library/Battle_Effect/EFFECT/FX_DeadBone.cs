@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace ValdaRix.Battle
+{
+	public class FX_DeadBone : MonoBehaviour
+	{
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace ValdaRix.Battle
+{
+    public class BattleObjectScoller : MonoBehaviour
+    {
+        [SerializeField] private Camera _targetCam;
+        [SerializeField] private int _startOffsetZ;
+        [SerializeField] private float _scrollInterval;
+        [SerializeField] private int _curScrollIndex;
+
+        void Update()
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using Acme.Util;
+using Acme.UIv2;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using ValdaRix.Common;
+using ValdaRix.UI;
+using ValdaRix.Common.Tables;
+
+namespace ValdaRix.UI
+{
+    public class Page_Summon : BasePopup
+    {
+        public Page_Summon_Contents Contents
+        {
+            get
+            {
+                return this._contents;
+            }
+        }
+
+        public override void Pop()
+        {
+            base.Pop();
+            this._contents.Pop();
+        }
+
+        public override void Close()
+        {
+            if (this._contents is UIBase)
+            {
+                this._contents.Close();
+                return;
+            }
+            base.Close();
+        }
+
+        [SerializeField]
+        private Page_Summon_Contents _contents;
+    }
+}

@@ -1,0 +1,35 @@
+using Acme.UIv2;
+using UnityEngine;
+using UnityEngine.UI;
+using ValdaRix.Common;
+using ValdaRix.UI;
+using ValdaRix.Common.Tables;
+using SummonOwnInfo = ValdaRix.Common.UserData.SummonOwnInfo;
+
+namespace ValdaRix.UI
+{
+    public class SummonDetailPopup : BasePopup
+    {
+        public SummonDetailPopup_Contents Contents
+        {
+            get
+            {
+                return this._contents;
+            }
+        }
+
+        public void Pop(SummonOwnInfo summonOwnInfo)
+        {
+            base.Pop();
+            this._contents.Pop(summonOwnInfo, this);
+        }
+
+        public override void Close()
+        {
+            base.Close();
+        }
+
+        [SerializeField]
+        private SummonDetailPopup_Contents _contents;
+    }
+}

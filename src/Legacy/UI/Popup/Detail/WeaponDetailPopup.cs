@@ -1,0 +1,33 @@
+using ValdaRix.Common;
+using Acme.UIv2;
+using UnityEngine;
+using UnityEngine.UI;
+using WeaponOwnInfo = ValdaRix.Common.UserData.WeaponOwnInfo;
+
+namespace ValdaRix.UI
+{
+    public class WeaponDetailPopup : BasePopup
+    {
+        public WeaponDetailPopup_Contents Contents
+        {
+            get
+            {
+                return this._contents;
+            }
+        }
+
+        public void Pop(WeaponOwnInfo weaponOwnInfo)
+        {
+            base.Pop();
+            this._contents.Pop(weaponOwnInfo, this);
+        }
+
+        public override void Close()
+        {
+            base.Close();
+        }
+
+        [SerializeField]
+        private WeaponDetailPopup_Contents _contents;
+    }
+}

@@ -1,0 +1,9 @@
+namespace Lanlezo.Statics
+{
+    public class Parser : IParser
+    {
+        public void ParseStatic(string key, string jsonString)
+        {
+        }
+    }
+}

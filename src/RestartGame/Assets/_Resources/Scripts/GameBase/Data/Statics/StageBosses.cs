@@ -1,0 +1,11 @@
+namespace Lanlezo.Statics
+{
+    public class StageBosses : Data
+    {
+        public StageBosses()
+        {
+        }
+
+        public string UnitId;
+    }
+}

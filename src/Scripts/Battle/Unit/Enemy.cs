@@ -1,0 +1,6 @@
+namespace ValdaRix.Battle
+{
+    public class Enemy : ValdaRix.Battle.Unit
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Lanlezo.Core
+{
+    public class InappReview
+    {
+        public static void Show()
+        {
+        }
+    }
+}

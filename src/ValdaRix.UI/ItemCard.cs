@@ -1,0 +1,167 @@
+using System;
+using ValdaRix.Common;
+using ValdaRix.DB;
+using ValdaRix.Environment;
+using ValdaRix.TableDefine;
+using ValdaRix.UserControl;
+using ValdaRix.UserData;
+using Lanlezo.Util;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using static ValdaRix.Environment.Constant;
+
+namespace ValdaRix.UI
+{
+	public class ItemCard : ItemCard_Base
+	{
+		#region Serialize Fields
+
+		[SerializeField]
+		protected Button _BTN_ItemCard;
+
+		[SerializeField]
+		private ItemCardParts _weaponParts;
+
+		[SerializeField]
+		private ItemCardParts _summonParts;
+
+		[Header("[ Data ]")]
+		[SerializeField]
+		protected E_ItemType _itemType;
+		[SerializeField]
+		protected string _id;
+
+		#endregion Serialize Fields
+		#region Properties
+
+		public Button BTN_ItemCard
+		{
+			get
+			{
+				return _BTN_ItemCard;
+			}
+			set
+			{
+				_BTN_ItemCard = value;
+			}
+		}
+		public E_ItemType ItemType => _itemType;
+		public string Id => _id;
+
+
+		#endregion Properties
+		#region Private Methods
+
+		#endregion Private Methods
+		#region Public Methods
+		public virtual void SetInfo(E_ItemType type, string id, int amount)
+		{
+			gameObject.SetActive(true);
+			BTN_ItemCard.interactable = false;
+
+			_itemType = type;
+			_id = id;
+
+			switch (type)
+			{
+				case E_ItemType.Gold:
+					{
+						Global.DB.Item.GetItem(_id, out Item item);
+						SetUIData(item.Rarity, item.ImageHref, amount.ToString());
+					}
+					break;
+				case E_ItemType.Gem:
+					{
+						Global.DB.Item.GetItem(_id, out Item item);
+						SetUIData(item.Rarity, item.ImageHref, amount.ToString());
+					}
+					break;
+				case E_ItemType.BrawlClub:
+					{
+						Global.DB.Weapon.GetWeapon(_id, out Weapon weapon);
+						SetUIData(weapon.Rarity, weapon.ImageHref, amount.ToString());
+						_weaponParts.SetInfo(E_ItemType.BrawlClub, _id, amount);
+						_weaponParts.gameObject.SetActive(true);
+					}
+					break;
+				case E_ItemType.LarkSummon:
+					{
+						SetUIData(E_Rarity.Normal, "", amount.ToString());
+						_summonParts.SetInfo(E_ItemType.LarkSummon, _id, amount);
+						_summonParts.gameObject.SetActive(true);
+					}
+					break;
+			}
+
+			GO_Equipping.gameObject.SetActive(false);
+
+		}
+
+		protected void SetUIData(E_Rarity rarity, string imgHref, string amountText)
+		{
+			Color bg;
+			ColorUtility.TryParseHtmlString("#" + Global.TableData.DB_TableColor.GetDataWithRarity(rarity).UIBackgroundColor, out bg);
+
+			IMG_Frame.color = bg;
+
+			IMG_Face.gameObject.SetActive(true);
+			Texture2D tex = Resources.Load(imgHref, typeof(Texture2D)) as Texture2D;
+			if (tex != null)
+				IMG_Face.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+			TMP_Amount.text = amountText;
+		}
+
+		public virtual void SetEmptyInfo(E_ItemType type)
+		{
+			gameObject.SetActive(true);
+
+			switch (type)
+			{
+				case E_ItemType.Gold:
+					SetUIData(E_Rarity.Normal, "", "" + (int)ClientUser.Instance.Currency.Gold);
+					break;
+				case E_ItemType.Gem:
+					SetUIData(E_Rarity.Normal, "", "" + (int)ClientUser.Instance.Currency.Gem);
+					break;
+				case E_ItemType.BrawlClub:
+					SetUIData(E_Rarity.Normal, "", "");
+					_weaponParts.SetEmptyInfo();
+					_weaponParts.gameObject.SetActive(true);
+					break;
+				case E_ItemType.LarkSummon:
+					SetUIData(E_Rarity.Normal, "", "");
+					_summonParts.SetEmptyInfo();
+					_summonParts.gameObject.SetActive(true);
+					break;
+			}
+
+			BTN_ItemCard.interactable = true;
+			GO_Equipping.gameObject.SetActive(false);
+		}
+		#endregion Public Methods
+		public override void OnButtonEvent(Button button)
+		{
+			if (_BTN_ItemCard == button)
+			{
+				var outgameUI = GlobalStorage.Instance.UI.OutgameUI;
+
+				switch (ItemType)
+				{
+					case E_ItemType.Gold:
+						outgameUI.WeaponDetailPopup.OpenItem(Id);
+						break;
+					case E_ItemType.Gem:
+						outgameUI.WeaponDetailPopup.OpenItem(Id);
+						break;
+					case E_ItemType.BrawlClub:
+						outgameUI.WeaponDetailPopup.OpenWeapon(Id);
+						break;
+					case E_ItemType.LarkSummon:
+						outgameUI.SummonDetailPopup.OpenSummon(Id);
+						break;
+				}
+			}
+		}
+	}
+}

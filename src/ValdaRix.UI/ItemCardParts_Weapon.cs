@@ -1,0 +1,75 @@
+using ValdaRix.Common;
+using ValdaRix.DB;
+using ValdaRix.TableDefine;
+using ValdaRix.UserControl;
+using ValdaRix.UserData;
+using DarkTonic.MasterAudio;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace ValdaRix.UI
+{
+	public class ItemCardParts_Weapon : ItemCardParts
+	{
+		#region Serialize Fields
+
+		[SerializeField]
+		private TextMeshProUGUI _TMP_Level;
+
+		[SerializeField]
+		private Image _IMG_CountFill;
+
+		[SerializeField]
+		private TextMeshProUGUI _TMP_Count;
+
+		[SerializeField]
+		private GameObject _GO_LevelUp;
+		#endregion Serialize Fields
+		#region Properties
+
+		public TextMeshProUGUI TMP_Level => _TMP_Level;
+		public Image IMG_CountFill => _IMG_CountFill;
+		public TextMeshProUGUI TMP_Count => _TMP_Count;
+		public GameObject GO_LevelUp => _GO_LevelUp;
+
+		#endregion Properties
+		#region Private Methods
+
+		#endregion Private Methods
+		#region Public Methods
+
+		public override void SetInfo(E_ItemType type, string id, int amount)
+		{
+			if (type != E_ItemType.BrawlClub)
+				return;
+
+			var userData = Global.User.Weapon.GetWeaponData(id);
+			var levelData = Global.TableData.DB_WeaponLevel.GetDataWithPK(userData.WeaponLevelTableRow);
+
+			_TMP_Level.text = "" + levelData.BaseLevel;
+
+			if (Global.User.Weapon.IsMax(id))
+			{
+				_IMG_CountFill.color = UtilHandler.HTMLToColor("ffec00");
+			}
+			else
+			{
+				_IMG_CountFill.color = UtilHandler.HTMLToColor("ffffff");
+			}
+			_TMP_Count.text = string.Empty;
+			_IMG_CountFill.fillAmount = Global.User.Weapon.GetCountRatio(id);
+
+			_GO_LevelUp.SetActive(Global.User.Weapon.IsLevelUpable(id));
+		}
+
+		public override void SetEmptyInfo()
+		{
+			_TMP_Level.text = "" + 1;
+			_IMG_CountFill.color = UtilHandler.HTMLToColor("ffffff");
+			_TMP_Count.text = string.Empty;
+			_IMG_CountFill.fillAmount = 0f;
+		}
+		#endregion Public Methods
+	}
+}

@@ -1,0 +1,21 @@
+using DG.Tweening;
+using Sirenix.OdinInspector;
+using Lanlezo.UIv2;
+using Lanlezo.Util;
+using Lanlezo.Utilities;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace ValdaRix.UI
+{
+	public class BattleUI_ExpGuage_Base : global::Lanlezo.UIv2.UIBase
+	{
+		[SerializeField]
+		protected Image IMG_ExpGuageFill;
+
+		[SerializeField]
+		protected TextMeshProUGUI TMP_Rate;
+	}
+
+}

@@ -1,0 +1,475 @@
+using System;
+using Lanlezo.Statics;
+using UnityEngine;
+using System.Numerics;
+
+namespace ValdaRix.Common
+{
+    public partial class LocalDataManager
+    {
+        private static SO_ConfigData _so_Config;
+
+        public static SO_ConfigData SO_Config
+        {
+            get
+            {
+                return _so_Config;
+            }
+        }
+
+        public static void Init()
+        {
+            _so_Config = Resources.Load<SO_ConfigData>("Config");
+        }
+
+        public static bool IsBossStage(int stage)
+        {
+            Lanlezo.Statics.StageInfo stageInfo = GetStageInfo(stage);
+            bool isBossStage = stageInfo.stage_num % 10 == 0;
+
+            return isBossStage;
+        }
+
+        public static int GetStageHuddle(int stage)
+        {
+            return GetStageInfo(stage).stage_huddle;
+        }
+
+        public static Locale GetLocaleText(string key)
+        {
+            NamedArrayBase<Locale>.OnChanged();
+
+            Locale[] localeList = StaticInfo.localeNamedArray.list;
+            Locale info = NamedArrayBase<Locale>.GetInfo(localeList, key);
+
+            return info;
+        }
+
+        public static UnitInfo[] UnitInfoList
+        {
+            get
+            {
+                NamedArrayBase<UnitInfo>.OnChanged();
+                return StaticInfo.unitNamedArray.list;
+            }
+        }
+
+        public static UnitInfo GetUnitInfo(string id)
+        {
+            UnitInfo[] unitInfoList = UnitInfoList;
+            UnitInfo result = NamedArrayBase<UnitInfo>.GetInfo(unitInfoList, id);
+
+            return result;
+        }
+
+        public static UnitInfo GetBossUnitInfo(int stageNum)
+        {
+            UnitInfo result = GetUnitInfo("unit_drone_big");
+
+            return result;
+        }
+
+        public static SummonInfo[] SummonInfoList
+        {
+            get
+            {
+                NamedArrayBase<SummonInfo>.OnChanged();
+                return StaticInfo.summonNamedArray.list;
+            }
+        }
+
+        public static SummonInfo GetSummonInfo(string id)
+        {
+            SummonInfo[] summonInfoList = SummonInfoList;
+            SummonInfo result = NamedArrayBase<SummonInfo>.GetInfo(summonInfoList, id);
+
+            return result;
+        }
+
+        public static BulletInfo[] BulletInfoList
+        {
+            get
+            {
+                NamedArrayBase<BulletInfo>.OnChanged();
+                return StaticInfo.bulletNamedArray.list;
+            }
+        }
+
+        public static BulletInfo GetBulletInfo(string id)
+        {
+            BulletInfo[] bulletInfoList = BulletInfoList;
+            BulletInfo result = NamedArrayBase<BulletInfo>.GetInfo(bulletInfoList, id);
+
+            return result;
+        }
+
+        public static EffectInfo[] EffectInfoList
+        {
+            get
+            {
+                NamedArrayBase<EffectInfo>.OnChanged();
+                return StaticInfo.effectNamedArray.list;
+            }
+        }
+
+        public static EffectInfo GetEffectInfo(string id)
+        {
+            EffectInfo[] effectInfoList = EffectInfoList;
+            EffectInfo result = NamedArrayBase<EffectInfo>.GetInfo(effectInfoList, id);
+
+            return result;
+        }
+
+        public static WeaponInfo[] WeaponInfoList
+        {
+            get
+            {
+                NamedArrayBase<WeaponInfo>.OnChanged();
+                return StaticInfo.weaponNamedArray.list;
+            }
+        }
+
+        public static WeaponInfo GetWeaponInfo(string id)
+        {
+            WeaponInfo[] weaponInfoList = WeaponInfoList;
+            WeaponInfo result = NamedArrayBase<WeaponInfo>.GetInfo(weaponInfoList, id);
+
+            return result;
+        }
+
+        public static SkillInfo[] SkillInfoList
+        {
+            get
+            {
+                NamedArrayBase<SkillInfo>.OnChanged();
+                return StaticInfo.skillNamedArray.list;
+            }
+        }
+
+        public static SkillInfo GetSkillInfo(string id)
+        {
+            SkillInfo[] skillInfoList = SkillInfoList;
+            SkillInfo result = NamedArrayBase<SkillInfo>.GetInfo(skillInfoList, id);
+
+            return result;
+        }
+        
+        public static StageInfo GetStageInfo(int stage){
+
+            StageInfo[] stageInfoList =  StaticInfo.stageNamedArray.list;
+            StageInfo result = NamedArrayBase<StageInfo>.GetInfo(stageInfoList, stage.ToString());
+
+            return result;
+        }
+
+        public static StageInfo[] GetAllStageInfo()
+        {
+            StageInfo[] stageInfoList = StaticInfo.stageNamedArray.list;
+
+            return stageInfoList;
+        }
+
+        public static ValdaRix.Battle.UnitStat GetEnemyStatOfStage(int stageNum)
+        {
+            StageInfo stageInfo = GetStageInfo(stageNum);
+            Lanlezo.Statics.UnitInfo unitInfo = GetUnitInfo(stageInfo.enemy_unit_id);
+
+            ValdaRix.Battle.UnitStat enemyStat = new ValdaRix.Battle.UnitStat();
+
+            enemyStat.health = unitInfo.health;            
+            enemyStat.damage = unitInfo.damage;
+            enemyStat.healthRegen = unitInfo.health_regen;
+            enemyStat.attackSpeed = unitInfo.attack_speed;
+            enemyStat.crit = unitInfo.crit;
+
+            // 스테이지가 진행될수록 commonRate 만큼 곱해서 높아짐
+            float commonRate = 1.01f;
+
+            for (int i = 0; i < stageNum; i++)
+            {
+                enemyStat *= commonRate;
+            }
+
+            if (IsBossStage(stageNum))
+            {
+                enemyStat *= stageInfo.health_bonus_rate;
+                enemyStat.y = enemyStat.y * unitInfo.boss_size;
+            }
+
+            return enemyStat;
+        }
+
+        public static StageHuddleInfo GetNextHuddleStageInfo(int curStage)
+        {
+            
+            StageHuddleInfo[] stageHuddleNamedArr = SO_Config.stageHuddleNamedArray.list;
+            StageHuddleInfo stageHuddleInfo = NamedArrayBase<StageHuddleInfo>.GetNextInfo(stageHuddleNamedArr, curStage);
+
+            return stageHuddleInfo;
+        }
+
+        // 15층 : 에디터에서 설정
+        public static StageHuddleInfo GetLastHuddleStageInfo()
+        {
+            
+            StageHuddleInfo[] stageHuddleNamedArr = SO_Config.stageHuddleNamedArray.list;
+            StageHuddleInfo stageHuddleInfo = stageHuddleNamedArr[stageHuddleNamedArr.Length - 1];
+
+            return stageHuddleInfo;
+        }
+
+        public static BigInteger GetNextLevelUpRequireExp_Player(int curLevel)
+        {
+            BigInteger result = SamplePowGraph("Player_BeforeLevelUpRequireExp", curLevel);
+
+            return result;
+        }
+
+        public static int GetCurrentLevelByAccExp(int beforeLevel, BigInteger curExp_Acc)
+        {
+            int
+
+            tmp_resultLevel = beforeLevel;
+
+            BigInteger
+
+            tmp_expToNextLevel = GetNextLevelUpRequireExp_Player(tmp_resultLevel),
+            tmp_curLevelAdjusted_Exp = curExp_Acc;
+
+            while (tmp_curLevelAdjusted_Exp >= tmp_expToNextLevel)
+            {
+                tmp_curLevelAdjusted_Exp = tmp_curLevelAdjusted_Exp - tmp_expToNextLevel;
+
+                tmp_resultLevel++;
+                tmp_expToNextLevel = GetNextLevelUpRequireExp_Player(tmp_resultLevel);
+            }
+            
+            return tmp_resultLevel;
+        }
+
+        public static BigInteger GetCurExpByAccExp(int beforeLevel, BigInteger curExp_Acc)
+        {
+            BigInteger
+
+            tmp_resultExp = 0,
+            tmp_expToNextLevel = GetNextLevelUpRequireExp_Player(beforeLevel);
+
+            // Exp 을 updateLevel 만큼 뺀 exp 를 비교 => 거기서 적용될 레벨을 찾아냄
+            // 시작 래벨 부터 계산 Exp 를 업데이트 함
+            // 즉 Exp - ExpToNextLevel - ExpToNextLevel .. 해서 나오는 최종 levl 을 찾,ㅏ냄
+
+            if (curExp_Acc < tmp_expToNextLevel)
+            {
+                tmp_resultExp = curExp_Acc;
+            }
+            else
+            {
+                GetCurrentLevelAndExpByAccExp(beforeLevel, curExp_Acc, out int tmp_resultLevel, out BigInteger tmp_remainPlayerExp);
+                tmp_resultExp = tmp_remainPlayerExp;
+            }
+
+            return tmp_resultExp;
+        }
+
+        public static void GetCurrentLevelAndExpByAccExp(int beforeLevel, BigInteger curExp_Acc, 
+            out int curLevel, out BigInteger curExp)
+        {
+            int
+
+            tmp_resultLevel = beforeLevel;
+
+            BigInteger
+
+            tmp_expToNextLevel = GetNextLevelUpRequireExp_Player(tmp_resultLevel),
+            tmp_curLevelAdjusted_Exp = curExp_Acc;
+
+            while (tmp_curLevelAdjusted_Exp >= tmp_expToNextLevel)
+            {
+                tmp_curLevelAdjusted_Exp = tmp_curLevelAdjusted_Exp - tmp_expToNextLevel;
+
+                tmp_resultLevel++;
+                tmp_expToNextLevel = GetNextLevelUpRequireExp_Player(tmp_resultLevel);
+            }
+            
+            curLevel = tmp_resultLevel;
+            curExp = tmp_curLevelAdjusted_Exp;
+        }
+
+        public static float GetExpRateByAccExp(int beforeLevel, BigInteger curExp_Acc)
+        {
+            int
+
+            tmp_resultLevel = beforeLevel;
+            
+            BigInteger 
+            
+            tmp_expToNextLevel = GetNextLevelUpRequireExp_Player(tmp_resultLevel),
+            tmp_curLevelAdjusted_Exp = curExp_Acc;
+
+            while (tmp_curLevelAdjusted_Exp >= tmp_expToNextLevel)
+            {
+                tmp_curLevelAdjusted_Exp = tmp_curLevelAdjusted_Exp - tmp_expToNextLevel;
+                
+                tmp_resultLevel++;
+                tmp_expToNextLevel = GetNextLevelUpRequireExp_Player(tmp_resultLevel);
+            }
+
+            float expRate = 0;
+
+            BigInteger requireExp = GetNextLevelUpRequireExp_Player(tmp_resultLevel);        
+            
+            expRate = (float)tmp_curLevelAdjusted_Exp / (float)requireExp;
+
+            return expRate;
+        }
+
+        public static BigInteger GetLevelUpRequireExp_Acc_Player(int destLevel)
+        {
+            BigInteger
+
+            tmp_curLevelFrom1_requireExp_acc = 0;
+            
+            for (int curLevel = 1; curLevel <= destLevel; curLevel++)
+            {
+                BigInteger tmp_loop_requireExp = GetNextLevelUpRequireExp_Player(curLevel);
+
+                tmp_curLevelFrom1_requireExp_acc = tmp_curLevelFrom1_requireExp_acc + tmp_loop_requireExp;
+            }
+
+            return tmp_curLevelFrom1_requireExp_acc;
+        }
+
+        public static int GetNextLevelUpRequireCardAmount(int curLevel)
+        {
+            return (int)SamplePowGraph("BeforeLevelUpRequireCardAmount", curLevel);
+        }
+
+        public static E_Rarity GetRandomRarity(GachaRateInfo[] gachaRateInfoList)
+        {
+            // 가챠 아이템의 희귀도 Rate 을 모두 더한다.
+            float sum = 0f;
+            for (int i = 0; i < gachaRateInfoList.Length; i++)
+            {
+                sum += (float)gachaRateInfoList[i].rate;
+            }
+
+            // 0 ~ sum 범위내에서 Random 값을 나타냄 , sum 은 1000 이고, 
+            // Rate 값들이 0.1 , 0.3 , 1.2 .. 이런식으로 소숫점 값이 들어갈 수 있기 때문에
+            // Rate 값들에 1000 을 곱했을 때, 10, 30 , 120 .. 식으로 Int 캐스팅 했을 때, 어느 정도 보정이 됨
+            int randomVal = UnityEngine.Random.Range(0, (int)sum);
+
+            // 정답 Rarity 값을 담을 변수
+            E_Rarity targetRarity = 0;
+
+            // RN MS .. 의 Select 구문 과 비슷
+            // 가챠 아이템 희귀도의 Rate 값을 돌면서 
+            // randomVal 값에 빼기 swtich(randVal){ case 12 : String; case 23 : int;} 의 RNMS Select 구문가 비슷
+            for (int i = 0; i < gachaRateInfoList.Length; i++)
+            {
+                randomVal -= (int)(gachaRateInfoList[i].rate * 10);
+
+                if (randomVal <= 0)
+                {
+                    targetRarity = (E_Rarity)Int32.Parse(gachaRateInfoList[i].Index);
+                    break;
+                }
+            }
+
+            return targetRarity;
+        }
+        
+        public static float GetGachaRate(E_Rarity rarity)
+        {
+            float rareRate = 0;
+
+            string tmpName = rarity.ToString();
+
+            switch (tmpName)
+            {
+                case "COMMON" :
+                rareRate = 50f;
+                break;
+                case "RARE" :
+                rareRate = 30f;
+                break;
+                case "EPIC" :
+                rareRate = 10f;
+                break;
+                case "LEGEND" :
+                rareRate = 3f;
+                break;
+                case "HERO" :
+                rareRate = 1f;
+                break;
+            }
+
+            return rareRate;
+        }
+
+        public static SummonInfo GetGachaResult_Summon()
+        {
+            StageInfo stageInfo = LocalDataManager.GetStageInfo(DataManager.Instance.playerData.curStage_num);
+            string curMap = stageInfo.map;
+            
+            // 1 ~ 5
+            GachaRateInfo[] gachaRateData = StaticInfo.gachaRateNamedArray.list;
+            E_Rarity randRare = LocalDataManager.GetRandomRarity(gachaRateData);
+
+            int tmp_charm_rareIndex = DataManager.Instance.GetActivatedCharmValueOfType(E_CharmType.RARE_UNIT_UP);
+            if(tmp_charm_rareIndex > 0){
+                randRare+= 1;
+            }
+            
+            SummonInfo info = null;
+            int rare;
+
+            do{
+                
+                info = StaticInfo.summonNamedArray.list[UnityEngine.Random.Range(0 , StaticInfo.summonNamedArray.list.Length)];
+                TypeConverter.TryParse(info.rare, out rare);
+                
+            }while((int)randRare != rare);
+
+            return info;
+        }
+
+        public static WeaponInfo GetGachaResult_Weapon()
+        {
+            // 1 ~ 5
+            WeaponInfo info = null;
+            E_Rarity randRare;
+
+            do{
+                GachaRateInfo[] gachaRateData = StaticInfo.gachaRateNamedArray.list;
+                randRare = LocalDataManager.GetRandomRarity(gachaRateData);
+
+                int tmp_charm_rareIndex = DataManager.Instance.GetActivatedCharmValueOfType(E_CharmType.RARE_UNIT_UP);
+                if(tmp_charm_rareIndex > 0){
+                    randRare+= 1;
+                }
+
+                info = StaticInfo.weaponNamedArray.list[UnityEngine.Random.Range(0 , StaticInfo.weaponNamedArray.list.Length)];
+                TypeConverter.TryParse(info.rare, out int rare);
+                
+            }while((int)randRare != int.Parse(info.rare));
+
+            return info;
+        }
+
+        public static BigInteger SamplePowGraph(string graphKey, int targetLevel)
+        {
+            BigInteger baseVal = BigInteger.Parse(SO_Config.values[graphKey + "BaseValue"]);
+            var loop              = TypeConverter.TryParse<int>(SO_Config.values[graphKey + "LevelLoop"]) ?? 0;
+            var valueIncRate      = TypeConverter.TryParse<int>(SO_Config.values[graphKey + "ValueIncreaseRatePerLevel"]) ?? 0;
+
+            return baseVal * RoundTo10(
+              BigInteger.Add(1,
+
+                            BigInteger.Divide(
+                              BigInteger.Multiply(
+                                BigInteger.Divide(targetLevel, 1),
+                               valueIncRate),
+                              loop)));
+        }
+    }
+}

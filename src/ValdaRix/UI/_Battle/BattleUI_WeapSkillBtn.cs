@@ -1,0 +1,110 @@
+using ValdaRix.Battle;
+using ValdaRix.Common;
+using ValdaRix.Misc;
+using UnityEngine;
+
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+
+namespace ValdaRix.UI
+{
+    public class BattleUI_WeapSkillBtn : BattleUI_SkillBtn_Base, IPointerDownHandler, IPointerUpHandler
+    {
+        [SerializeField]
+        private int _skillIndex;
+
+        public int SkillIndex => _skillIndex;
+
+        [SerializeField]
+        private Image _btn_bg;
+
+        [SerializeField]
+        private bool _interactable;
+
+        [SerializeField, Header("# Debug")]
+        private BattleWeapon _hostBattleWeapon;
+
+        public bool IsInCoolTime
+        {
+            get { return _hostSkillData.IsInCooltime(); }
+        }
+
+        public bool Interactable
+        {
+            get { return _interactable; }
+            set
+            {
+                _interactable = value;
+            }
+        }
+
+        // -----------------------------------------------------------------------
+        // 무기 셋업 (배틀스테이지에서 무기 생성시 실행)
+        // -----------------------------------------------------------------------
+
+        public void SetUpSkill(BattleWeapon weapon)
+        {
+            _hostBattleWeapon = weapon;
+        }
+
+        private void Update()
+        {
+            if (_hostSkillData != null)
+            {
+                UpdateUI();
+            }
+        }
+
+        private void UpdateUI()
+        {
+            float rate = _hostSkillData.GetCoolRate();
+
+            SetCoolRateUI(rate, _hostSkillData.ResidualTime);
+        }
+
+        private void SetCoolRateUI(float rate, float remainCoolTime)
+        {
+            _img_PercentQuad.fillAmount = rate;
+
+            if (remainCoolTime <= 3.0f)
+            {
+                _TMP_RemainCoolTime.text = remainCoolTime.ToString("F1");
+                _TMP_RemainCoolTime.enabled = true;
+
+                _img_PercentQuad.color = Color.Lerp(_color_Disabled, _color_Enabled, remainCoolTime / 3.0f);
+                _TMP_RemainCoolTime.color = new Color(1f, 1f, 1f, Mathf.Lerp(1.0f, 0.0f, remainCoolTime / 3.0f));
+            }
+            else
+            {
+                _TMP_RemainCoolTime.enabled = false;
+
+                _img_PercentQuad.color = _color_Disabled;
+            }
+        }
+        #region interface
+
+        public void OnPointerDown(PointerEventData eventData)
+        {
+            if (IsInCoolTime == false)
+            {
+                _pushed = true;
+
+                _btn_bg.transform.localScale = new Vector3(1.25f, 1.25f, 1.25f);
+            }
+            else
+            {
+                MessageBox.GetInstance().Add(Lr.TXT_ERR_SKILLINCOOLTIME);
+            }
+        }
+
+        public void OnPointerUp(PointerEventData eventData)
+        {
+            _pushed = false;
+
+            _btn_bg.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,47 @@
+using BattleGrids;
+using ValdaRix.ResourcePath;
+using UnityEngine;
+
+namespace ValdaRix.Battle
+{
+	public class SKO_SK_DB_3 : BattleSkillObject
+	{
+		public override void Init()
+		{
+			this.isTargetNeeded = false;
+			this.destroyTiming = SkillDestroyTiming.OnDone;
+			this._level.SetValue(1.0);
+			this._damageMultiplier.SetValue(0.1);
+			this._size.SetValue(1.0);
+		}
+
+		public override void DoSkill(Unit hostUnit, Unit aimingTargetUnit = null)
+		{
+			this.DoSkill(hostUnit, hostUnit.CachedTransform.forward);
+		}
+
+		public override void DoSkill(Unit hostUnit, Vector3 lookVector)
+		{
+			base.StartCoroutine(this.CO_Whirlwind(hostUnit, lookVector));
+			base.DoSkill(hostUnit, lookVector);
+		}
+
+		private System.Collections.IEnumerator CO_Whirlwind(Unit hostUnit, Vector3 lookVector)
+		{
+			WaitForSeconds interval = new WaitForSeconds(0.1f);
+			float elapsed = 0f;
+			while (elapsed < 2.5f)
+			{
+				base.FireSkillBullet(hostUnit, new Vector3(0f, 0f, 360f * elapsed / 2.5f));
+				elapsed += 0.1f;
+				yield return interval;
+			}
+			this.DestroySelf();
+			yield break;
+		}
+
+		private const float skillDuration = 2.5f;
+
+		private const float hitInterval = 0.1f;
+	}
+}

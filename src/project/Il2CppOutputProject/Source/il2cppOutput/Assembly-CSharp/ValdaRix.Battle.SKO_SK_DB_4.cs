@@ -1,0 +1,42 @@
+using BattleGrids;
+using ValdaRix.ResourcePath;
+using UnityEngine;
+
+namespace ValdaRix.Battle
+{
+	public class SKO_SK_DB_4 : BattleSkillObject
+	{
+		public override void Init()
+		{
+			this.isTargetNeeded = false;
+			this.isHittable = true;
+			this._level.SetValue(1.0);
+			this._damageMultiplier.SetValue(0.3);
+			this._size.SetValue(1.0);
+		}
+
+		public override void DoSkill(Unit hostUnit, Unit aimingTargetUnit = null)
+		{
+			this.DoSkill(hostUnit, hostUnit.CachedTransform.forward);
+		}
+
+		public override void DoSkill(Unit hostUnit, Vector3 lookVector)
+		{
+			base.StartCoroutine(this.CO_RoundFire(hostUnit));
+			base.DoSkill(hostUnit, lookVector);
+		}
+
+		private System.Collections.IEnumerator CO_RoundFire(Unit hostUnit)
+		{
+			int bulletCount = (int)this._level.Value;
+			WaitForSeconds interval = new WaitForSeconds(0.1f);
+			for (int i = 0; i < bulletCount; i++)
+			{
+				base.FireSkillBullet(hostUnit, new Vector3(0f, 360f / (float)bulletCount * (float)i, 0f));
+				yield return interval;
+			}
+			this.DestroySelf();
+			yield break;
+		}
+	}
+}

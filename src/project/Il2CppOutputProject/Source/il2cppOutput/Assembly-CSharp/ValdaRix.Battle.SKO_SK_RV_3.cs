@@ -1,0 +1,64 @@
+using BattleGrids;
+using ValdaRix.ResourcePath;
+using UnityEngine;
+
+namespace ValdaRix.Battle
+{
+	public class SKO_SK_RV_3 : BattleSkillObject
+	{
+		public override void Init()
+		{
+			this.isTargetNeeded = true;
+			this.isMovable = true;
+			this.isHittable = false;
+			this.destroyTiming = SkillDestroyTiming.OnDone;
+			this.CandidateOrder = new int[]
+			{
+				1,
+				2,
+				1,
+				2
+			};
+			this._level.SetValue(1.0);
+			this._damageMultiplier.SetValue(0.5);
+			this._size.SetValue(1.0);
+		}
+
+		public override void DoSkill(Unit hostUnit, Unit aimingTargetUnit = null)
+		{
+			this.DoSkill(hostUnit, aimingTargetUnit.CachedTransform.position - hostUnit.CachedTransform.position);
+		}
+
+		public override void DoSkill(Unit hostUnit, Vector3 lookVector)
+		{
+			this.startPos = hostUnit.CachedTransform.position;
+			base.StartCoroutine(this.CO_DashAttack(hostUnit, lookVector));
+			base.DoSkill(hostUnit, lookVector);
+		}
+
+		private System.Collections.IEnumerator CO_DashAttack(Unit hostUnit, Vector3 lookVector)
+		{
+			this.destPos = this.startPos + lookVector * 2f;
+			float elapsed = 0f;
+			while (elapsed < skillDuration)
+			{
+				elapsed += Time.deltaTime;
+				hostUnit.CachedTransform.position = this.startPos + (this.destPos - this.startPos) / skillDuration * elapsed;
+				yield return null;
+			}
+			hostUnit.CachedTransform.position = this.destPos;
+			this.DestroySelf();
+			yield break;
+		}
+
+		private Unit _aimingUnit;
+
+		private Vector3 startPos;
+
+		private Vector3 destPos;
+
+		private const float skillDuration = 0.4f;
+
+		private const float moveDistance = 2f;
+	}
+}
