@@ -14,6 +14,9 @@ namespace ValdaRix
         /// </summary>
         public static readonly bool CheatEnable = false;
 
+        // a build without cheats is a production build
+        public static bool IsProductionPhase() => !CheatEnable;
+
         /// <summary>
         /// 각종 UI 색상 정의
         /// HTML 컬러 코드 형식 (#RRGGBB)

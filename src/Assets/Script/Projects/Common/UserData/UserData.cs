@@ -1,4 +1,6 @@
 using ValdaRix.Battle;
+using Lanlezo.Core;
+using Lanlezo.Statics;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -68,6 +70,7 @@ namespace ValdaRix.Common
             }
 
             [SerializeField] private int _level;
+            [JsonProperty]
             public int Level
             {
                 get { return _level; }
@@ -253,7 +256,12 @@ namespace ValdaRix.Common
         public static void Init()
         {
             Initialized = false;
-            Load(E_UserDataType.Currency);
+            OnChangedTotalPower ??= new MyIntEvent();
+            OnChangedGoldEvent ??= new MyBigIntEvent();
+            OnChangedGemEvent ??= new MyBigIntEvent();
+            OnChangedExpEvent ??= new MyBigIntEvent();
+            OnChangedLevelEvent ??= new MyIntEvent();
+            LoadAll();
 
             Initialized = true;
         }
@@ -267,7 +275,7 @@ namespace ValdaRix.Common
 
             if (popup)
             {
-                string message = Language.Get("ErrorMsg_GoldNotEnough");
+                string message = "ErrorMsg_GoldNotEnough".Locale();
                 Define.ShowToastPopup(message);
             }
             return false;
@@ -305,7 +313,7 @@ namespace ValdaRix.Common
 
             if (popup)
             {
-                string message = Language.Get("ErrorMsg_GemNotEnough");
+                string message = "ErrorMsg_GemNotEnough".Locale();
                 Define.ShowToastPopup(message);
             }
 
@@ -361,6 +369,7 @@ namespace ValdaRix.Common
         static void UpdateTotalPower()
         {
             _totalPower = TotalPower.ToInt();
+            OnChangedTotalPower?.Invoke(_totalPower);
         }
 
         public static float GetCritRate()
@@ -537,7 +546,7 @@ namespace ValdaRix.Common
             if (isGoldEnough == false)
             {
                 LogUtil.LogProtocol("골드 부족");
-                if (showErrorToastPopup == true) { Define.ShowToastPopup("ErrorMsg_GoldNotEnough"); }
+                if (showErrorToastPopup == true) { Define.ShowToastPopup("ErrorMsg_GoldNotEnough".Locale()); }
                 return false;
             }
             if (UseGold(upgradeData) == false)
@@ -585,8 +594,7 @@ namespace ValdaRix.Common
             string addItemId = gachaData.Gacha();
             string[] split = addItemId.Split('*');
 
-            Language.Get("Item_Gacha_Win");
-            Define.ShowToastPopup("Item_Gacha_Win");
+            Define.ShowToastPopup("Item_Gacha_Win".Locale());
 
             switch (itemType)
             {
@@ -708,7 +716,7 @@ namespace ValdaRix.Common
             {
                 if (isErrPopup == true)
                 {
-                    string message = Language.Get("ErrorMsg_NeedMoreSummonCard");
+                    string message = "ErrorMsg_NeedMoreSummonCard".Locale();
                     message = message.Replace("%", amount.ToString());
                     Define.ShowToastPopup(message);
                 }
@@ -796,7 +804,7 @@ namespace ValdaRix.Common
 
             if (summonInfo == null)
             {
-                string message = Language.Get("ErrorMsg_AlreadyMaxLevel");
+                string message = "ErrorMsg_AlreadyMaxLevel".Locale();
                 Define.ShowToastPopup(message);
                 return false;
             }
@@ -812,7 +820,7 @@ namespace ValdaRix.Common
             {
                 if (isErrPopup == true)
                 {
-                    string message = Language.Get("ErrorMsg_NeedMoreSummonCard");
+                    string message = "ErrorMsg_NeedMoreSummonCard".Locale();
                     Define.ShowToastPopup(message);
                 }
                 return false;
@@ -967,7 +975,7 @@ namespace ValdaRix.Common
             {
                 if (isErrPopup == true)
                 {
-                    string message = Language.Get("ErrorMsg_NeedMoreWeaponCard");
+                    string message = "ErrorMsg_NeedMoreWeaponCard".Locale();
                     message = message.Replace("%", amount.ToString());
                     Define.ShowToastPopup(message);
                 }
@@ -1057,7 +1065,7 @@ namespace ValdaRix.Common
 
             if (WeaponInfo == null)
             {
-                string message = Language.Get("ErrorMsg_AlreadyMaxLevel");
+                string message = "ErrorMsg_AlreadyMaxLevel".Locale();
                 Define.ShowToastPopup(message);
                 return false;
             }
@@ -1069,7 +1077,7 @@ namespace ValdaRix.Common
             {
                 if (isErrPopup == true)
                 {
-                    string message = Language.Get("ErrorMsg_NeedMoreWeaponCard");
+                    string message = "ErrorMsg_NeedMoreWeaponCard".Locale();
                     Define.ShowToastPopup(message);
                 }
                 return false;
@@ -1157,6 +1165,26 @@ namespace ValdaRix.Common
         #region Save/Load
         private static void CreateNewSaveData(E_UserDataType dataType)
         {
+            switch (dataType)
+            {
+                case E_UserDataType.Currency:
+                    _currency = new UserData_Currency { Level = 1 };
+                    break;
+                case E_UserDataType.Battle:
+                    _battle = new UserData_Battle();
+                    break;
+                case E_UserDataType.Upgrade:
+                    Upgrade.StatLevels = new List<int>(new int[Enum.GetValues(typeof(E_UpgradeCategory)).Length]);
+                    break;
+                case E_UserDataType.Weapon:
+                    Weapon.OwnList = new List<WeaponOwnInfo> { new WeaponOwnInfo { Id = WeaponInfo.W_N_RV, Level = 1 }, new WeaponOwnInfo { Id = WeaponInfo.W_N_SG, Level = 1 } };
+                    Weapon.EquipList = new List<string> { WeaponInfo.W_N_RV, WeaponInfo.W_N_SG, "" };
+                    break;
+                case E_UserDataType.Summon:
+                    Summon.OwnList = new List<SummonOwnInfo>();
+                    Summon.EquipList = new List<string> { "", "", "" };
+                    break;
+            }
         }
 
         public static void SaveAll()
@@ -1196,7 +1224,7 @@ namespace ValdaRix.Common
             }
 
             LogUtil.Log("jsonStr" + jsonStr);
-            LocalFileLib.SaveFileToDevice(fullName, jsonStr);
+            FileSaveUtil.Save(fullName, jsonStr);
             ApplyGm();
         }
 
@@ -1221,7 +1249,7 @@ namespace ValdaRix.Common
         private static void Load(E_UserDataType dataType)
         {
             var fileName = FILE_NAME_PREFIX + dataType.ToString();
-            var jsonStr = LocalFileLib.LoadFileFromDevice(fileName);
+            var jsonStr = FileSaveUtil.Load(fileName);
 
             if (string.IsNullOrEmpty(jsonStr) == true)
             {

@@ -20,6 +20,8 @@ namespace Lanlezo.Statics
 
         public float AtkRateAdd_Own;
 
+        public ValdaRix.Common.E_AttackType AttackType => DataBase.Get<UnitInfo>(UnitId).IsRange ? ValdaRix.Common.E_AttackType.Ranged : ValdaRix.Common.E_AttackType.Close;
+
         public const string A_N_IceMage = "A_N_IceMage";
 
         public const string A_N_Nightmare = "A_N_Nightmare";
