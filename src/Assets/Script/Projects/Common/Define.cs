@@ -16,6 +16,6 @@ namespace ValdaRix.Common
     {
         public const float CRIT_RATE = 5f;
         public const float CRIT_RATE_MAX_RATE = 100f;
-        public const int WEAPON_MAX_LEVEL = 5;
+        public const int WEAPON_MAX_LEVEL = 3;
     }
 }

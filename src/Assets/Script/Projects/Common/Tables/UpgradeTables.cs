@@ -67,7 +67,6 @@ namespace ValdaRix.Common
     {
         public static Table<BigIntTable> Instance { get; } = new Table<BigIntTable>();
 
-        public string value;
-        public BigInteger Value => BigInteger.Parse(value);
+        public BigInteger Value;
     }
 }
