@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using Lanlezo.Statics;
+using UnityEngine;
+using ValdaRix.Common;
+using Xunit;
+
+namespace ValdaRix.Tests
+{
+    /// <summary>Starts the program with the shipped tables and the player's saved data, as the game's start does.</summary>
+    public static class SavedGame
+    {
+        public static List<string> Log { get; } = new List<string>();
+
+        public static string NewPlayer()
+        {
+            string dir = Game.Start();
+            Load();
+            return dir;
+        }
+
+        /// <summary>Starts again on the same save folder.</summary>
+        public static void Restart(string dir)
+        {
+            Host.Start(dir);
+            Load();
+        }
+
+        static void Load()
+        {
+            Log.Clear();
+            Application.logMessageReceived += (text, stack, type) => Log.Add(text);
+            Helper.Init(new Parser());
+            Helper.Load(null);
+            LocalDataManager.Init();
+            UserData.Init();
+        }
+    }
+
+    public class J08_WalletTests
+    {
+        [Fact]
+        public void Gold_gem_exp_and_level_change_with_events_refuse_when_short_and_survive_a_restart()
+        {
+            string dir = SavedGame.NewPlayer();
+            Assert.Equal(0, UserData.Currency.Gold);
+            Assert.Equal(1, UserData.Currency.Level);
+            var heard = new List<string>();
+            UserData.OnChangedGoldEvent.AddListener(v => heard.Add("gold " + v));
+            UserData.OnChangedGemEvent.AddListener(v => heard.Add("gem " + v));
+            UserData.OnChangedExpEvent.AddListener(v => heard.Add("exp " + v));
+            UserData.OnChangedLevelEvent.AddListener(v => heard.Add("level " + v));
+
+            UserData.AddGold(100);
+            Assert.True(UserData.UseGold(30));
+            Assert.False(UserData.UseGold(71, true));
+            Assert.Contains("Toast: Not enough gold.", SavedGame.Log);
+            UserData.AddGem(5);
+            Assert.False(UserData.UseGem(6, true));
+            Assert.Contains("Toast: Not enough gems.", SavedGame.Log);
+            Assert.True(UserData.UseGem(2));
+            UserData.AddExp(25);
+            UserData.LevelUp();
+
+            Assert.Equal(new[] { "gold 100", "gold 70", "gem 5", "gem 3", "exp 25", "level 2" }, heard);
+
+            SavedGame.Restart(dir);
+            Assert.Equal(70, UserData.Currency.Gold);
+            Assert.Equal(3, UserData.Currency.Gem);
+            Assert.Equal(25, UserData.Currency.Exp_Acc);
+            Assert.Equal(2, UserData.Currency.Level);
+        }
+
+        [Fact]
+        public void Exp_of_the_level_comes_from_the_exp_curve_and_moves_on_past_each_level()
+        {
+            SavedGame.NewPlayer();
+            var first = LocalDataManager.GetNextLevelUpRequireExp_Player(1);
+            var second = LocalDataManager.GetNextLevelUpRequireExp_Player(2);
+            Assert.Equal(first, UserData.Currency.Exp);
+            Assert.Equal(0f, UserData.Currency.GetCurLevelExpRate());
+
+            UserData.AddExp(first / 2);
+            Assert.Equal(50f, UserData.Currency.GetCurLevelExpRate(), 0);
+
+            UserData.AddExp(first - first / 2);
+            Assert.Equal(first + second, UserData.Currency.Exp);
+        }
+    }
+}
