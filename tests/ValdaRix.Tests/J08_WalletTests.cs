@@ -60,6 +60,9 @@ namespace ValdaRix.Tests
             Assert.True(UserData.UseGem(2));
             UserData.AddExp(25);
             UserData.LevelUp();
+            UserData.Battle.Stage = 7;
+            UserData.Battle.IsAutoBattle = true;
+            UserData.SaveAll();
 
             Assert.Equal(new[] { "gold 100", "gold 70", "gem 5", "gem 3", "exp 25", "level 2" }, heard);
 
@@ -68,6 +71,8 @@ namespace ValdaRix.Tests
             Assert.Equal(3, UserData.Currency.Gem);
             Assert.Equal(25, UserData.Currency.Exp_Acc);
             Assert.Equal(2, UserData.Currency.Level);
+            Assert.Equal(7, UserData.Battle.Stage);
+            Assert.True(UserData.Battle.IsAutoBattle);
         }
 
         [Fact]
