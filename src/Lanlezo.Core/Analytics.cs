@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Beetlecircus;
 using System.Security.Cryptography;
 using UnityEngine.Networking;
 using UnityEngine.UI;

@@ -3,6 +3,7 @@ using UnityEngine;
 using System.IO;
 using System.Numerics;
 using System.Text;
+using Encrypt = Lanlezo.Core.StringCipher;
 
 namespace Lanlezo.Core
 {
@@ -40,6 +41,8 @@ namespace Lanlezo.Core
             public bool is_reward_shown = false;
             public bool no_ads = false;
             public int roundCoin;
+
+            static string GetFilePath() => Path.Combine(Application.persistentDataPath, "userdata.dat");
 
             public static UserData LoadFromLocal()
             {
@@ -92,6 +95,8 @@ namespace Lanlezo.Core
                     var val = string.IsNullOrEmpty(data) ? System.Text.Encoding.UTF8.GetBytes(@"{}") : bytes;
                     file.Write(val, 0, val.Length);
                     file.Close();
+                    PlayerPrefs.SetInt(CoreConst.USER_DATA_KEY, 1);
+                    PlayerPrefs.Save();
 
 
                 }
@@ -379,7 +384,7 @@ namespace Lanlezo.Core
             _dirty = true;
 
             _data.banner_total_cnt[bannerID]++;
-            _data.banner_daily_cnt[bannerID]++;
+            _data.banner_daily_cnt[bannerID] = GetDailyBannerCount(bannerID) + 1;
             _data.banner_daily_time[bannerID] = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 
             Save();

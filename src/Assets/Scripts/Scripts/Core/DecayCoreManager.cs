@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Lanlezo.Core
+{
+    [Serializable]
+    public class SkinTableInfo
+    {
+        public int piece_cnt;
+        public int adType;
+    }
+
+    // The core settings asset (Resources/DecayCoreManager): save-file key (-1: plain) and the skin table, one row per skin id.
+    public class DecayCoreManager : ScriptableObject
+    {
+        public static DecayCoreManager Inst => Resources.Load<DecayCoreManager>("DecayCoreManager");
+
+        public int EncodedKey = -1;
+        public bool IsRemote;
+        public List<SkinTableInfo> SkinTableInfo = new List<SkinTableInfo>();
+
+        public SkinTableInfo GetSkinTableInfo(int skinID, int defaultID)
+        {
+            return skinID >= 0 && skinID < SkinTableInfo.Count ? SkinTableInfo[skinID] : SkinTableInfo[defaultID];
+        }
+    }
+}
