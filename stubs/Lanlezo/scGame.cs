@@ -5,6 +5,7 @@ namespace Lanlezo
     {
         public class AccountInfo { public string uuid = UnityEngine.SystemInfo.deviceUniqueIdentifier; }
         public static AccountInfo Account { get; } = new AccountInfo();
+        public static GameSettings Settings { get; } = new GameSettings();
     }
 
     public static class scPartner
