@@ -72,14 +72,22 @@ namespace Lanlezo.Statics
 
 		private bool LoadFromResources()
 		{
-			FileInfo sourceVersionFile = new FileInfo("StreamingAssets/versions.txt");
+			string dir = Application.streamingAssetsPath + SEP;
+			FileInfo sourceVersionFile = new FileInfo(dir + "versions.txt");
 			if (!sourceVersionFile.Exists)
 				return false;
 
-			string loadedString1 = new StreamReader("StreamingAssets/versions.txt").ReadToEnd();
+			string loadedString1 = new StreamReader(dir + "versions.txt").ReadToEnd();
 
 			staticVersionSet?.Clear();
 			staticVersionSet = JSON.Parse(loadedString1)["result"].AsObject;
+
+			JSONClass versions = staticVersionSet[VERSION].AsObject;
+			foreach (var file in versions.Keys)
+			{
+				if (LoadData(file, versions[file].AsInt, File.ReadAllText(dir + file + POST_FIX)) == false)
+					return false;
+			}
 
 			return true;
 		}
@@ -139,6 +147,7 @@ namespace Lanlezo.Statics
 
 		public bool LoadData(string fileName, int version, string loadedString)
 		{
+			_parser.ParseStatic(Path.GetFileNameWithoutExtension(fileName), loadedString);
 			return true;
 		}
 

@@ -25,22 +25,19 @@ namespace ValdaRix.Common
         public static bool IsBossStage(int stage)
         {
             Lanlezo.Statics.StageInfo stageInfo = GetStageInfo(stage);
-            bool isBossStage = stageInfo.stage_num % 10 == 0;
+            bool isBossStage = stageInfo.Stage % 10 == 0;
 
             return isBossStage;
         }
 
         public static int GetStageHuddle(int stage)
         {
-            return GetStageInfo(stage).stage_huddle;
+            return GetNextHuddleStageInfo(stage).Stage;
         }
 
         public static Locale GetLocaleText(string key)
         {
-            NamedArrayBase<Locale>.OnChanged();
-
-            Locale[] localeList = StaticInfo.localeNamedArray.list;
-            Locale info = NamedArrayBase<Locale>.GetInfo(localeList, key);
+            Locale info = DataBase.Get<Locale>(key);
 
             return info;
         }
@@ -49,15 +46,13 @@ namespace ValdaRix.Common
         {
             get
             {
-                NamedArrayBase<UnitInfo>.OnChanged();
-                return StaticInfo.unitNamedArray.list;
+                return DataBase.GetValues<UnitInfo>(DataBase.TYPE_BY.ID);
             }
         }
 
         public static UnitInfo GetUnitInfo(string id)
         {
-            UnitInfo[] unitInfoList = UnitInfoList;
-            UnitInfo result = NamedArrayBase<UnitInfo>.GetInfo(unitInfoList, id);
+            UnitInfo result = DataBase.Get<UnitInfo>(id);
 
             return result;
         }
@@ -73,15 +68,13 @@ namespace ValdaRix.Common
         {
             get
             {
-                NamedArrayBase<SummonInfo>.OnChanged();
-                return StaticInfo.summonNamedArray.list;
+                return DataBase.GetValues<SummonInfo>(DataBase.TYPE_BY.ID);
             }
         }
 
         public static SummonInfo GetSummonInfo(string id)
         {
-            SummonInfo[] summonInfoList = SummonInfoList;
-            SummonInfo result = NamedArrayBase<SummonInfo>.GetInfo(summonInfoList, id);
+            SummonInfo result = DataBase.Get<SummonInfo>(id);
 
             return result;
         }
@@ -90,15 +83,13 @@ namespace ValdaRix.Common
         {
             get
             {
-                NamedArrayBase<BulletInfo>.OnChanged();
-                return StaticInfo.bulletNamedArray.list;
+                return DataBase.GetValues<BulletInfo>(DataBase.TYPE_BY.ID);
             }
         }
 
         public static BulletInfo GetBulletInfo(string id)
         {
-            BulletInfo[] bulletInfoList = BulletInfoList;
-            BulletInfo result = NamedArrayBase<BulletInfo>.GetInfo(bulletInfoList, id);
+            BulletInfo result = DataBase.Get<BulletInfo>(id);
 
             return result;
         }
@@ -107,15 +98,13 @@ namespace ValdaRix.Common
         {
             get
             {
-                NamedArrayBase<EffectInfo>.OnChanged();
-                return StaticInfo.effectNamedArray.list;
+                return DataBase.GetValues<EffectInfo>(DataBase.TYPE_BY.ID);
             }
         }
 
         public static EffectInfo GetEffectInfo(string id)
         {
-            EffectInfo[] effectInfoList = EffectInfoList;
-            EffectInfo result = NamedArrayBase<EffectInfo>.GetInfo(effectInfoList, id);
+            EffectInfo result = DataBase.Get<EffectInfo>(id);
 
             return result;
         }
@@ -124,15 +113,13 @@ namespace ValdaRix.Common
         {
             get
             {
-                NamedArrayBase<WeaponInfo>.OnChanged();
-                return StaticInfo.weaponNamedArray.list;
+                return DataBase.GetValues<WeaponInfo>(DataBase.TYPE_BY.ID);
             }
         }
 
         public static WeaponInfo GetWeaponInfo(string id)
         {
-            WeaponInfo[] weaponInfoList = WeaponInfoList;
-            WeaponInfo result = NamedArrayBase<WeaponInfo>.GetInfo(weaponInfoList, id);
+            WeaponInfo result = DataBase.Get<WeaponInfo>(id);
 
             return result;
         }
@@ -141,30 +128,27 @@ namespace ValdaRix.Common
         {
             get
             {
-                NamedArrayBase<SkillInfo>.OnChanged();
-                return StaticInfo.skillNamedArray.list;
+                return DataBase.GetValues<SkillInfo>(DataBase.TYPE_BY.ID);
             }
         }
 
         public static SkillInfo GetSkillInfo(string id)
         {
-            SkillInfo[] skillInfoList = SkillInfoList;
-            SkillInfo result = NamedArrayBase<SkillInfo>.GetInfo(skillInfoList, id);
+            SkillInfo result = DataBase.Get<SkillInfo>(id);
 
             return result;
         }
         
         public static StageInfo GetStageInfo(int stage){
 
-            StageInfo[] stageInfoList =  StaticInfo.stageNamedArray.list;
-            StageInfo result = NamedArrayBase<StageInfo>.GetInfo(stageInfoList, stage.ToString());
+            StageInfo result = DataBase.Get<StageInfo>(stage);
 
             return result;
         }
 
         public static StageInfo[] GetAllStageInfo()
         {
-            StageInfo[] stageInfoList = StaticInfo.stageNamedArray.list;
+            StageInfo[] stageInfoList = DataBase.GetValues<StageInfo>(DataBase.TYPE_BY.ID);
 
             return stageInfoList;
         }
@@ -172,15 +156,11 @@ namespace ValdaRix.Common
         public static ValdaRix.Battle.UnitStat GetEnemyStatOfStage(int stageNum)
         {
             StageInfo stageInfo = GetStageInfo(stageNum);
-            Lanlezo.Statics.UnitInfo unitInfo = GetUnitInfo(stageInfo.enemy_unit_id);
 
             ValdaRix.Battle.UnitStat enemyStat = new ValdaRix.Battle.UnitStat();
 
-            enemyStat.health = unitInfo.health;            
-            enemyStat.damage = unitInfo.damage;
-            enemyStat.healthRegen = unitInfo.health_regen;
-            enemyStat.attackSpeed = unitInfo.attack_speed;
-            enemyStat.crit = unitInfo.crit;
+            enemyStat.HpMax = float.Parse(stageInfo.EnemyHp);
+            enemyStat.Attack = float.Parse(stageInfo.EnemyAtk);
 
             // 스테이지가 진행될수록 commonRate 만큼 곱해서 높아짐
             float commonRate = 1.01f;
@@ -192,8 +172,7 @@ namespace ValdaRix.Common
 
             if (IsBossStage(stageNum))
             {
-                enemyStat *= stageInfo.health_bonus_rate;
-                enemyStat.y = enemyStat.y * unitInfo.boss_size;
+                enemyStat *= float.Parse(DataBase.Get<RemoteConfig>(RemoteConfig.Stage_BossHPMultiplyThenNormalEnemy).value);
             }
 
             return enemyStat;
@@ -356,7 +335,7 @@ namespace ValdaRix.Common
             // 0 ~ sum 범위내에서 Random 값을 나타냄 , sum 은 1000 이고, 
             // Rate 값들이 0.1 , 0.3 , 1.2 .. 이런식으로 소숫점 값이 들어갈 수 있기 때문에
             // Rate 값들에 1000 을 곱했을 때, 10, 30 , 120 .. 식으로 Int 캐스팅 했을 때, 어느 정도 보정이 됨
-            int randomVal = UnityEngine.Random.Range(0, (int)sum);
+            int randomVal = UnityEngine.Random.Range(0, (int)(sum * 10));
 
             // 정답 Rarity 값을 담을 변수
             E_Rarity targetRarity = 0;
@@ -408,14 +387,11 @@ namespace ValdaRix.Common
 
         public static SummonInfo GetGachaResult_Summon()
         {
-            StageInfo stageInfo = LocalDataManager.GetStageInfo(DataManager.Instance.playerData.curStage_num);
-            string curMap = stageInfo.map;
-            
             // 1 ~ 5
-            GachaRateInfo[] gachaRateData = StaticInfo.gachaRateNamedArray.list;
+            GachaRateInfo[] gachaRateData = DataBase.GetValues<GachaRateInfo>(DataBase.TYPE_BY.ID);
             E_Rarity randRare = LocalDataManager.GetRandomRarity(gachaRateData);
 
-            int tmp_charm_rareIndex = DataManager.Instance.GetActivatedCharmValueOfType(E_CharmType.RARE_UNIT_UP);
+            int tmp_charm_rareIndex = UserData.GetActivatedCharmValueOfType(E_CharmType.RARE_UNIT_UP);
             if(tmp_charm_rareIndex > 0){
                 randRare+= 1;
             }
@@ -425,8 +401,8 @@ namespace ValdaRix.Common
 
             do{
                 
-                info = StaticInfo.summonNamedArray.list[UnityEngine.Random.Range(0 , StaticInfo.summonNamedArray.list.Length)];
-                TypeConverter.TryParse(info.rare, out rare);
+                info = SummonInfoList[UnityEngine.Random.Range(0 , SummonInfoList.Length)];
+                rare = info.Rarity;
                 
             }while((int)randRare != rare);
 
@@ -440,18 +416,17 @@ namespace ValdaRix.Common
             E_Rarity randRare;
 
             do{
-                GachaRateInfo[] gachaRateData = StaticInfo.gachaRateNamedArray.list;
+                GachaRateInfo[] gachaRateData = DataBase.GetValues<GachaRateInfo>(DataBase.TYPE_BY.ID);
                 randRare = LocalDataManager.GetRandomRarity(gachaRateData);
 
-                int tmp_charm_rareIndex = DataManager.Instance.GetActivatedCharmValueOfType(E_CharmType.RARE_UNIT_UP);
+                int tmp_charm_rareIndex = UserData.GetActivatedCharmValueOfType(E_CharmType.RARE_UNIT_UP);
                 if(tmp_charm_rareIndex > 0){
                     randRare+= 1;
                 }
 
-                info = StaticInfo.weaponNamedArray.list[UnityEngine.Random.Range(0 , StaticInfo.weaponNamedArray.list.Length)];
-                TypeConverter.TryParse(info.rare, out int rare);
+                info = WeaponInfoList[UnityEngine.Random.Range(0 , WeaponInfoList.Length)];
                 
-            }while((int)randRare != int.Parse(info.rare));
+            }while((int)randRare != info.Rarity);
 
             return info;
         }

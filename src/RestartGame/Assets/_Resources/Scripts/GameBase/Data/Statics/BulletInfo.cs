@@ -1,0 +1,7 @@
+namespace Lanlezo.Statics
+{
+    public class BulletInfo : Data
+    {
+        public string PrefabLoadHref;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Lanlezo.Statics
+{
+    public class EffectInfo : Data
+    {
+        public string PrefabLoadHref;
+    }
+}
