@@ -20,6 +20,16 @@ namespace Lanlezo.Statics
 
         public float PreviewRangeWidth;
 
+        public float Param1;
+
+        public float TotalAtkTime;
+
+        public float InstanceTime;
+
+        public int BulletCount;
+
+        public float SpreadAngle;
+
         public const string SK_RV = "SK_RV";
 
         public const string SK_SG = "SK_SG";

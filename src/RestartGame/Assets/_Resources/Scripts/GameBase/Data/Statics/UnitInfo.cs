@@ -30,6 +30,16 @@ namespace Lanlezo.Statics
 
         public string FacePath;
 
+        public static UnitInfo GetData(string id)
+        {
+            return DataBase.Get<UnitInfo>(id);
+        }
+
+        public static void ForEach_UnitInfoList(Action<UnitInfo> action)
+        {
+            Array.ForEach(DataBase.GetValues<UnitInfo>(DataBase.TYPE_BY.ID), action);
+        }
+
         public const string Player = "Player";
 
         public const string E_Tanker_Boss = "E_Tanker_Boss";

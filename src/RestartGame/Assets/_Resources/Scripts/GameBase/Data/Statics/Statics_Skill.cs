@@ -1,0 +1,10 @@
+namespace Lanlezo.Statics
+{
+    public static partial class Statics_Skill
+    {
+        public static SkillInfo GetData(string id)
+        {
+            return DataBase.Get<SkillInfo>(id);
+        }
+    }
+}
