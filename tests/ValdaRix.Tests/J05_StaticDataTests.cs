@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using Lanlezo.Statics;
+using UnityEngine;
 using Xunit;
 
 namespace ValdaRix.Tests
@@ -19,8 +21,6 @@ namespace ValdaRix.Tests
 
     public class J05_StaticDataTests
     {
-        class Row : Data { public string Name; }
-
         [Fact]
         public void Load_fills_every_table_and_answers_by_id_and_key()
         {
@@ -40,19 +40,19 @@ namespace ValdaRix.Tests
         }
 
         [Fact]
-        public void A_duplicate_id_or_key_is_refused()
+        public void A_table_file_with_a_duplicate_id_or_key_is_refused()
         {
-            DataBase.Clear(typeof(Row));
-            var e = Assert.Throws<Exception>(() => DataBase.Parse<Row>("[{\"id\":1,\"key\":\"a\"},{\"id\":1,\"key\":\"b\"}]"));
-            Assert.StartsWith("ERROR Duplicate", e.Message);
+            string dir = Directory.CreateTempSubdirectory("valdarix-statics").FullName;
+            File.WriteAllText(Path.Combine(dir, "versions.txt"), "{\"result\":{\"versions\":{\"StageBosses\":1}}}");
+            File.WriteAllText(Path.Combine(dir, "StageBosses.json"), "[{\"id\":10,\"key\":\"10\"},{\"id\":10,\"key\":\"20\"}]");
+            EngineHost.Reset(dir, dir, AppContext.BaseDirectory, 1);
+            Helper.Init(new Parser());
+            var e = Assert.Throws<Exception>(() => Helper.Load(null));
+            Assert.StartsWith("ERROR Duplicate : [class : Lanlezo.Statics.StageBosses]", e.Message);
 
-            DataBase.Clear(typeof(Row));
-            Assert.Throws<Exception>(() => DataBase.Parse<Row>("[{\"id\":1,\"key\":\"a\"},{\"id\":2,\"key\":\"a\"}]"));
-
-            DataBase.Clear(typeof(Row));
-            DataBase.Parse<Row>("[{\"id\":1,\"key\":\"a\",\"Name\":\"x\"},{\"id\":2,\"key\":\"b\"}]");
-            Assert.Equal("x", DataBase.Get<Row>("a").Name);
-            Assert.Equal(2, DataBase.GetCount<Row>());
+            File.WriteAllText(Path.Combine(dir, "StageBosses.json"), "[{\"id\":10,\"key\":\"10\"},{\"id\":20,\"key\":\"10\"}]");
+            Assert.Throws<Exception>(() => Helper.Load(null));
+            StaticData.Load(); // the shipped tables again for the tests after this one
         }
     }
 }
