@@ -60,7 +60,7 @@ namespace ValdaRix.Tests
         }
 
         [Fact]
-        public void Gacha_rarity_follows_the_rates_and_results_have_that_rarity()
+        public void Gacha_rarity_follows_the_rates_and_draws_come_from_the_tables()
         {
             Start();
             var half = new[] { new GachaRateInfo { Index = "0", rate = 50 }, new GachaRateInfo { Index = "6", rate = 50 } };
