@@ -40,7 +40,7 @@ namespace ValdaRix.Tests
 
             Application.isEditor = false;
             Game.Start();
-            EngineHost.Run(1f);
+            for (int i = 0; i < 60; i++, Thread.Sleep(10)) EngineHost.Step(); // Firebase answers on a worker thread
             Debug.LogError("boom in battle");
             Debug.LogError("boom in battle");
             Debug.LogWarning("only a warning");
