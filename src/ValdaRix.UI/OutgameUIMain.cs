@@ -1,8 +1,9 @@
 using System;
-using DarkTonic.MasterAudio;
+using Lanlezo.UIv2;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using ValdaRix.Battle;
 using static ValdaRix.Environment.Constant;
 
 namespace ValdaRix.UI
@@ -35,6 +36,8 @@ namespace ValdaRix.UI
 		private SummonDetailPopup _summonDetailPopup;
 		[SerializeField]
 		private WeaponDetailPopup _WeaponDetailPopup;
+		[SerializeField]
+		private PopupStack _popupStack;
 
 		public GameObject GO_TutoArrow_Upgrade;
 		public GameObject GO_TutoArrow_Summon;
@@ -54,6 +57,7 @@ namespace ValdaRix.UI
 
 		public SummonDetailPopup SummonDetailPopup => _summonDetailPopup;
 		public WeaponDetailPopup WeaponDetailPopup => _WeaponDetailPopup;
+		public PopupStack PopupStack => _popupStack;
 
 		#endregion Properties
 		#region Private Methods
@@ -113,8 +117,8 @@ namespace ValdaRix.UI
 
 		public void UpdateArrowClicked()
 		{
-			GlobalStorage.Instance.T_Tutorial.Clicked();
-			GlobalStorage.Instance.T_Tutorial.UpdateTutorialState();
+			TutorialManager.Clicked();
+			TutorialManager.UpdateTutorialState();
 		}
 		#endregion Public Methods
 	}

@@ -1,0 +1,31 @@
+using System.Numerics;
+using ValdaRix.Common;
+using static ValdaRix.Common.UserData.UserData_Battle;
+
+namespace ValdaRix.Battle
+{
+    // The onboarding steps kept in UserData.Battle.OnBoardingProgress and the outgame arrows that point at the next one.
+    public static class TutorialManager
+    {
+        public static void AddExp(BigInteger exp)
+        {
+            UserData.AddExp(exp);
+        }
+
+        public static void Clicked()
+        {
+            if (UserData.Battle.OnBoardingProgress >= (int)E_OnBoardingProgress.SummonTuto_Cleared)
+                return;
+            UserData.Battle.OnBoardingProgress++;
+            UserData.Save(UserData.E_UserDataType.Battle);
+        }
+
+        public static void UpdateTutorialState()
+        {
+            var outgameUI = BattleManager.Shared.OutgameUIMain;
+            int progress = UserData.Battle.OnBoardingProgress;
+            outgameUI.GO_TutoArrow_Upgrade.SetActive(progress == (int)E_OnBoardingProgress.MoveTuto_Cleared);
+            outgameUI.GO_TutoArrow_Summon.SetActive(progress == (int)E_OnBoardingProgress.LevelUpTuto_Cleared);
+        }
+    }
+}

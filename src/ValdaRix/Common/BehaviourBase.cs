@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace ValdaRix.Common
+{
+    public class BehaviourBase : MonoBehaviour
+    {
+    }
+}
