@@ -1,15 +1,9 @@
 using System;
+using ValdaRix.Battle;
 using ValdaRix.Common;
-using ValdaRix.DB;
-using ValdaRix.Environment;
-using ValdaRix.TableDefine;
-using ValdaRix.UserControl;
-using ValdaRix.UserData;
-using Lanlezo.Util;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using static ValdaRix.Environment.Constant;
 
 namespace ValdaRix.UI
 {
@@ -58,7 +52,7 @@ namespace ValdaRix.UI
 		public virtual void SetInfo(E_ItemType type, string id, int amount)
 		{
 			gameObject.SetActive(true);
-			BTN_ItemCard.interactable = false;
+			BTN_ItemCard.interactable = true;
 
 			_itemType = type;
 			_id = id;
@@ -67,20 +61,18 @@ namespace ValdaRix.UI
 			{
 				case E_ItemType.Gold:
 					{
-						Global.DB.Item.GetItem(_id, out Item item);
-						SetUIData(item.Rarity, item.ImageHref, amount.ToString());
+						SetUIData(E_Rarity.Normal, Config.TexName_Gold, amount.ToString());
 					}
 					break;
 				case E_ItemType.Gem:
 					{
-						Global.DB.Item.GetItem(_id, out Item item);
-						SetUIData(item.Rarity, item.ImageHref, amount.ToString());
+						SetUIData(E_Rarity.Normal, Config.TexName_Gem, amount.ToString());
 					}
 					break;
 				case E_ItemType.BrawlClub:
 					{
-						Global.DB.Weapon.GetWeapon(_id, out Weapon weapon);
-						SetUIData(weapon.Rarity, weapon.ImageHref, amount.ToString());
+						var weapon = LocalDataManager.GetWeaponInfo(_id);
+						SetUIData((E_Rarity)weapon.Rarity, weapon.IconPath, amount.ToString());
 						_weaponParts.SetInfo(E_ItemType.BrawlClub, _id, amount);
 						_weaponParts.gameObject.SetActive(true);
 					}
@@ -101,7 +93,7 @@ namespace ValdaRix.UI
 		protected void SetUIData(E_Rarity rarity, string imgHref, string amountText)
 		{
 			Color bg;
-			ColorUtility.TryParseHtmlString("#" + Global.TableData.DB_TableColor.GetDataWithRarity(rarity).UIBackgroundColor, out bg);
+			ColorUtility.TryParseHtmlString(Config.GetRarityColor(rarity), out bg);
 
 			IMG_Frame.color = bg;
 
@@ -119,10 +111,10 @@ namespace ValdaRix.UI
 			switch (type)
 			{
 				case E_ItemType.Gold:
-					SetUIData(E_Rarity.Normal, "", "" + (int)ClientUser.Instance.Currency.Gold);
+					SetUIData(E_Rarity.Normal, "", "" + (int)UserData.Currency.Gold);
 					break;
 				case E_ItemType.Gem:
-					SetUIData(E_Rarity.Normal, "", "" + (int)ClientUser.Instance.Currency.Gem);
+					SetUIData(E_Rarity.Normal, "", "" + (int)UserData.Currency.Gem);
 					break;
 				case E_ItemType.BrawlClub:
 					SetUIData(E_Rarity.Normal, "", "");
@@ -144,7 +136,7 @@ namespace ValdaRix.UI
 		{
 			if (_BTN_ItemCard == button)
 			{
-				var outgameUI = GlobalStorage.Instance.UI.OutgameUI;
+				var outgameUI = BattleManager.Shared.OutgameUIMain;
 
 				switch (ItemType)
 				{

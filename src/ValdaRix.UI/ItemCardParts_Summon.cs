@@ -1,6 +1,4 @@
 using ValdaRix.Common;
-using ValdaRix.DB;
-using ValdaRix.TableDefine;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -37,12 +35,11 @@ namespace ValdaRix.UI
 		#region Public Methods
 		public override void SetInfo(E_ItemType type, string id, int amount)
 		{
-			var userData = Global.User.Summon.GetSummonData(id);
-			var levelData = Global.TableData.DB_SummonLevel.GetDataWithPK(userData.SummonLevelTableRow);
+			var userData = UserData.GetSummonOwnInfo(id);
 
-			_TMP_Level.text = "" + levelData.BaseLevel;
+			_TMP_Level.text = "" + userData.Level;
 
-			if (Global.User.Weapon.IsMax(id))
+			if (UserData.GetSummonNextLevelUpRequireAmount(id) == 0)
 			{
 				_IMG_CountFill.color = UtilHandler.HTMLToColor("ffec00");
 			}
@@ -51,9 +48,9 @@ namespace ValdaRix.UI
 				_IMG_CountFill.color = UtilHandler.HTMLToColor("ffffff");
 			}
 			_TMP_Count.text = string.Empty;
-			_IMG_CountFill.fillAmount = Global.User.Summon.GetCountRatio(id);
+			_IMG_CountFill.fillAmount = (float)userData.Count / Mathf.Max(1, UserData.GetSummonNextLevelUpRequireAmount(id));
 
-			_GO_LevelUp.SetActive(Global.User.Summon.IsLevelUpable(id));
+			_GO_LevelUp.SetActive(UserData.CheckSummonLevelUpAble(id));
 		}
 
 		public override void SetEmptyInfo()

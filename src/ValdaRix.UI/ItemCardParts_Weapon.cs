@@ -1,9 +1,4 @@
 using ValdaRix.Common;
-using ValdaRix.DB;
-using ValdaRix.TableDefine;
-using ValdaRix.UserControl;
-using ValdaRix.UserData;
-using DarkTonic.MasterAudio;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -44,12 +39,11 @@ namespace ValdaRix.UI
 			if (type != E_ItemType.BrawlClub)
 				return;
 
-			var userData = Global.User.Weapon.GetWeaponData(id);
-			var levelData = Global.TableData.DB_WeaponLevel.GetDataWithPK(userData.WeaponLevelTableRow);
+			var userData = UserData.GetWeaponOwnInfo(id);
 
-			_TMP_Level.text = "" + levelData.BaseLevel;
+			_TMP_Level.text = "" + userData.Level;
 
-			if (Global.User.Weapon.IsMax(id))
+			if (userData.Level >= Consts.WEAPON_MAX_LEVEL)
 			{
 				_IMG_CountFill.color = UtilHandler.HTMLToColor("ffec00");
 			}
@@ -58,9 +52,9 @@ namespace ValdaRix.UI
 				_IMG_CountFill.color = UtilHandler.HTMLToColor("ffffff");
 			}
 			_TMP_Count.text = string.Empty;
-			_IMG_CountFill.fillAmount = Global.User.Weapon.GetCountRatio(id);
+			_IMG_CountFill.fillAmount = (float)userData.Count / Mathf.Max(1, UserData.GetWeaponNextLevelUpRequireAmount(id));
 
-			_GO_LevelUp.SetActive(Global.User.Weapon.IsLevelUpable(id));
+			_GO_LevelUp.SetActive(UserData.CheckWeaponLevelUpAble(id));
 		}
 
 		public override void SetEmptyInfo()

@@ -1,8 +1,8 @@
 using System;
-using DarkTonic.MasterAudio;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using ValdaRix.Battle;
 
 using static ValdaRix.Environment.Constant;
 using static ValdaRix.SoundManager;
@@ -39,27 +39,27 @@ namespace ValdaRix.UI
 		{
 			if (BTN_Upgrades == button)
 			{
-				var main = GlobalStorage.Instance.UI.OutgameUI;
+				var main = BattleManager.Shared.OutgameUIMain;
 				main.OpenMenu(E_MenuType.Upgrade);
 				SFXPlay(E_IngameSound.PopupButton1.ToString());
 			}
 			else if (BTN_Weapons == button)
 			{
-				var main = GlobalStorage.Instance.UI.OutgameUI;
+				var main = BattleManager.Shared.OutgameUIMain;
 				main.OpenMenu(E_MenuType.Weapon);
 				SFXPlay(E_IngameSound.PopupButton1.ToString());
 
 			}
 			else if (BTN_Summons == button)
 			{
-				var main = GlobalStorage.Instance.UI.OutgameUI;
+				var main = BattleManager.Shared.OutgameUIMain;
 				main.OpenMenu(E_MenuType.Summon);
 				SFXPlay(E_IngameSound.PopupButton1.ToString());
 
 			}
 			else if (BTN_X == button)
 			{
-				var main = GlobalStorage.Instance.UI.OutgameUI;
+				var main = BattleManager.Shared.OutgameUIMain;
 				main.CloseAllMenus();
 			}
 		}

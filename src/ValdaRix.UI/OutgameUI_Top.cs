@@ -1,4 +1,6 @@
 using System;
+using ValdaRix.Battle;
+using ValdaRix.Common;
 using ValdaRix.UserCurrency;
 using UnityEngine;
 using UnityEngine.Events;
@@ -30,14 +32,17 @@ namespace ValdaRix.UI
 		#region Public Methods
 		public void Init()
 		{
-
+			_goldHud.SetValue(UserData.Currency.Gold);
+			_gemHud.SetValue(UserData.Currency.Gem);
+			UserData.OnChangedGoldEvent.AddListener(_goldHud.SetValue);
+			UserData.OnChangedGemEvent.AddListener(_gemHud.SetValue);
 		}
 		public override void OnButtonEvent(Button button)
 		{
 			if (BTN_Settings == button)
 			{
-				var main = GlobalStorage.Instance.UI.MainUI;
-				main.Common.PopupStack.Push(E_PopupName.SettingsPopup.ToString());
+				var main = BattleManager.Shared.OutgameUIMain;
+				main.PopupStack.Push(E_PopupName.SettingsPopup.ToString());
 			}
 		}
 		#endregion Public Methods

@@ -1,3 +1,5 @@
+using Lanlezo.UIv2;
+using ValdaRix.Common;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -10,18 +12,23 @@ namespace ValdaRix.UI
 
         public void Init()
         {
+            UserData.OnChangedTotalPower.AddListener(UpdateTotalPower);
+            UpdateTotalPower(UserData.TotalPower.ToInt());
         }
 
         public void Pop(BasePopup hostPopup)
         {
+            _hostPopup = hostPopup;
         }
 
         public void Close()
         {
+            _hostPopup.Close();
         }
 
         void UpdateTotalPower(int power)
         {
+            TMP_TotalPower.text = power.ToString();
         }
     }
 }

@@ -1,3 +1,4 @@
+using Lanlezo.UIv2;
 using UnityEngine;
 
 namespace ValdaRix.UI
@@ -11,12 +12,23 @@ namespace ValdaRix.UI
         {
             get
             {
-                return null;
+                return this._contents;
             }
         }
 
-        public override void Pop() { }
+        public override void Init()
+        {
+            this._contents.Init();
+        }
 
-        public override void Close() { }
+        public override void Pop()
+        {
+            base.Pop();
+        }
+
+        public override void Close()
+        {
+            base.Close();
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using ValdaRix.Battle;
 using ValdaRix.Common;
 using ValdaRix.UI;
 using TMPro;
@@ -14,25 +15,19 @@ namespace ValdaRix.UI
 
         public override void OnButtonEvent(Button button)
         {
-            if (button == this._btnSelf)
+            if (button == this._BTN_ItemCard)
             {
                 if (this._index == -1)
                 {
-                    global::UnityEngine.Object sortationPopup = global::Singleton<PopupSortation>.Inst.Pop();
-                    if (sortationPopup != null)
-                    {
-                        (sortationPopup as Popup_Sortation).curItemType = ItemType.Summon;
-                        
-                    }
-                    else
-                    {
-                        UnityEngine.Object openedPopup = Singleton<PopupSortation>.Inst.OpenPopup(ItemType.Summon , 0);
-                        (openedPopup as Popup_Sortation).curItemType = ItemType.Summon;
-                        
-                    }
                     return;
                 }
-                GameUI.Inst.myPageSummon.EquipSummonAt(this._index);
+                var outgameUI = BattleManager.Shared.OutgameUIMain;
+                if (ItemType == E_ItemType.Weapon)
+                {
+                    outgameUI.Page_Weapon.Contents.EquipWeaponAt(this._index);
+                    return;
+                }
+                outgameUI.Page_Summon.Contents.EquipSummonAt(this._index);
             }
         }
 
@@ -74,7 +69,7 @@ namespace ValdaRix.UI
                 {
                     return;
                 }
-                selectArrow.SetActive(value && !this._badge.IsRedDotVisible);
+                selectArrow.SetActive(value);
             }
         }
     }

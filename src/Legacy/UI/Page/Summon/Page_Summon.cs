@@ -1,11 +1,9 @@
-using Acme.Util;
-using Acme.UIv2;
+using Lanlezo.UIv2;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using ValdaRix.Common;
 using ValdaRix.UI;
-using ValdaRix.Common.Tables;
 
 namespace ValdaRix.UI
 {
@@ -17,6 +15,11 @@ namespace ValdaRix.UI
             {
                 return this._contents;
             }
+        }
+
+        public override void Init()
+        {
+            this._contents.Init();
         }
 
         public override void Pop()

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Numerics;
+using Lanlezo.Core;
 using ValdaRix.Common;
-using ValdaRix.Common.Tables;
-using Event_SuperOdd;
 using UnityEngine;
 using UnityEngine.Serialization;
 using UnityEngine.UI;
@@ -15,31 +14,25 @@ namespace ValdaRix.UI
     {
         public void Init()
         {
-            foreach (SummonOwnInfo summonInfo in this.userData.OwnSummonInfos)
+            foreach (SummonOwnInfo summonInfo in UserData.Summon.OwnList)
             {
-                summonInfo.NeedCount = (int)global::Singleton<TableMetaInfo>.Inst.GetSummonInfo(summonInfo.SummonInfo.type).reinforceCostList.dictionary[summonInfo.SummonInfo.level].count;
-                if (summonInfo.IsLocked)
+                if (UserData.CheckSummonEquipped(summonInfo.Id))
                 {
                     this._curSelectedEquipCandidate = summonInfo;
                 }
             }
             this.UpdateEquipList();
             this.UpdateOwnList();
-            UpdateCostAvailable(userData.Currency.GetBigInteger(ECurrency.Gold));
+            UpdateCostAvailable(UserData.Currency.Gold);
         }
 
         public void Pop()
         {
             base.Pop();
-            this.MainController.ShowBottomUI(true);
         }
 
         public void Close()
         {
-            if (Debug.isDebugBuild && global::Singleton<SceneController>.Inst.sceneType == E_SCENENAME.MainLobby)
-            {
-                this.MainController.ScrollToCenter();
-            }
         }
 
         private new void OnEnable()
@@ -74,45 +67,28 @@ namespace ValdaRix.UI
 
         public void UpdateCostAvailable(BigInteger curGold)
         {
-            int num = 100;
-            if (curGold >= num && (!this.tutorialHelper.HasFlag(16, -1) && !this.tutorialHelper.HasFlag(32, -1) && !this.tutorialHelper.HasFlag(15, -1)))
+            int num = GachaCost;
+            if (curGold >= num)
             {
-                this.TMP_Gachaing.text = this.TMP_GachaCost.text;
+                this.TMP_CostAmount_Cheat.text = num.ToString();
 
-                this.TMP_Gachaing.color = this.costAvailableColor;
+                this.TMP_CostAmount_Cheat.color = UtilHandler.HTMLToColor("ffffff");
                 return;
             }
-            this.TMP_Gachaing.text = this.TMP_GachaCost.text;
-            this.TMP_Gachaing.color = this.costNotAvailableColor;
+            this.TMP_CostAmount_Cheat.text = num.ToString();
+            this.TMP_CostAmount_Cheat.color = UtilHandler.HTMLToColor("ff0000");
             this.IMG_RedDot.gameObject.SetActive(false);
         }
 
         public void Cheat_GetRandomSummon()
         {
-            ECharacterType characterType = (ECharacterType)UnityEngine.Random.Range(0, 5);
-            BigInteger currency = this.userData.Currency.GetBigInteger(ECurrency.Gold);
-            this.userData.Currency.SetBigInteger(ECurrency.Gold, currency - 100);
-            SummonOwnInfo summonInfo = this.userData.GetSummonInfoForType(characterType);
-            if (summonInfo != null)
-            {
-                summonInfo.IncCountInfo(1);
-                this.UpdateEquipList();
-                this.UpdateOwnList();
-                LocalSaveManager.Inst.SaveToFile_0();
-                global::Singleton<MaoAnalytics>.instance.LogFlowStepStart("summon");
-                global::Singleton<MaoAnalytics>.instance.LogFlowStepEnd("summon");
-                ItemType itemType = ItemType.Summon;
-                ECurrency currencyType = ECurrency.Gold;
-                string accountName = "user";
-                string itemTypeName = itemType.ToString();
-                string item = characterType.ToString();
-                BigInteger price = -100;
-                string orderID = "117";
-                string productID = itemTypeName + "_" + item + "_rand";
-                BigInteger previousCurrency = currency;
-                BigInteger currentCurrency = this.userData.Currency.GetBigInteger(currencyType);
-                global::Singleton<MaoAnalytics>.instance.LogIngameBuy(accountName, productID, itemTypeName, item, price.ToString(), "Gold", this.TMP_GachaCost.text, orderID, productID, productID, previousCurrency, currentCurrency);
-            }
+            var summonInfos = LocalDataManager.SummonInfoList;
+            string characterType = summonInfos[UnityEngine.Random.Range(0, summonInfos.Length)].id;
+            UserData.AddGold(-GachaCost);
+            UserData.AddSummonCard(characterType, 1);
+            this.UpdateEquipList();
+            this.UpdateOwnList();
+            Analytics.Event_UseCoin("Gold", GachaCost, E_ItemType.Summon.ToString(), characterType);
         }
 
         
@@ -121,38 +97,38 @@ namespace ValdaRix.UI
         {
             for (int i = 0; i < this._equipSummonItemCards.Count; i++)
             {
-                this._equipSummonItemCards[i].ID = i.ToString();
-                this._equipSummonItemCards[i].SetItem(null);
+                this._equipSummonItemCards[i].SetEmptyInfo(E_ItemType.Summon);
+                this._equipSummonItemCards[i].VisibleFocusingArrow = false;
             }
-            for (int j = 0; j < this.userData.OwnSummonInfos.Count; j++)
+            for (int j = 0; j < UserData.Summon.EquipList.Count; j++)
             {
-                if (this.userData.OwnSummonInfos[j].IsLocked && j < this._equipSummonItemCards.Count)
+                SummonOwnInfo equipped = UserData.Summon.OwnList.Find(x => x.Id == UserData.Summon.EquipList[j]);
+                if (equipped != null && j < this._equipSummonItemCards.Count)
                 {
-                    this._equipSummonItemCards[j].ID = j.ToString();
-                    this._equipSummonItemCards[j].SetItem(this.userData.OwnSummonInfos[j]);
-                    this._equipSummonItemCards[j].VisibleFocusingArrow = (this._equipSummonItemCards[j].Model == this._curSelectedEquipCandidate);
+                    this._equipSummonItemCards[j].SetInfo(E_ItemType.Summon, equipped.Id, equipped.Count);
+                    this._equipSummonItemCards[j].VisibleFocusingArrow = (equipped == this._curSelectedEquipCandidate);
                 }
             }
         }
 
         public void UpdateOwnList()
         {
-            List<SummonOwnInfo> ownSummonInfos = new List<SummonOwnInfo>(this.userData.OwnSummonInfos);
+            List<SummonOwnInfo> ownSummonInfos = new List<SummonOwnInfo>(UserData.Summon.OwnList);
             ownSummonInfos.Sort(delegate (SummonOwnInfo x, SummonOwnInfo y)
             {
-                if (x.SummonInfo.level == y.SummonInfo.level)
+                if (x.Level == y.Level)
                 {
-                    return x.Index - y.Index;
+                    return UserData.Summon.OwnList.IndexOf(x) - UserData.Summon.OwnList.IndexOf(y);
                 }
-                return y.SummonInfo.level - x.SummonInfo.level;
+                return y.Level - x.Level;
             });
             ownSummonInfos.Sort(delegate (SummonOwnInfo x, SummonOwnInfo y)
             {
-                if (x.IsLocked == y.IsLocked)
+                if (UserData.CheckSummonEquipped(x.Id) == UserData.CheckSummonEquipped(y.Id))
                 {
                     return 0;
                 }
-                if (!x.IsLocked)
+                if (!UserData.CheckSummonEquipped(x.Id))
                 {
                     return -1;
                 }
@@ -162,8 +138,7 @@ namespace ValdaRix.UI
             {
                 if (i < this._ownSummonItemCards.Count)
                 {
-                    this._ownSummonItemCards[i].ID = i.ToString();
-                    this._ownSummonItemCards[i].SetItem(ownSummonInfos[i]);
+                    this._ownSummonItemCards[i].SetInfo(E_ItemType.Summon, ownSummonInfos[i].Id, ownSummonInfos[i].Count);
                 }
             }
             for (int j = 0; j < this._ownSummonItemCards.Count; j++)
@@ -177,61 +152,28 @@ namespace ValdaRix.UI
             
             this._curSelectedEquipCandidate = summonOwnInfo;
             this.UpdateEquipList();
-            global::UnityEngine.Object sortationPopup = global::Singleton<PopupSortation>.Inst.Pop();
-            if (sortationPopup != null && (sortationPopup as Popup_Sortation).curItemType == ItemType.Summon)
-            {
-                (sortationPopup as Popup_Sortation).Close();
-            }
-            else
-            {
-                Singleton<PopupSortation>.Inst.OpenPopup(ItemType.Summon , 0);
-            }
-            UiManager.BackButtonQueue.Enqueue(new Action(this.ExitEquippingMode));
         }
 
         public void ExitEquippingMode()
         {
-            events.OnEventClicking("MENU_FUNCTION_SUMMON_SELECT_CANCEL");
+            Analytics.LogFirebase("MENU_FUNCTION_SUMMON_SELECT_CANCEL");
             this.Pop();
         }
 
         public void EquipSummonAt(int index)
         {
-            SummonOwnInfo summonOwnInfo = this.userData.GetSummonInfoForType(_curSelectedEquipCandidate.SummonInfo.type);
+            SummonOwnInfo summonOwnInfo = UserData.GetSummonOwnInfo(_curSelectedEquipCandidate.Id);
             if (summonOwnInfo == null)
             {
                 return;
             }
-            for (int i = 0; i < this.userData.OwnSummonInfos.Count; i++)
-            {
-                this.userData.OwnSummonInfos[i].IsLocked = false;
-            }
-            summonOwnInfo.IsLocked = true;
+            UserData.UnEquipSummon(summonOwnInfo.Id);
+            UserData.EquipSummonAt(index, summonOwnInfo.Id);
             this._curSelectedEquipCandidate = summonOwnInfo;
-            UserData.Instance.NowEquipSummonInfo = summonOwnInfo;
             this.UpdateEquipList();
             this.UpdateOwnList();
-            LocalSaveManager.Inst.SaveToFile_0();
 
-            switch (this._curSelectedEquipCandidate.SummonInfo.type)
-            {
-                case ECharacterType.Soldier:
-                    events.OnEventClicking("MENU_FUNCTION_SUMMON_SELECT_SOLDIER");
-                    break;
-                case ECharacterType.Cop:
-                    events.OnEventClicking("MENU_FUNCTION_SUMMON_SELECT_COP");
-                    break;
-                case ECharacterType.Firefighter:
-                    events.OnEventClicking("MENU_FUNCTION_SUMMONSELECT_FIREFIGHTER");
-                    break;
-                case ECharacterType.Cook:
-                    events.OnEventClicking("MENU_FUNCTION_SUMMON_SELECT_COOK");
-                    break;
-                case ECharacterType.Doctor:
-                    events.OnEventClicking("MENU_FUNCTION_SUMMON_SELECT_DOCTOR");
-                    break;
-            }
-            this.PopupControl.ClosePopup(null, true);
+            Analytics.LogFirebase("MENU_FUNCTION_SUMMON_SELECT_" + summonOwnInfo.Id);
         }
 
         public override void OnButtonEvent(Button button)
@@ -243,11 +185,9 @@ namespace ValdaRix.UI
             }
             if (button == this.BTN_LevelUpAtOnce)
             {
-                PopupBase popupBase = this.PopupControl.NotifyPopup(E_PopupID.PopupInfoSummon, 0);
-                if (popupBase != null)
-                {
-                    popupBase.GetComponent<PopupSummon>().InitData(this.userData.NowEquipSummonInfo);
-                }
+                UserData.LevelUpAllAvailableSummon();
+                this.UpdateEquipList();
+                this.UpdateOwnList();
             }
         }
 

@@ -1,11 +1,9 @@
-using Acme.Util;
-using Acme.UIv2;
+using Lanlezo.UIv2;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using ValdaRix.UI;
 using ValdaRix.Common;
-using Spine.Unity;
 using UnityEngine.Events;
 
 namespace ValdaRix.UI

@@ -1,9 +1,8 @@
-using Acme.UIv2;
+using Lanlezo.UIv2;
 using UnityEngine;
 using UnityEngine.UI;
 using ValdaRix.Common;
 using ValdaRix.UI;
-using ValdaRix.Common.Tables;
 using SummonOwnInfo = ValdaRix.Common.UserData.SummonOwnInfo;
 
 namespace ValdaRix.UI
@@ -22,6 +21,11 @@ namespace ValdaRix.UI
         {
             base.Pop();
             this._contents.Pop(summonOwnInfo, this);
+        }
+
+        public void OpenSummon(string id)
+        {
+            Pop(UserData.GetSummonOwnInfo(id));
         }
 
         public override void Close()

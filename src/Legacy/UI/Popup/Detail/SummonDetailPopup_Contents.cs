@@ -1,6 +1,7 @@
 using System;
+using Lanlezo.UIv2;
+using ValdaRix.Battle;
 using ValdaRix.Common;
-using ValdaRix.Common.Tables;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -15,9 +16,10 @@ namespace ValdaRix.UI
             this._CurOwnInfo = summonOwnInfo;
             this._hostPopup = hostPopup;
             this.SetInfo(summonOwnInfo);
-            this.BTN_Equip.interactable = (summonOwnInfo.IsLocked == false);
-            IMG_RedDot_Equip.gameObject.SetActive(summonOwnInfo.IsLocked == false);
-            bool flag = ((summonOwnInfo.SummonInfo.curCount >= summonOwnInfo.NeedCount) && (summonOwnInfo.SummonInfo.level <= Singleton<TableMetaInfo>.Inst.NativeDataMaxLevel)) &&summonOwnInfo.IsLocked;
+            bool isLocked = UserData.CheckSummonEquipped(summonOwnInfo.Id);
+            this.BTN_Equip.interactable = (isLocked == false);
+            IMG_RedDot_Equip.gameObject.SetActive(isLocked == false);
+            bool flag = UserData.CheckSummonLevelUpAble(summonOwnInfo.Id) && isLocked;
                 
             IMG_RedDot_LevelUp.gameObject.SetActive(flag);
             BTN_LevelUp.gameObject.SetActive(flag);
@@ -30,7 +32,7 @@ namespace ValdaRix.UI
 
         public void SetInfo(SummonOwnInfo summonOwnInfo)
         {
-            this._SummonItemCard.SetItem(summonOwnInfo);
+            this._SummonItemCard.SetInfo(E_ItemType.Summon, summonOwnInfo.Id, summonOwnInfo.Count);
         }
 
         public override void OnButtonEvent(Button button)
@@ -42,32 +44,19 @@ namespace ValdaRix.UI
             }
             if (button == BTN_LevelUp)
             {
-                if (_CurOwnInfo.SummonInfo.level < global::Singleton<TableMetaInfo>.Inst.NativeDataMaxLevel)
-                {
-                    _CurOwnInfo.DecCountInfo(_CurOwnInfo.NeedCount);
-                    _CurOwnInfo.SummonInfo.level += 1;
-                    _CurOwnInfo.SummonInfo.curCount = 0;
-                    _CurOwnInfo.NeedCount = (int)global::Singleton<TableMetaInfo>.Inst.GetSummonInfo(this._CurOwnInfo.SummonInfo.type).reinforceCostList.dictionary[this._CurOwnInfo.SummonInfo.level].count;
-
-                }
-                
-                ValdaRix.UserData.Instance.SaveUserData();
-                _CurOwnInfo = ValdaRix.UserData.Instance.GetSummonInfoForType(_CurOwnInfo.SummonInfo.type);
-                Detail_SummonCharPopup.RefreshCurrentSummonInfo(_CurOwnInfo);
-                GameUI.Inst.myPageSummon.UpdateEquipList();
-                GameUI.Inst.myPageSummon.UpdateOwnList();
-                if (_CurOwnInfo.SummonInfo.level >= global::Singleton<TableMetaInfo>.Inst.NativeDataMaxLevel)
-                {
-                    _CurOwnInfo.DecCountInfo(_CurOwnInfo.SummonInfo.curCount);
-                }
-                SetInfo(_CurOwnInfo);
-                Debug.Log(_CurOwnInfo.SummonInfo.level);
+                UserData.LevelUpSummon(_CurOwnInfo.Id, true);
+                _CurOwnInfo = UserData.GetSummonOwnInfo(_CurOwnInfo.Id);
+                Pop(_CurOwnInfo, _hostPopup);
+                var pageSummon = BattleManager.Shared.OutgameUIMain.Page_Summon.Contents;
+                pageSummon.UpdateEquipList();
+                pageSummon.UpdateOwnList();
+                Debug.Log(_CurOwnInfo.Level);
                 return;
             }
             if (button == BTN_Equip)
             {    
                 _hostPopup.Close();
-                GameUI.Inst.myPageSummon.EquipSummonAt(this._CurOwnInfo.Index);
+                BattleManager.Shared.OutgameUIMain.Page_Summon.Contents.StartEquippingMode(this._CurOwnInfo);
             }
            
         }

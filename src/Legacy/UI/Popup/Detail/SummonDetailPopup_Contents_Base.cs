@@ -1,13 +1,10 @@
-using Acme.Util;
-using Acme.UIv2;
+using Lanlezo.UIv2;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using TMPro;
 using ValdaRix.UI;
 using ValdaRix.Common;
-using UnityEngine.Assertions;
-using Spine.Unity;
 
 namespace ValdaRix.UI
 {

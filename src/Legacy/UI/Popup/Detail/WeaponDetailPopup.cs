@@ -1,5 +1,5 @@
 using ValdaRix.Common;
-using Acme.UIv2;
+using Lanlezo.UIv2;
 using UnityEngine;
 using UnityEngine.UI;
 using WeaponOwnInfo = ValdaRix.Common.UserData.WeaponOwnInfo;
@@ -20,6 +20,17 @@ namespace ValdaRix.UI
         {
             base.Pop();
             this._contents.Pop(weaponOwnInfo, this);
+        }
+
+        public void OpenWeapon(string id)
+        {
+            Pop(UserData.GetWeaponOwnInfo(id));
+        }
+
+        public void OpenItem(string id)
+        {
+            base.Pop();
+            this._contents.PopItem(id, this);
         }
 
         public override void Close()

@@ -1,9 +1,9 @@
+using Lanlezo.UIv2;
+using ValdaRix.Battle;
 using ValdaRix.Common;
-using ValdaRix.Common.Tables;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using Event_SuperOdd;
 using WeaponOwnInfo = ValdaRix.Common.UserData.WeaponOwnInfo;
 namespace ValdaRix.UI
 {
@@ -14,9 +14,10 @@ namespace ValdaRix.UI
             this._CurOwnInfo = WeaponOwnInfo;
             this._hostPopup = hostPopup;
             this.SetInfo(WeaponOwnInfo);
-            this.BTN_Equip.interactable = (WeaponOwnInfo.IsLocked == false);
-            IMG_RedDot_Equip.gameObject.SetActive(WeaponOwnInfo.IsLocked == false);
-            bool flag = ((WeaponOwnInfo.Instance.curCount >= WeaponOwnInfo.NeedCount) && (WeaponOwnInfo.Instance.level <= Singleton<TableMetaInfo>.Inst.NativeDataMaxLevel))&& WeaponOwnInfo.IsLocked;
+            bool isLocked = UserData.CheckWeaponEquipped(WeaponOwnInfo.Id);
+            this.BTN_Equip.interactable = (isLocked == false);
+            IMG_RedDot_Equip.gameObject.SetActive(isLocked == false);
+            bool flag = UserData.CheckWeaponLevelUpAble(WeaponOwnInfo.Id) && isLocked;
                 
             IMG_RedDot_LevelUp.gameObject.SetActive(flag);
             BTN_LevelUp.gameObject.SetActive(flag);
@@ -29,7 +30,17 @@ namespace ValdaRix.UI
 
         public void SetInfo(WeaponOwnInfo weaponOwnInfo)
         {
-            this._WeaponItemCard.SetItem(weaponOwnInfo);
+            this._WeaponItemCard.SetInfo(E_ItemType.Weapon, weaponOwnInfo.Id, weaponOwnInfo.Count);
+        }
+
+        public void PopItem(string id, BasePopup hostPopup)
+        {
+            this._hostPopup = hostPopup;
+            this.TMP_Name.text = id;
+            this.BTN_Equip.interactable = false;
+            IMG_RedDot_Equip.gameObject.SetActive(false);
+            IMG_RedDot_LevelUp.gameObject.SetActive(false);
+            BTN_LevelUp.gameObject.SetActive(false);
         }
 
         public override void OnButtonEvent(Button button)
@@ -47,28 +58,18 @@ namespace ValdaRix.UI
             }
             if (button == BTN_LevelUp)
             {
-                if (_CurOwnInfo.Instance.level < global::Singleton<TableMetaInfo>.Inst.NativeDataMaxLevel)
-                {
-                    _CurOwnInfo.DecCountInfo(_CurOwnInfo.NeedCount);
-                    _CurOwnInfo.Instance.level += 1;
-                    _CurOwnInfo.Instance.curCount = 0;
-                    _CurOwnInfo.NeedCount = (int)global::Singleton<TableMetaInfo>.Inst.GetWeaponInfo(this._CurOwnInfo.Instance.type)
-                        .reinforceCostList.
-                        dictionary[this._CurOwnInfo.Instance.level].count;
-
-                }
-                
-                LocalSaveManager.Inst.SaveToFileAsync();
-                _CurOwnInfo = ValdaRix.UserData.Instance.GetWeaponInfoForType(_CurOwnInfo.Instance.type);
-                Detail_WeaponPopup.RefreshCurrentWeaponInfo(_CurOwnInfo);
-                GameUI.Inst.myPageWeapon.UpdateEquipList();
-                GameUI.Inst.myPageWeapon.UpdateOwnList();
-                if (_CurOwnInfo.Instance.level >= global::Singleton<TableMetaInfo>.Inst.NativeDataMaxLevel)
-                {
-                    _CurOwnInfo.DecCountInfo(_CurOwnInfo.Instance.curCount);
-                }
-                SetInfo(_CurOwnInfo);
+                UserData.LevelUpWeapon(_CurOwnInfo.Id, true);
+                _CurOwnInfo = UserData.GetWeaponOwnInfo(_CurOwnInfo.Id);
+                Pop(_CurOwnInfo, _hostPopup);
+                var pageWeapon = BattleManager.Shared.OutgameUIMain.Page_Weapon.Contents;
+                pageWeapon.UpdateEquipList();
+                pageWeapon.UpdateOwnList();
                 return;
+            }
+            if (button == BTN_Equip)
+            {
+                _hostPopup.Close();
+                BattleManager.Shared.OutgameUIMain.Page_Weapon.Contents.StartEquippingMode(this._CurOwnInfo);
             }
         }
 
