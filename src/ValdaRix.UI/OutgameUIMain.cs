@@ -61,7 +61,10 @@ namespace ValdaRix.UI
 
 		#endregion Properties
 		#region Private Methods
-
+		private void Start()
+		{
+			Init();
+		}
 		#endregion Private Methods
 		#region Public Methods
 		public void Init()

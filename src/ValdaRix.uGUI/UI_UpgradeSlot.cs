@@ -76,7 +76,7 @@ namespace ValdaRix.UI
 
         public void UpdateCostAvailable(BigInteger curGold)
         {
-            TMP_CostAmount.color = curGold >= UserData.GetUpgradeCost(_upgCate) ? Color.white : new Color32(255, 0, 114, 255);
+            TMP_CostAmount.color = curGold >= UserData.GetUpgradeCost(_upgCate) ? Color.white : (Color)new Color32(255, 0, 114, 255);
         }
 
         public override void OnButtonEvent(Button button)

@@ -56,7 +56,10 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.EventSystems
 {
-    public class UIBehaviour : MonoBehaviour { }
+    public class UIBehaviour : MonoBehaviour
+    {
+        public bool IsDestroyed() => !this;
+    }
     public class BaseEventData { }
     public class PointerEventData : BaseEventData
     {
