@@ -36,8 +36,7 @@ namespace ValdaRix.UI
 
         public void Cheat_GetRandomWeapon()
         {
-            var weaponInfos = LocalDataManager.WeaponInfoList;
-            string weaponId = weaponInfos[Random.Range(0, weaponInfos.Length)].id;
+            string weaponId = LocalDataManager.GetGachaResult_Weapon().key;
             UserData.AddGold(-GachaCost);
             UserData.AddWeaponCard(weaponId, 1);
             UpdateEquipList();

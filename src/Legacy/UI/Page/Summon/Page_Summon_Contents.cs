@@ -82,8 +82,7 @@ namespace ValdaRix.UI
 
         public void Cheat_GetRandomSummon()
         {
-            var summonInfos = LocalDataManager.SummonInfoList;
-            string characterType = summonInfos[UnityEngine.Random.Range(0, summonInfos.Length)].id;
+            string characterType = LocalDataManager.GetGachaResult_Summon().key;
             UserData.AddGold(-GachaCost);
             UserData.AddSummonCard(characterType, 1);
             this.UpdateEquipList();
