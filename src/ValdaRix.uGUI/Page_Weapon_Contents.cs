@@ -22,7 +22,7 @@ namespace ValdaRix.UI
 
         public void Init()
         {
-            _curSelectedEquipCandidate = UserData.GetWeaponEquipList().Find(x => x.Id == UserData.Weapon.EquipList[0]);
+            _curSelectedEquipCandidate = UserData.Weapon.OwnList.Find(x => x.Id == UserData.Weapon.EquipList[0]);
             UpdateEquipList();
             UpdateOwnList();
             UpdateCostAvailable(UserData.Currency.Gold);
