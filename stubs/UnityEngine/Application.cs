@@ -226,6 +226,7 @@ namespace UnityEngine
     {
         public Texture2D texture { get; set; }
         public Rect rect => new Rect(0, 0, 1, 1);
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, name = texture.name };
     }
     public class Shader : Object { public static Shader Find(string name) => new Shader { name = name }; }
     public class Material : Object

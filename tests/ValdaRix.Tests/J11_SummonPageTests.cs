@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using ValdaRix.Common;
+using ValdaRix.UI;
+using Xunit;
+
+namespace ValdaRix.Tests
+{
+    public class J11_SummonPageTests
+    {
+        [Fact]
+        public void CheatGachaListsTheSummonDetailPopupEquipsAndLevelsItUp()
+        {
+            var ui = Outgame.Start();
+            var page = ui.Page_Summon.Contents;
+            Outgame.Click(Outgame.Button(ui.Menu, "BTN_Summons"));
+            Outgame.Click(Outgame.Button(page, "BTN_Cheat_Gacha"));
+            var summon = Assert.Single(UserData.Summon.OwnList);
+            Assert.Equal(1, summon.Count);
+
+            var ownCards = page.GetComponentsInChildren<ItemCard>();
+            var card = System.Array.Find(ownCards, c => c.name == "Own_0");
+            Assert.Equal(summon.Id, card.Id);
+            Outgame.Click(card.BTN_ItemCard);
+            var popup = ui.SummonDetailPopup.Contents;
+            Assert.True(popup.gameObject.activeInHierarchy);
+
+            Outgame.Click(Outgame.Button(popup, "BTN_Equip"));
+            Assert.False(ui.SummonDetailPopup.gameObject.activeSelf);
+            Outgame.Click(System.Array.Find(ownCards, c => c.name == "Equipped_1").BTN_ItemCard);
+            Assert.Equal(summon.Id, UserData.Summon.EquipList[1]);
+
+            UserData.AddSummonCard(summon.Id, UserData.GetSummonNextLevelUpRequireAmount(summon.Id));
+            Outgame.Click(card.BTN_ItemCard);
+            Outgame.Click(Outgame.Button(popup, "BTN_LevelUp"));
+            Assert.Equal(2, summon.Level);
+            Outgame.Click(Outgame.Button(popup, "BTN_X"));
+            Assert.False(ui.SummonDetailPopup.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void EquippingAnEquippedSummonInAnotherSlotMovesIt()
+        {
+            var ui = Outgame.Start();
+            string id = LocalDataManager.SummonInfoList[0].key;
+            UserData.AddSummonCard(id, 1);
+            var page = ui.Page_Summon.Contents;
+            page.StartEquippingMode(UserData.GetSummonOwnInfo(id));
+            page.EquipSummonAt(0);
+            page.EquipSummonAt(2);
+            Assert.Equal(new List<string> { "", "", id }, UserData.Summon.EquipList);
+        }
+    }
+}
