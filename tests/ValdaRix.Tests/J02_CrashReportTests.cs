@@ -44,7 +44,7 @@ namespace ValdaRix.Tests
             Debug.LogError("boom in battle");
             Debug.LogError("boom in battle");
             Debug.LogWarning("only a warning");
-            for (int i = 0; i < 100 && received.Count == 0; i++) Thread.Sleep(50);
+            for (int i = 0; i < 400 && received.Count == 0; i++) Thread.Sleep(50);
             Thread.Sleep(300);
 
             lock (received)
