@@ -2,5 +2,39 @@ namespace ValdaRix.Battle
 {
     public class Enemy : ValdaRix.Battle.Unit
     {
+        [UnityEngine.SerializeField] private bool _isBoss;
+        public bool IsBoss => _isBoss;
+
+        public void Init(BattleManager battleManager, string unitId, UnityEngine.Vector3 startPos, UnityEngine.Vector3 targetPos, UnitStat stat, E_Camp camp, bool isBoss)
+        {
+            _isBoss = isBoss;
+            UnitInfo = ValdaRix.Common.LocalDataManager.GetUnitInfo(unitId);
+            base.Init(battleManager, unitId, startPos, stat, targetPos - startPos, camp);
+        }
+
+        //하늘로 튕겨내며 죽인다
+        public void BounceToSky(UnityEngine.Vector3 force)
+        {
+            if (_body)
+                _body.AddForceToRagdoll(force);
+            TakeDamage(_curHP, BattleManager.Shared.Player);
+        }
+
+        //사망 : 경험치 뼈와 골드를 떨구고 킬 카운트를 올린다
+        protected override void DeadProc()
+        {
+            var bm = BattleManager.Shared;
+            var pos = CachedTransform.position;
+            if (UnitInfo != null)
+            {
+                var bone = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load<FX_DeadBone>(nameof(FX_DeadBone)), pos, UnityEngine.Quaternion.identity, bm.T_ItemLayer);
+                bone.StartDrop(UnitInfo.DeadBone);
+                bm.RegistExpBones(bone);
+                bm.CreateDropGold(UnitInfo.DeadGold, pos);
+            }
+            bm.UnRegistEnemy(this);
+            bm.SummonManager.IncreaseKillCount(this);
+            Release();
+        }
     }
 }

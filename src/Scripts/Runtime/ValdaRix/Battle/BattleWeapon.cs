@@ -1,0 +1,62 @@
+using Lanlezo.Statics;
+using UnityEngine;
+
+namespace ValdaRix.Battle
+{
+    //플레이어가 들고 있는 무기 : 스킬 발동과 쿨타임
+    public class BattleWeapon : MonoBehaviour
+    {
+        [SerializeField] private WeaponInfo _info_Weapon;
+        [SerializeField] private Collider _collider;
+        public bool _isUsing;
+
+        public WeaponInfo Info_Weapon { get => _info_Weapon; set => _info_Weapon = value; }
+        public Collider Collider => _collider;
+
+        public string GetSkillId(SkillType type) => type == SkillType.Skill_1 ? _info_Weapon.Sk1_Id : type == SkillType.Skill_2 ? _info_Weapon.Sk2_Id : _info_Weapon.Sk3_Id;
+
+        public void AttachWeaponOnThis()
+        {
+            var body = BattleManager.Shared.Player.Body;
+            if (body)
+                transform.SetParent(body.T_WeaponAnchor, false);
+        }
+
+        public void ResetWeapon()
+        {
+            transform.localPosition = Vector3.zero;
+            transform.localRotation = Quaternion.identity;
+        }
+
+        //스킬 발동 : 쿨타임을 걸고 스킬 오브젝트를 생성한다
+        public void TryUseWeapon(SkillType type, Vector3 lookVectorOverride)
+        {
+            string skillId = GetSkillId(type);
+            var info = Statics_Skill.GetData(skillId);
+            CDelayManager.My.SetDelay($"Skill_{_info_Weapon.key}_{(int)type}", info != null ? info.CoolTime : 0);
+
+            var player = BattleManager.Shared.Player;
+            var sko = BattleManager.Shared.CreateSkillObject(skillId);
+            if (!sko)
+                return;
+            if (lookVectorOverride == Vector3.zero)
+                sko.DoSkill(player, BattleManager.Shared.GetNearestEnemy(player.FollowPosition));
+            else
+                sko.DoSkill(player, lookVectorOverride);
+        }
+    }
+
+    //키별 딜레이 (쿨타임) 관리
+    public class CDelayManager
+    {
+        public static CDelayManager My { get; } = new CDelayManager();
+
+        private readonly System.Collections.Generic.Dictionary<string, (float start, float duration)> _delays = new();
+
+        public void SetDelay(string key, float duration) => _delays[key] = (Time.time, duration);
+
+        public bool HasDelay(string key) => _delays.TryGetValue(key, out var d) && Time.time < d.start + d.duration;
+
+        public float GetDelayElapsedRate(string key) => _delays.TryGetValue(key, out var d) && d.duration > 0 ? Mathf.Clamp01((Time.time - d.start) / d.duration) : 1;
+    }
+}
