@@ -13,27 +13,41 @@ namespace ValdaRix.Battle
         int _skillIndex;
         Vector3 _lookVector;
 
-        public Player HostPlayer => default;
-		public bool IsSkillCasting => default;
+        public Player HostPlayer => _hostPlayer;
+		public bool IsSkillCasting => _isSkillCasting;
 
 		public void Init(Player player)
 		{
+			_hostPlayer = player;
+			EndCasting_WithDoNothing();
 		}
 
 		public void StartCasting(int skillIndex)
 		{
+			_skillIndex = skillIndex;
+			_lookVector = _hostPlayer.transform.forward;
+			_isSkillCasting = true;
+			_skillPreviewUI.SetActive(true);
+			_blackGroundUI.SetActive(true);
         }
 
         public void UpdateCastingLookVector(Vector3 lookVector)
 		{
+			_lookVector = lookVector;
 		}
 
 		public void EndCasting()
 		{
+			if (_isSkillCasting)
+				_hostPlayer.TryDoWeaponSkill(_skillIndex, _lookVector);
+			EndCasting_WithDoNothing();
 		}
 
 		public void EndCasting_WithDoNothing()
 		{
+			_isSkillCasting = false;
+			_skillPreviewUI.SetActive(false);
+			_blackGroundUI.SetActive(false);
 		}
 
     }

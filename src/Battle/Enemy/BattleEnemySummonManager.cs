@@ -1,4 +1,3 @@
-using Beetlecircus.LightweightPath;
 using ValdaRix.Common;
 using System;
 using System.Collections;
@@ -73,12 +72,12 @@ namespace ValdaRix.Battle
             get
             {
                 int count = 0;
-                if (BattleManager.CurStage >= 10 && _curWaveCount >= BattleConstant.BossWaveNumber)
+                if (BattleManager.Shared.CurStage >= 10 && _curWaveCount >= BattleConstant.BossWaveNumber)
                 {
                     return count;
                 }
 
-                if (BattleManager.CurStage == 1)
+                if (BattleManager.Shared.CurStage == 1)
                 {
                     count = BattleConstant.BatchEnemyStart - _curWaveCount;
                 }
@@ -168,8 +167,8 @@ namespace ValdaRix.Battle
 
         public void StageClear()
         {
-            DebugModule.Log($"Stage {BattleManager.CurStage} Clear!!!!");
-            BattleManager.Instance.BattleEnd();
+            DebugModule.Log($"Stage {BattleManager.Shared.CurStage} Clear!!!!");
+            BattleManager.Shared.StageClear(BattleManager.Shared.Player);
         }
 
         public void ReStartEnemySummoning()
@@ -198,7 +197,7 @@ namespace ValdaRix.Battle
 
         #endregion  public method
 
-        void Update()
+        public void InternalUpdate()
         {
             if (_isInitialized == false)
                 return;
@@ -222,29 +221,41 @@ namespace ValdaRix.Battle
                 return;
 
             {
-                _summonTimer.StartNewInterval(_summonCoolTime, $"{BattleManager.CurStage}Stage #{_curWaveCount} : 소환 대기시간");
+                _summonTimer.StartNewInterval(_summonCoolTime, $"{BattleManager.Shared.CurStage}Stage #{_curWaveCount} : 소환 대기시간");
 
-                _curSummonCount = SummonCount;
+                var summonCount = SummonCount;
 
-                if (_curSummonCount == 0)
+                if (summonCount == 0)
                 {
                     CreateBoss();
                 }
                 else
                 {
-                    if (BattleManager.CurStage >= 1)
+                    if (BattleManager.Shared.CurStage >= 1)
                     {
-                        CreateEnemyBunch_Group(_curSummonCount);
+                        CreateEnemyBunch_Group(summonCount);
                     }
                 }
 
                 ++_curWaveCount;
+
+                //스테이지의 마지막 웨이브 : 남은 적을 모두 잡으면 클리어
+                if (_curWaveCount > BattleConstant.BossWaveNumber)
+                {
+                    _isStop = true;
+                    _summonTimer.IntervalObj.Pause();
+                }
             }
         }
 
         #region 곡지
         void CreateBoss()
         {
+            ++_curSummonCount;
+            var spot = new GameObject(nameof(EnemySummonSpot)).AddComponent<EnemySummonSpot>();
+            spot.transform.SetParent(BattleManager.Shared.T_EnemyLayer, false);
+            spot.transform.localPosition = _portalAnchor.position;
+            spot.StartSummon(LocalDataManager.GetBossUnitInfo(BattleManager.Shared.CurStage).key);
         }
 
         void CreateEnemyBunch_360(int summonCount)
@@ -297,7 +308,7 @@ namespace ValdaRix.Battle
             var count = 5;
 
             var randomDirIndices = new int[] { 0, 1 };
-            var randomDirIndex = randomDirIndices[BattleManager.CurStage % randomDirIndices.Length].Random();
+            var randomDirIndex = randomDirIndices[BattleManager.Shared.CurStage % randomDirIndices.Length].Random();
 
             for (int i = 0; i < count; i++)
             {
@@ -379,8 +390,8 @@ namespace ValdaRix.Battle
 
         void SummonUnit(E_EnemyType type, Vector3 startPos)
         {
-            var enemy = CreateUnit(type, startPos);
-            enemy.Init(startPos);
+            ++_curSummonCount;
+            BattleManager.Shared.SummonEnemy(BattleConstant.EnemyUnitIDs[type], startPos);
         }
 
         Unit CreateRandomUnit(Vector3 startPos)
@@ -392,8 +403,8 @@ namespace ValdaRix.Battle
 
         Unit CreateUnit(E_EnemyType type, Vector3 startPos)
         {
-            var unitID = UnitPool.Instance.BattleEnemyUnitViewIDs[type];
-            var enemy = UnitPool.Instance.CreateUnitWithViewID(unitID, gameObject, type);
+            var unitID = BattleConstant.EnemyUnitIDs[type];
+            var enemy = BattleManager.Shared.CreateEnemy(unitID, startPos, type == E_EnemyType.Boss);
 
             return enemy;
         }

@@ -10,6 +10,8 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.Serialization;
 using Random = UnityEngine.Random;
+using Vector3 = UnityEngine.Vector3;
+using Lanlezo.Statics;
 
 namespace ValdaRix.Battle
 {
@@ -124,8 +126,8 @@ namespace ValdaRix.Battle
 
         public int CurStage
         {
-            get => GameManager.Shared.User.Status.StageLevel;
-            set => GameManager.Shared.User.Status.StageLevel = value;
+            get => UserData.Battle.Stage;
+            set => UserData.Battle.Stage = value;
         }
 
         #region UTIL
@@ -178,6 +180,10 @@ namespace ValdaRix.Battle
         
         private void Start()
         {
+            _player.Init(this, Lanlezo.Statics.UnitInfo.Player, _t_PlayerLayer.position, UserData.GetPlayerStat(), Vector3.forward, E_Camp.PLAYER);
+            _playerHash = _player.Hash;
+            _skillPreviewManager.Init(_player);
+            UserData.OnChangedLevelEvent.AddListener(_player.LevelUpProc);
             RestartBattle();
         }
 
@@ -186,7 +192,14 @@ namespace ValdaRix.Battle
             var curPhase = Phase;
             
             if(curPhase != E_GamePhase.NONE)
+            {
                 GameManager.Shared.Player.ClearBattlePositionInfo();
+                ReleaseAllEnemies();
+                ReleaseAllBullets();
+                ReleaseAllEffects();
+                UnregistAndEatExpBones();
+                UnregistAndEatDropItems();
+            }
             //현재 전투 포지션의 프레임정보 전부 삭제
             FrameHelper.Clear();
 
@@ -216,7 +229,7 @@ namespace ValdaRix.Battle
                     //Game just entered background
                     ChangePhase(E_GamePhase.NONE);
                     GameManager.Shared.Player.ClearBattlePositionInfo();
-                    GameManager.Shared.SaveUserData();
+                    UserData.SaveAll();
                 }
                 catch
                 {
@@ -232,7 +245,7 @@ namespace ValdaRix.Battle
             {
                 ChangePhase(E_GamePhase.NONE);
                 GameManager.Shared.Player.ClearBattlePositionInfo();
-                GameManager.Shared.SaveUserData();
+                UserData.SaveAll();
             }
             catch
             {
@@ -265,6 +278,7 @@ namespace ValdaRix.Battle
                 case E_GamePhase.NONE:
                     break;
                 case E_GamePhase.BATTLE:
+                    _summonManager.ReStartEnemySummoning();
                     break;
                 case E_GamePhase.CLEAR:
                 case E_GamePhase.TIMEOUT:
@@ -299,7 +313,7 @@ namespace ValdaRix.Battle
                 ChangePhase(E_GamePhase.CLEAR);
 
                 //연출
-                AudioManager.Inst.PlaySFX(AudioManager.Sfx.Clear);
+                SoundManager.My.PlaySFX("Clear");
                 IncreaseClearedStage();
             }
         }
@@ -309,10 +323,10 @@ namespace ValdaRix.Battle
         {
             Debug.Log("Increased Cleared Stage!");
             
-            GameManager.Shared.User.Status.StageLevel = CurStage+1;
-            GameManager.Shared.User.Status.TotalStageDataLoad();
+            UserData.Battle.Stage = CurStage+1;
+            UserData.Battle.Stage_Farthest = Mathf.Max(UserData.Battle.Stage_Farthest, CurStage);
             MMVibrationManager.Haptic(HapticTypes.MediumImpact);
-            GameManager.Shared.SaveUserData();
+            UserData.SaveAll();
         }
 
         //시간초과
@@ -322,8 +336,8 @@ namespace ValdaRix.Battle
              {
                  //스테이지 클리어 체크
                  ChangePhase(E_GamePhase.TIMEOUT);
-                 AudioManager.Inst.PlaySFX(AudioManager.Sfx.Defeat);
-                 GameManager.Shared.SaveUserData();
+                 SoundManager.My.PlaySFX("Defeat");
+                 UserData.SaveAll();
              }
         }
         
@@ -334,8 +348,8 @@ namespace ValdaRix.Battle
             {
                 //스테이지 클리어 체크
                 ChangePhase(E_GamePhase.DEFEAT);
-                AudioManager.Inst.PlaySFX(AudioManager.Sfx.Defeat);
-                GameManager.Shared.SaveUserData();
+                SoundManager.My.PlaySFX("Defeat");
+                UserData.SaveAll();
             }
         }
         
@@ -361,7 +375,7 @@ namespace ValdaRix.Battle
 
         public void RefreshEquippedWeapon()
         {
-            Player.EquipWeapon(GameManager.Shared.User.Battle.CurWeaponKey);
+            Player.InitPlayerInfo();
         }
         #endregion
         
@@ -372,72 +386,13 @@ namespace ValdaRix.Battle
         // lookVectorOverride : 원하는 방향을 우선적으로 사용 / forcePosition : [Zero]가 아닌경우 - 설정된 값을 bullet의 position으로 우선적으로 사용 
         public Bullet CreateBullet(string bulletID, Unit hostUnit = null, Vector3 lookVectorOverride = default, Vector3 forcePosition = default)
         {
-            if (!DataManager.Shared.Data.Bullet.TryGetValue(bulletID, out var bulletData))
+            if (Statics_Bullet.GetData(bulletID) == null)
             {
                 Debug.LogError("해당 bullet DB에 존재하지 않음!");
                 return null;
             }
 
-            Bullet bullet;
-
-            if (bulletData.IsTypeOf(BulletType.Burn))
-            {
-                bullet = Instantiate_BurnBullet();
-            }        
-            else if (bulletData.IsTypeOf(BulletType.Bound))
-            {
-                bullet = Instantiate_BoundBullet();
-            }        
-            else if (bulletData.IsTypeOf(BulletType.Crack))
-            {
-                bullet = Instantiate_CrackBullet();
-            }        
-            else if (bulletData.IsTypeOf(BulletType.ShieldBreaker))
-            {
-                bullet = Instantiate_ShieldBreakerBullet();
-            }        
-            else if (bulletData.IsTypeOf(BulletType.Freeze))
-            {
-                bullet = Instantiate_FreezeBullet();
-            }        
-            else if (bulletData.IsTypeOf(BulletType.Void))
-            {
-                bullet = Instantiate_VoidBullet();
-            }        
-            else if (bulletData.IsTypeOf(BulletType.Light_LinearSpread))
-            {
-                bullet = Instantiate_LinearSpreadBullet();
-            }        
-            else if (bulletData.IsTypeOf(BulletType.Flesh_Stun))
-            {
-                bullet = Instantiate_StunBullet();
-            }        
-            else if (bulletData.IsTypeOf(BulletType.JJangGu))
-            {
-                bullet = Instantiate_JJangGuBullet();
-            }        
-            else if (bulletData.IsTypeOf(BulletType.HealWind))
-            {
-                bullet = Instantiate_HealWindBullet();
-            }        
-            else if (bulletData.IsTypeOf(BulletType.PlayerShootBullet))
-            {
-                bullet = Instantiate_PlayerShootBullet();
-            }        
-            else if (bulletData.IsTypeOf(BulletType.Shock))
-            {
-                bullet = Instantiate_ShockBullet();
-            }        
-            else if (bulletData.IsTypeOf(BulletType.Meteor))
-            {
-                bullet = Instantiate_MeteorBullet();
-            }
-            else
-            {
-                //이것도 에러 나서 return null
-                Debug.LogError("알은타입");
-                return null;
-            }
+            Bullet bullet = BulletPool.CreateBullet(bulletID, hostUnit, lookVectorOverride, forcePosition);
 
             bullet.Shoot(bulletID, hostUnit, lookVectorOverride, forcePosition);
 
@@ -448,7 +403,7 @@ namespace ValdaRix.Battle
         public Effect CreateEffect(string effectID, Vector3 startPos, Vector3 lookVector)
         {
             //production build에서는 effect 갯수 감소로 Invalid alive Effect 에러 발생 -> Instantiate가 아닌 Instantiate_Effect로 pool에서 가지고 와서 사용
-            Effect effect = Instantiate_Effect();
+            Effect effect = EffectPool.CreateEffect(effectID, startPos, lookVector);
             effect.Init(effectID, startPos, lookVector);
             return effect;
         }
@@ -472,16 +427,15 @@ namespace ValdaRix.Battle
                 return;
 
             __calced_stage = resultStage;
-            __calced_unitStat = new UnitStat(__calced_stage);
+            __calced_unitStat = LocalDataManager.GetEnemyStatOfStage(__calced_stage);
         }
 
         //몬스터 생성
         public Unit CreateEnemy(string unitID, Vector3 startPos, bool isBoss = false)
         {
-            var attribute = isBoss ? GameManager.Shared.Player.Status.LimitBreakManager.Attribute : default;
-            UnitStat enemyStat = new UnitStat(__calced_unitStat, attribute);
+            UnitStat enemyStat = __calced_unitStat + new UnitStat();
             
-            Enemy enemy = Instantiate_Enemy();
+            Enemy enemy = Instantiate_Enemy(unitID);
             enemy.Init(this, unitID, startPos, Player.transform.position, enemyStat, E_Camp.ENEMY, isBoss);
 
             return enemy;
@@ -513,11 +467,10 @@ namespace ValdaRix.Battle
 
         public Unit CreateSummon(string summonId, Vector3 startPos, Vector3 lookVec)
         {
-            Summon summon = Instantiate_Summon();
+            Summon summon = Instantiate_Summon(summonId);
             // 기존 __calced_unitStat 복제 
 
-            var uiSummon = GameManager.Shared.User.Status.SummonStorage.GetData(summonId);
-            UnitStat summonStat = new UnitStat(__calced_unitStat, null, uiSummon?.UpgradeIndex);
+            UnitStat summonStat = new UnitStat(__calced_unitStat, new UnitStat(), UserData.GetSummonStat(summonId));
 
             summon.Init(this, summonId, startPos, summonStat, lookVec, E_Camp.PLAYER);
 
@@ -607,8 +560,7 @@ namespace ValdaRix.Battle
                 ui.ActionWhenClicked_SummonBtn = _ =>
                 {
                     activeSummon.OnTrigger();
-                    LevelProceedData data = GameManager.Shared.User.Battle.LevelProceedData;
-                    data.SummonInBattleUsedCount += 1;
+                    UserData.Battle.SummonInBattleUsedCount += 1;
                 };
             }
             else
@@ -886,7 +838,7 @@ namespace ValdaRix.Battle
         {
             string contentOutput = $"[color=white]{content}";
 
-            var new_uiToast = BattleUIManager.PopupPooling.GetItem();
+            var new_uiToast = BattleUIMain.PopupPooling.GetItem();
             new_uiToast.transform.SetParent(gameObject.transform, false);
             new_uiToast.transform.localPosition = new Vector3(0.0f, -650.0f - BattleManager.Shared.BattleUIMain.ToastPopups.Sum(toast=>toast.OffsetY), 0.0f);
 
@@ -895,6 +847,39 @@ namespace ValdaRix.Battle
             
             BattleManager.Shared.BattleUIMain.RegistToastPopup(newToast);
         }
+        #endregion
+
+        #region [Instantiate]
+
+        public static bool IsTutorial { get; set; }
+
+        public WaitForSeconds GetWaitForSeconds(float waitTime) => new WaitForSeconds(waitTime);
+
+        private Enemy Instantiate_Enemy(string unitId) => (Enemy)UnitPool.CreateUnit(unitId, T_EnemyLayer.position, Vector3.back);
+
+        private Summon Instantiate_Summon(string summonId) => (Summon)UnitPool.CreateUnit(LocalDataManager.GetSummonInfo(summonId).UnitId, T_PlayerLayer.position, Vector3.forward);
+
+        private DropItem_Weapon Instantiate_WepaonDropItem() => new GameObject(nameof(DropItem_Weapon)).AddComponent<DropItem_Weapon>();
+
+        private DropItem_Gold Instantiate_GoldDropItem() => new GameObject(nameof(DropItem_Gold)).AddComponent<DropItem_Gold>();
+
+        //스킬 id(SK_RV / SKO_BA_RV)의 스킬 오브젝트를 만든다
+        public BattleSkillObject CreateSkillObject(string skillId)
+        {
+            var ns = typeof(BattleSkillObject).Namespace + ".";
+            var type = Type.GetType(ns + skillId) ?? Type.GetType(ns + "SKO_" + skillId) ?? Type.GetType(ns + "SKO_" + skillId.Replace("SK_", ""));
+            if (type == null)
+                return null;
+            var sko = (BattleSkillObject)new GameObject(skillId).AddComponent(type);
+            sko.transform.SetParent(T_BulletLayer, false);
+            sko.Init();
+            return sko;
+        }
+
+        //지연 생성은 없다 : 모든 오브젝트는 풀에서 바로 생성된다
+        private void Instantiate_DelayTimerUpdate() { }
+        private void instantiate_Update() { }
+
         #endregion
 
         private class UnitLengthPair

@@ -15,8 +15,8 @@ namespace ValdaRix.Battle
             this.transform.localEulerAngles = new UnityEngine.Vector3(UnityEngine.Random.Range(0f, 360f), UnityEngine.Random.Range(0f, 360f), UnityEngine.Random.Range(0f, 360f));
             this.transform.localPosition = ValdaRix.Battle.STATIC.TransVector3_XY_To_Isometry(this.transform.localPosition);
             this.Rigid.constraints = UnityEngine.RigidbodyConstraints.FreezeAll;
-            this.transform.SetParent(ValdaRix.Battle.STATIC.BulletEmitter.transform);
-            this.transform.localPosition = ValdaRix.Battle.PlayerManager.Player.transform.localPosition;
+            this.transform.SetParent(ValdaRix.Battle.BattleManager.Shared.T_BulletLayer);
+            this.transform.localPosition = ValdaRix.Battle.BattleManager.Shared.Player.transform.localPosition;
             this.transform.localScale = 0.01f * (UnityEngine.Vector3.one);
             this.transform.localRotation = UnityEngine.Quaternion.identity;
             this.HostFX.StartEffect();
@@ -30,7 +30,7 @@ namespace ValdaRix.Battle
         public void StartDrop(System.Numerics.BigInteger rewardEXP)
         {
             this._rewardEXP = rewardEXP;
-            this.transform.SetParent(ValdaRix.Battle.STATIC.PoolForDead);
+            this.transform.SetParent(ValdaRix.Battle.BattleManager.Shared.T_ItemLayer);
             this._timer = UnityEngine.Random.Range(0f, 25f);
             var igtManager = ValdaRix.Battle.STATIC.IGT_Manager.StartIGT_Manager(this.gameObject, 90f);
             igtManager.Update = () => 

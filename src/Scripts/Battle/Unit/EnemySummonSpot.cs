@@ -15,16 +15,16 @@ namespace ValdaRix.Battle
                 summonTime += UnityEngine.Time.deltaTime;
                 if(summonTime >= this._summonWaitTime)
                 {
-                    UnityEngine.Object.Instantiate<ValdaRix.Battle.Enemy>(ValdaRix.Battle.STATIC.EnemyPool.GetEnemy(this._summonEnemyID), ValdaRix.Battle.STATIC.EnemyEmitter.transform).transform.localPosition = this.transform.localPosition;
-                    ValdaRix.Battle.STATIC.BattleSkillEffectPool.GetEffect("VFX_Boss_Summon_Ro", this.transform.localPosition);
+                    ValdaRix.Battle.BattleManager.Shared.RegistEnemy((ValdaRix.Battle.Enemy)ValdaRix.Battle.BattleManager.Shared.CreateEnemy(this._summonEnemyID, this.transform.position, true));
+                    ValdaRix.Battle.BattleManager.Shared.CreateEffect("VFX_Boss_Summon_Ro", this.transform.localPosition, UnityEngine.Vector3.zero);
                     UnityEngine.Object.Destroy(this.gameObject);
                 }
             }
             ;
             igtManager.StopAction = () => 
             {
-                ValdaRix.Battle.STATIC.BattleSkillEffectPool.GetEffect("VFX_Boss_Summon_Ro", this.transform.localPosition);
-                UnityEngine.Object.Instantiate<ValdaRix.Battle.Enemy>(ValdaRix.Battle.STATIC.EnemyPool.GetEnemy(this._summonEnemyID), ValdaRix.Battle.STATIC.EnemyEmitter.transform).transform.localPosition = this.transform.localPosition;
+                ValdaRix.Battle.BattleManager.Shared.CreateEffect("VFX_Boss_Summon_Ro", this.transform.localPosition, UnityEngine.Vector3.zero);
+                ValdaRix.Battle.BattleManager.Shared.RegistEnemy((ValdaRix.Battle.Enemy)ValdaRix.Battle.BattleManager.Shared.CreateEnemy(this._summonEnemyID, this.transform.position, true));
             }
             ;
         }

@@ -1,7 +1,13 @@
 using UnityEngine;
-using ValdaRix.Data;
 
 namespace ValdaRix.Battle {
 	public class BattleLevelUpFXManager : MonoBehaviour {
+		[SerializeField] private GameObject _fx;
+
+		public void StartFX()
+		{
+			_fx.SetActive(false);
+			_fx.SetActive(true);
+		}
 	}
 }

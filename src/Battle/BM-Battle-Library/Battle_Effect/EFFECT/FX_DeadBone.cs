@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace ValdaRix.Battle
 {
-	public class FX_DeadBone : MonoBehaviour
+	public partial class FX_DeadBone : MonoBehaviour
 	{
 	}
 }

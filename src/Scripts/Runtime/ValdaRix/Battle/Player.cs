@@ -4,6 +4,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using Lanlezo.Statics;
 using UnityEngine;
+using ValdaRix.Common;
 using Random = UnityEngine.Random;
 
 namespace ValdaRix.Battle
@@ -23,12 +24,40 @@ namespace ValdaRix.Battle
         public BattleWeapon CurWeapon => _curWeapon;
         public BattleSummonAlignManager SummonAlignManager => _summonAlignManager;
 
+        [Header("Stat")]
+        [SerializeField] SphereCollider _collider;
+        [SerializeField] SpriteRenderer _renderer;
+        [SerializeField] List<string> _dropWeaponList = new List<string>();
+        UnitAbility _stats = new UnitAbility();
+        bool _isDead;
+        float _detectRange;
+        int _killcount;
+        System.Numerics.BigInteger _curExp;
+        System.Numerics.BigInteger _requireExp;
+        int _curLevel;
+        float _moveSpeed;
+        float _receiveDamageAdjust;
+
+        public float AppliedDamageBonus { get; private set; }
+        public float AppliedClosedWeaponTriggerChance { get; private set; }
+        public float AppliedRangedRateOfFire { get; private set; }
+        public float AppliedRangedAccuracyIncrease { get; private set; }
+        public float AppliedDamageReductionNegateChance { get; private set; }
+        public float AppliedBulletTriggerChance { get; private set; }
+        public float AppliedRadius { get; private set; }
+        public float AppliedExplodeDamage { get; private set; }
+
+        //전투 포지션 정보 (소환수 배치) 초기화
+        public void ClearBattlePositionInfo() => _summonAlignManager.Clear();
+
+        public Vector3 CalcNextSummonAlignPos(string summonId, bool isRange) => _summonAlignManager.CalcNextSummonAlignPos(isRange);
+
        
 
         public void InitPlayerInfo()
         {
             SetDefaultPlayerProperties();
-            SetUpPlayerWeapons(GameSave.My.Player.EquipedWeaponNames);
+            SetUpPlayerWeapons(UserData.Weapon.EquipList);
 
             RefreshEquippedWeapon();
         }
@@ -45,7 +74,7 @@ namespace ValdaRix.Battle
             transform.forward = lookVector;
 
             SetDefaultPlayerProperties();
-            SetUpPlayerWeapons(GameSave.My.Player.EquipedWeaponNames);
+            SetUpPlayerWeapons(UserData.Weapon.EquipList);
 
             RefreshEquippedWeapon();
         }
@@ -137,9 +166,9 @@ namespace ValdaRix.Battle
                 }   
                 else
                 {
-                    var w = Infos.Info_SortedWeapon.FirstOrDefault(_ => _.Name == wName);
+                    var w = Infos.Info_SortedWeapon.FirstOrDefault(_ => _.key == wName);
                     if (w == null) continue;
-                    var obj = Instantiate(w.Prefab, transform.position, Quaternion.identity);
+                    var obj = Instantiate(Resources.Load<GameObject>(w.ModelPath), transform.position, Quaternion.identity);
                     var weaponScript = obj.GetComponent<BattleWeapon>();
                     weaponScript.Info_Weapon = w;
                     tempList.Add(weaponScript);
@@ -179,7 +208,7 @@ namespace ValdaRix.Battle
             }
             _curWeapon = _weaponSlots[_curWeaponIndex = weapIndex];
             SoundManager.My.PlaySFX("WeaponSwap");
-            BattlePopupManager.My.CreateChangeWeaponFX(transform.position + Vector3.up * UnitHeight, Quaternion.identity,_curWeapon.Info_Weapon.SilhouetteSprite);
+            BattlePopupManager.My.CreateChangeWeaponFX(transform.position + Vector3.up * UnitHeight, Quaternion.identity,Resources.Load<Sprite>(_curWeapon.Info_Weapon.IconPath));
             CloseWeaponLongSwapper(weapIndex);
             return true;
 
@@ -197,6 +226,9 @@ namespace ValdaRix.Battle
             SwapWeapon(nextIndex);
         }
 
+        //현재 무기만 보이게 한다
+        private void CloseWeaponLongSwapper(int weapIndex) => _weaponSlots.ForEach(w => w.gameObject.SetActive(w == _weaponSlots[weapIndex]));
+
         public void ChangeSkin(CharacterSkin newSkin)
         {
             _renderer.sprite = newSkin.SpriteAnim;
@@ -208,10 +240,10 @@ namespace ValdaRix.Battle
         public bool TryDoWeaponSkill(int index, [Optional]Vector3 lookVectorOverride)
         {
             var info = _curWeapon.Info_Weapon;
-            if (CDelayManager.My.HasDelay($"Skill_{info.ID}_{index}"))
+            if (CDelayManager.My.HasDelay($"Skill_{info.key}_{index}"))
                 return false;
 
-            _curWeapon.TryUseWeapon(SkillType.Skill_1, lookVectorOverride);
+            _curWeapon.TryUseWeapon(SkillType.Skill_1 + index, lookVectorOverride);
             return true;
 
         }
@@ -219,9 +251,9 @@ namespace ValdaRix.Battle
         public float GetSkillCoolTime_ElapsedRate(int skillIndex)
         {
             var info = _curWeapon.Info_Weapon;
-            if (!CDelayManager.My.HasDelay($"Skill_{info.ID}_{skillIndex}"))
+            if (!CDelayManager.My.HasDelay($"Skill_{info.key}_{skillIndex}"))
                 return 1;
-            return CDelayManager.My.GetDelayElapsedRate($"Skill_{info.ID}_{skillIndex}");
+            return CDelayManager.My.GetDelayElapsedRate($"Skill_{info.key}_{skillIndex}");
         }
        
     }
