@@ -40,6 +40,8 @@ namespace UnityEngine
         public Material[] materials { get => _materials; set => _materials = value; }
         public Material[] sharedMaterials { get => _materials; set => _materials = value; }
         public int sortingOrder { get; set; }
+        public bool receiveShadows { get; set; } = true;
+        public Rendering.ShadowCastingMode shadowCastingMode { get; set; } = Rendering.ShadowCastingMode.On;
         public string sortingLayerName { get; set; }
         public bool isVisible => enabled && gameObject.activeInHierarchy;
     }
@@ -61,6 +63,9 @@ namespace UnityEngine
 
     public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
+    [System.Flags]
+    public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
+
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
@@ -68,6 +73,8 @@ namespace UnityEngine
         public bool isKinematic { get; set; }
         public bool useGravity { get; set; } = true;
         public float mass { get; set; } = 1f;
+        public RigidbodyConstraints constraints { get; set; }
+        public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode = ForceMode.Force) => AddForce(force, mode);
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) =>
             velocity += mode == ForceMode.Impulse || mode == ForceMode.VelocityChange ? force / (mode == ForceMode.Impulse ? mass : 1f) : force * Time.fixedDeltaTime / mass;
         public void AddExplosionForce(float force, Vector3 position, float radius, float upwards = 0, ForceMode mode = ForceMode.Force) =>
@@ -84,4 +91,9 @@ namespace UnityEngine
     public class BoxCollider : Collider { public Vector3 size { get; set; } = Vector3.one; }
     public class SphereCollider : Collider { public float radius { get; set; } = 0.5f; }
     public class CapsuleCollider : Collider { public float radius { get; set; } = 0.5f; public float height { get; set; } = 2f; }
+}
+
+namespace UnityEngine.Rendering
+{
+    public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
 }

@@ -78,6 +78,7 @@ namespace UnityEngine
         }
 
         public bool activeSelf => _activeSelf;
+        public bool active { get => activeSelf; set => SetActive(value); }
         public bool activeInHierarchy => !_destroyed && _activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public SceneManagement.Scene scene => SceneManagement.SceneManager.GetActiveScene();
 

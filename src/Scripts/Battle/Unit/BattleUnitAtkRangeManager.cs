@@ -18,18 +18,18 @@ namespace ValdaRix.Battle
         private float _size_FX;
         public bool Visible_FX
         {
-            get;
-            set;
+            get { return this._visible_FX; }
+            set { this._visible_FX = value; this._atkRangeFxAnchor.SetActive(value); }
         }
         public float Alpha_FX
         {
-            get;
-            set;
+            get { return this._alpha_FX; }
+            set { this._alpha_FX = value; var c = this._atkRangeFx.material.color; c.a = value; this._atkRangeFx.material.color = c; }
         }
         public float Size_FX
         {
-            get;
-            set;
+            get { return this._size_FX; }
+            set { this._size_FX = value; this._atkRangeFxAnchor.transform.localScale = UnityEngine.Vector3.one * value; }
         }
     }
 }
