@@ -71,6 +71,7 @@ namespace ValdaRix.Battle
         }
 
         public static Vector3 Multiple(this Vector3 v, Vector2 m) => new Vector3(v.x * m.x, v.y * m.y, v.z);
+        public static Vector2 Multiple(this Vector2 v, Vector2 m) => new Vector2(v.x * m.x, v.y * m.y);
 
         //부호를 랜덤으로
         public static int Random(this int value) => UnityEngine.Random.Range(0, 2) == 0 ? value : -value;

@@ -863,19 +863,6 @@ namespace ValdaRix.Battle
 
         private DropItem_Gold Instantiate_GoldDropItem() => new GameObject(nameof(DropItem_Gold)).AddComponent<DropItem_Gold>();
 
-        //스킬 id(SK_RV / SKO_BA_RV)의 스킬 오브젝트를 만든다
-        public BattleSkillObject CreateSkillObject(string skillId)
-        {
-            var ns = typeof(BattleSkillObject).Namespace + ".";
-            var type = Type.GetType(ns + skillId) ?? Type.GetType(ns + "SKO_" + skillId) ?? Type.GetType(ns + "SKO_" + skillId.Replace("SK_", ""));
-            if (type == null)
-                return null;
-            var sko = (BattleSkillObject)new GameObject(skillId).AddComponent(type);
-            sko.transform.SetParent(T_BulletLayer, false);
-            sko.Init();
-            return sko;
-        }
-
         //지연 생성은 없다 : 모든 오브젝트는 풀에서 바로 생성된다
         private void Instantiate_DelayTimerUpdate() { }
         private void instantiate_Update() { }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ValdaRix.Data;
 
 namespace ValdaRix.Battle {
 	public class BattleWagon : MonoBehaviour{

@@ -36,7 +36,7 @@ namespace ValdaRix.Battle
             CDelayManager.My.SetDelay($"Skill_{_info_Weapon.key}_{(int)type}", info != null ? info.CoolTime : 0);
 
             var player = BattleManager.Shared.Player;
-            var sko = BattleManager.Shared.CreateSkillObject(skillId);
+            var sko = BattleSkillObject.Create(skillId, player);
             if (!sko)
                 return;
             if (lookVectorOverride == Vector3.zero)

@@ -39,7 +39,7 @@ namespace ValdaRix.Battle
 
             ActiveSkillManager.ActiveIndex = -1;
             var target = BattleManager.Shared.GetUnitByHash(int.TryParse(ActiveSkillManager.SummonInBattleUI_Hash, out var hash) ? hash : 0);
-            var sko = BattleManager.Shared.CreateSkillObject(_info_Summon.SkillId);
+            var sko = BattleSkillObject.Create(_info_Summon.SkillId, this);
             if (sko)
                 sko.DoSkill(this, target);
         }

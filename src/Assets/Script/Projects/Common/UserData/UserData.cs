@@ -91,7 +91,7 @@ namespace ValdaRix.Common
                 SummonTuto_Cleared
             }
 
-            [SerializeField] private int _stage;
+            [SerializeField] private int _stage = 1;
             public int Stage
             {
                 get { return _stage; }
@@ -120,6 +120,8 @@ namespace ValdaRix.Common
                 get { return _onBoardingProgress; }
                 set { _onBoardingProgress = value; }
             }
+
+            public int SummonInBattleUsedCount { get; set; }
         }
 
         public class UserData_Upgrade : UserData_Base
