@@ -183,6 +183,7 @@ namespace ValdaRix.Battle
             _player.Init(this, Lanlezo.Statics.UnitInfo.Player, _t_PlayerLayer.position, UserData.GetPlayerStat(), Vector3.forward, E_Camp.PLAYER);
             _playerHash = _player.Hash;
             _skillPreviewManager.Init(_player);
+            _summonManager.Init();
             UserData.OnChangedLevelEvent.AddListener(_player.LevelUpProc);
             RestartBattle();
         }

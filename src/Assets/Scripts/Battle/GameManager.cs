@@ -36,8 +36,6 @@ namespace ValdaRix.Battle
             EffectPool.InitObjectPool();
             UnitPool.InitObjectPool();
             MonoPool.InitObjectPool();
-
-            BattleManager.Shared.SummonManager.Init();
         }
     }
 

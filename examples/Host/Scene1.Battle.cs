@@ -1,0 +1,72 @@
+// Scene 1's battle as its scene file lays it out: the GameManager (the start of scene 1), the BattleManager with its
+// layers, player, enemy summoner, skill preview and fade, and the unit, weapon and bone prefabs the battle loads (blank art).
+using System.Reflection;
+using Lanlezo.Statics;
+using UnityEngine;
+using ValdaRix.Battle;
+
+public static partial class Host
+{
+    public static BattleManager BuildScene1_Battle()
+    {
+        var game = SceneBuilder.NewObject("GameManager");
+        game.AddComponent<GameManager>();
+        game.SetActive(true);
+
+        foreach (var info in DataBase.GetValues<UnitInfo>(DataBase.TYPE_BY.ID))
+        {
+            var unit = SceneBuilder.NewObject(info.key);
+            Unit u = info.key.StartsWith("A_") ? unit.AddComponent<Summon>() : unit.AddComponent<Enemy>();
+            BattleParts.Skin(SceneBuilder.Fill(u).Body);
+            Resources.Register(info.PoolPath, unit);
+        }
+        foreach (var info in DataBase.GetValues<WeaponInfo>(DataBase.TYPE_BY.ID))
+            if (info.ModelPath != null)
+                Resources.Register(info.ModelPath, SceneBuilder.NewObject(info.key).AddComponent<BattleWeapon>().gameObject);
+        var bone = SceneBuilder.Fill(SceneBuilder.NewObject(nameof(FX_DeadBone)).AddComponent<FX_DeadBone>());
+        SceneBuilder.NewObject("Bone", bone.transform).SetActive(true);
+        SceneBuilder.NewObject("Trail", bone.transform).SetActive(true);
+        Resources.Register(nameof(FX_DeadBone), bone.gameObject);
+
+        var root = SceneBuilder.NewObject("Battle");
+        var bm = root.AddComponent<BattleManager>();
+        var player = SceneBuilder.Fill(BattleParts.Child<Player>(root, "Player"));
+        BattleParts.Skin(player.Body);
+        BattleParts.Set(player, "_weaponSlots", new System.Collections.Generic.List<BattleWeapon> { SceneBuilder.Fill(BattleParts.Child<BattleWeapon>(player.gameObject, "Weapon_0")), SceneBuilder.Fill(BattleParts.Child<BattleWeapon>(player.gameObject, "Weapon_1")) });
+        var preview = BattleParts.Child<BattleSkillPreview>(root, "SkillPreview");
+        BattleParts.Set(preview, "_hostPlayer", player);
+        BattleParts.Set(bm, "_player", player);
+        BattleParts.Set(bm, "_skillPreviewManager", SceneBuilder.Fill(preview));
+        SceneBuilder.Fill(bm);
+        SceneBuilder.Fill(BattleParts.Child<FadeOutHandler>(root, "Fade"));
+        root.SetActive(true);
+        return bm;
+    }
+
+    private static class BattleParts
+    {
+        public static T Child<T>(GameObject parent, string name) where T : Component
+        {
+            var go = SceneBuilder.NewObject(name, parent.transform);
+            go.SetActive(true);
+            return go.AddComponent<T>();
+        }
+
+        // A skin's bones and renderers, as its model prefab holds them.
+        public static void Skin(CharacterSkin skin)
+        {
+            Set(skin, "_ragdollRigidbodys", new[] { skin.T_HipTransform.gameObject.AddComponent<Rigidbody>() });
+            Set(skin, "_allRenderers", new[] { skin.BodyRenderer });
+            Set(skin, "_originMaterial_Body", new Material { name = "Body" });
+        }
+
+        public static void Set(object owner, string name, object value)
+        {
+            for (var t = owner.GetType(); t != null; t = t.BaseType)
+            {
+                var f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (f != null) { f.SetValue(owner, value); return; }
+            }
+        }
+    }
+}
