@@ -4,15 +4,20 @@ using System.Reflection;
 using Lanlezo.Statics;
 using UnityEngine;
 using ValdaRix.Battle;
+using ValdaRix.UI;
 
 public static partial class Host
 {
-    public static BattleManager BuildScene1_Battle()
+    /// <summary>The start of scene 1: it loads the static data, the save and the pools, so it comes first.</summary>
+    public static void BuildScene1_GameManager()
     {
         var game = SceneBuilder.NewObject("GameManager");
         game.AddComponent<GameManager>();
         game.SetActive(true);
+    }
 
+    public static BattleManager BuildScene1_Battle(OutgameUIMain outgameUI, BattleUIMain battleUI)
+    {
         foreach (var info in DataBase.GetValues<UnitInfo>(DataBase.TYPE_BY.ID))
         {
             var unit = SceneBuilder.NewObject(info.key);
@@ -36,6 +41,8 @@ public static partial class Host
         var preview = BattleParts.Child<BattleSkillPreview>(root, "SkillPreview");
         BattleParts.Set(preview, "_hostPlayer", player);
         BattleParts.Set(bm, "_player", player);
+        BattleParts.Set(bm, "_outgameUiMain", outgameUI);
+        BattleParts.Set(bm, "_battleUiMain", battleUI);
         BattleParts.Set(bm, "_skillPreviewManager", SceneBuilder.Fill(preview));
         SceneBuilder.Fill(bm);
         SceneBuilder.Fill(BattleParts.Child<FadeOutHandler>(root, "Fade"));
