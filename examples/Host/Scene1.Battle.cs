@@ -31,7 +31,7 @@ public static partial class Host
         var bone = SceneBuilder.Fill(SceneBuilder.NewObject(nameof(FX_DeadBone)).AddComponent<FX_DeadBone>());
         SceneBuilder.NewObject("Bone", bone.transform).SetActive(true);
         SceneBuilder.NewObject("Trail", bone.transform).SetActive(true);
-        Resources.Register(nameof(FX_DeadBone), bone.gameObject);
+        Resources.Register(nameof(FX_DeadBone), bone);
 
         var root = SceneBuilder.NewObject("Battle");
         var bm = root.AddComponent<BattleManager>();

@@ -1,0 +1,106 @@
+using System.Linq;
+using Lanlezo.Statics;
+using UnityEngine;
+using ValdaRix.Battle;
+using ValdaRix.Common;
+using Xunit;
+
+namespace ValdaRix.Tests
+{
+    public static class Battle
+    {
+        /// <summary>Boots from scene 0 until scene 1's battle runs.</summary>
+        public static BattleManager Start()
+        {
+            Game.Start();
+            EngineHost.Run(9f);
+            return BattleManager.Shared;
+        }
+
+        public static void KillAll(BattleManager bm)
+        {
+            foreach (var enemy in bm.Enemies)
+                enemy.TakeDamage(enemy.MaxHP, bm.Player);
+        }
+    }
+
+    public class J15_BattleFlowTests
+    {
+        [Fact]
+        public void WavesComeAndKillingTheLastEnemyRaisesTheSavedStageAndRestartsAfterTheFade()
+        {
+            var bm = Battle.Start();
+            int stage = UserData.Battle.Stage;
+            Assert.True(bm.IsBattlePhase);
+            Assert.NotEmpty(bm.Enemies);
+            EngineHost.Run(1f);
+            int kills = 0;
+            bm.SummonManager.OnKillCountChanged?.AddListener(_ => kills++);
+
+            for (int i = 0; i < 40 && UserData.Battle.Stage == stage; i++)
+            {
+                Assert.Equal(stage, UserData.Battle.Stage);
+                Battle.KillAll(bm);
+                EngineHost.Run(0.5f);
+            }
+
+            Assert.Equal(stage + 1, UserData.Battle.Stage);
+            Assert.Equal(E_GamePhase.CLEAR, bm.Phase);
+            UserData.Init();
+            Assert.Equal(stage + 1, UserData.Battle.Stage);
+            EngineHost.Run(1.5f);
+            Assert.True(bm.IsBattlePhase);
+            Assert.NotEmpty(bm.Enemies);
+        }
+
+        [Fact]
+        public void DefeatAndTimeOutRestartTheSameStage_PauseSaves()
+        {
+            var bm = Battle.Start();
+            int stage = UserData.Battle.Stage;
+
+            UserData.Battle.Stage_Farthest = 7;
+            EngineHost.SendToAll("OnApplicationPause", true);
+            Assert.Equal(E_GamePhase.NONE, bm.Phase);
+            UserData.Init();
+            Assert.Equal(7, UserData.Battle.Stage_Farthest);
+
+            bm.RestartBattle();
+            bm.Defeat();
+            Assert.Equal(E_GamePhase.DEFEAT, bm.Phase);
+            EngineHost.Run(1.5f);
+            Assert.True(bm.IsBattlePhase);
+            bm.TimeOut();
+            Assert.Equal(E_GamePhase.TIMEOUT, bm.Phase);
+            EngineHost.Run(1.5f);
+            Assert.True(bm.IsBattlePhase);
+            Assert.Equal(stage, UserData.Battle.Stage);
+
+            bm.StageClear(bm.Enemies[0]);
+            Assert.Equal(E_GamePhase.DEFEAT, bm.Phase);
+        }
+
+        [Fact]
+        public void NearestEnemyQueriesAndKillReleaseAll()
+        {
+            var bm = Battle.Start();
+            bm.ReleaseAllEnemies();
+            Assert.Empty(bm.Enemies);
+            foreach (var z in new[] { 9f, 3f, 6f })
+                bm.SummonEnemy(UnitInfo.E_Melee, new Vector3(0, 0, z));
+
+            Unit At(float z) => bm.Enemies.First(e => e.transform.position.z == z);
+            Assert.Same(At(3), bm.GetNearestEnemy(Vector3.zero));
+            Assert.Equal(new[] { At(3), At(6) }, bm.GetNearEnemies(Vector3.zero, rangeLimit: 7f));
+            Assert.Equal(new[] { At(3) }, bm.GetNearEnemies(Vector3.zero, countLimit: 1));
+            Assert.Same(At(6), bm.GetNearestEnemy_InNearPlayer(new Vector3(0, 0, 10), Vector3.zero, 7f));
+            Assert.Same(At(9), bm.GetUnitByHash(At(9).Hash));
+            Assert.Null(bm.GetUnitByHash(0));
+
+            int kills = bm.SummonManager.KillCount;
+            bm.KillAllEnemies();
+            Assert.Empty(bm.Enemies);
+            Assert.Equal(kills + 3, bm.SummonManager.KillCount);
+        }
+    }
+}
