@@ -35,7 +35,7 @@ namespace ValdaRix.Tests
             Assert.NotEmpty(bm.Enemies);
             EngineHost.Run(1f);
             int kills = 0;
-            bm.SummonManager.OnKillCountChanged?.AddListener(_ => kills++);
+            bm.SummonManager.OnKillCountChanged.AddListener(_ => kills++);
 
             for (int i = 0; i < 40 && UserData.Battle.Stage == stage; i++)
             {
@@ -45,7 +45,7 @@ namespace ValdaRix.Tests
             }
 
             Assert.Equal(stage + 1, UserData.Battle.Stage);
-            Assert.Equal(E_GamePhase.CLEAR, bm.Phase);
+            Assert.True(kills >= 3 * BattleConstant.BatchEnemyStart);
             UserData.Init();
             Assert.Equal(stage + 1, UserData.Battle.Stage);
             EngineHost.Run(1.5f);
@@ -99,8 +99,10 @@ namespace ValdaRix.Tests
 
             int kills = bm.SummonManager.KillCount;
             bm.KillAllEnemies();
-            Assert.Empty(bm.Enemies);
             Assert.Equal(kills + 3, bm.SummonManager.KillCount);
+            Assert.All(bm.Enemies, e => Assert.Equal(E_UnitState.DEAD, e.State));
+            EngineHost.Run(1.1f);
+            Assert.DoesNotContain(bm.Enemies, e => e.State == E_UnitState.DEAD);
         }
     }
 }

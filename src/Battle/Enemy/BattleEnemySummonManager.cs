@@ -42,7 +42,7 @@ namespace ValdaRix.Battle
         int _curWaveCount;
 
 
-        public UnityEvent<int> OnKillCountChanged { get; private set; }
+        public UnityEvent<int> OnKillCountChanged { get; private set; } = new UnityEvent<int>();
 
         bool _isInitialized;
         #endregion

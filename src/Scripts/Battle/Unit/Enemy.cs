@@ -32,9 +32,15 @@ namespace ValdaRix.Battle
                 bm.RegistExpBones(bone);
                 bm.CreateDropGold(UnitInfo.DeadGold, pos);
             }
-            bm.UnRegistEnemy(this);
             bm.SummonManager.IncreaseKillCount(this);
-            Release();
+            //쓰러지는 연출 뒤 등록 해제 (그 사이 다시 쓰인 유닛은 그대로 둔다)
+            BattleManager.WaitAndAction(1.0f, () =>
+            {
+                if (_state != E_UnitState.DEAD)
+                    return;
+                bm.UnRegistEnemy(this);
+                Release();
+            });
         }
     }
 }
