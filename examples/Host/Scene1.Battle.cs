@@ -18,17 +18,20 @@ public static partial class Host
 
     public static BattleManager BuildScene1_Battle(OutgameUIMain outgameUI, BattleUIMain battleUI)
     {
+        // prefabs: active objects under an inactive holder, so only their copies run
+        var prefabs = SceneBuilder.NewObject("Prefabs").transform;
         foreach (var info in DataBase.GetValues<UnitInfo>(DataBase.TYPE_BY.ID))
         {
-            var unit = SceneBuilder.NewObject(info.key);
+            var unit = SceneBuilder.NewObject(info.key, prefabs);
+            unit.SetActive(true);
             Unit u = info.key.StartsWith("A_") ? unit.AddComponent<Summon>() : unit.AddComponent<Enemy>();
             BattleParts.Skin(SceneBuilder.Fill(u).Body);
             Resources.Register(info.PoolPath, unit);
         }
         foreach (var info in DataBase.GetValues<WeaponInfo>(DataBase.TYPE_BY.ID))
             if (info.ModelPath != null)
-                Resources.Register(info.ModelPath, SceneBuilder.NewObject(info.key).AddComponent<BattleWeapon>().gameObject);
-        var bone = SceneBuilder.Fill(SceneBuilder.NewObject(nameof(FX_DeadBone)).AddComponent<FX_DeadBone>());
+                Resources.Register(info.ModelPath, BattleParts.Child<BattleWeapon>(prefabs.gameObject, info.key).gameObject);
+        var bone = SceneBuilder.Fill(BattleParts.Child<FX_DeadBone>(prefabs.gameObject, nameof(FX_DeadBone)));
         SceneBuilder.NewObject("Bone", bone.transform).SetActive(true);
         SceneBuilder.NewObject("Trail", bone.transform).SetActive(true);
         Resources.Register(nameof(FX_DeadBone), bone);

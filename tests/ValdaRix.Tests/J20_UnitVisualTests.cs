@@ -1,0 +1,64 @@
+using UnityEngine;
+using ValdaRix.Battle;
+using Xunit;
+
+namespace ValdaRix.Tests
+{
+    public class J20_UnitVisualTests
+    {
+        [Fact]
+        public void RagdollMaterialsWeaponVisibilityAndNecromance()
+        {
+            var skin = Battle.Start().Player.Body;
+            var hip = skin.RagdollRigidbodys[0];
+
+            skin.AddForceToRagdoll(Vector3.up * 300f);
+            Assert.True(hip.velocity.y > 0);
+            skin.ResetRagdoll();
+            Assert.Equal(Vector3.zero, hip.velocity);
+
+            var glow = new Material();
+            skin.SetBodyMaterial(glow);
+            Assert.Same(glow, skin.BodyRenderer.material);
+            Assert.Equal(1f, skin.Anim.GetFloat("Fresnel"));
+            skin.SetMaterialToAllRenderers(glow);
+            skin.ResetAllMaterials();
+            Assert.Same(skin.OriginMaterial_Body, skin.BodyRenderer.material);
+            Assert.Equal(0f, skin.Anim.GetFloat("Fresnel"));
+
+            skin.WeaponVisible = false;
+            Assert.False(skin.WeaponVisible);
+            skin.WeaponVisible = true;
+            Assert.True(skin.WeaponVisible);
+
+            NecromanceManager.HasNecromanceState = false;
+            skin.Necromance();
+            Assert.Equal(Vector3.zero, hip.velocity);
+            NecromanceManager.HasNecromanceState = true;
+            skin.Necromance();
+            Assert.True(hip.velocity.y > 0);
+            EngineHost.Run(1.1f);
+            Assert.Equal(Vector3.zero, hip.velocity);
+        }
+
+        [Fact]
+        public void ShadowAndAttackRangeFollowTheirSettings()
+        {
+            Battle.Start();
+            var shadow = SceneBuilder.Fill(new GameObject("Shadow").AddComponent<BattleUnitShadowManager>());
+            shadow.ForceUpdateShadowPos(new Vector3(2, 5, 3));
+            Assert.Equal(new Vector3(2, 0, 3), shadow.transform.localPosition);
+            shadow.HideShadow();
+            Assert.False(shadow.transform.GetChild(0).gameObject.activeSelf);
+
+            var range = SceneBuilder.Fill(new GameObject("Range").AddComponent<BattleUnitAtkRangeManager>());
+            range.Visible_FX = false;
+            range.Size_FX = 3f;
+            range.Alpha_FX = 0.5f;
+            var anchor = range.transform.GetChild(0);
+            Assert.False(anchor.gameObject.activeSelf);
+            Assert.Equal(Vector3.one * 3f, anchor.localScale);
+            Assert.Equal(0.5f, range.Alpha_FX);
+        }
+    }
+}
