@@ -188,6 +188,8 @@ namespace ValdaRix.Battle
             RestartBattle();
         }
 
+        private void OnDestroy() => UserData.OnChangedLevelEvent?.RemoveListener(_player.LevelUpProc);
+
         public void RestartBattle()
         {
             var curPhase = Phase;
