@@ -81,6 +81,21 @@ namespace ValdaRix.Tests
         }
 
         [Fact]
+        public void FromStageTenTheLastWaveIsTheBossAndThenSummoningStops()
+        {
+            var bm = Battle.Start();
+            UserData.Battle.Stage = 10;
+            bm.RestartBattle();
+            EngineHost.Run(BattleConstant.BossWaveNumber + 0.5f);
+
+            var boss = (Enemy)Assert.Single(bm.Enemies, e => ((Enemy)e).IsBoss);
+            Assert.Equal(LocalDataManager.GetBossUnitInfo(10).key, boss.ID);
+            int count = bm.Enemies.Count;
+            EngineHost.Run(3f);
+            Assert.Equal(count, bm.Enemies.Count);
+        }
+
+        [Fact]
         public void NearestEnemyQueriesAndKillReleaseAll()
         {
             var bm = Battle.Start();
