@@ -32,6 +32,8 @@ namespace ValdaRix.Battle
         public void TryUseWeapon(SkillType type, Vector3 lookVectorOverride)
         {
             string skillId = GetSkillId(type);
+            if (string.IsNullOrEmpty(skillId))
+                return;
             var info = Statics_Skill.GetData(skillId);
             CDelayManager.My.SetDelay($"Skill_{_info_Weapon.key}_{(int)type}", info != null ? info.CoolTime : 0);
 
