@@ -180,7 +180,7 @@ namespace ValdaRix.Battle
         
         private void Start()
         {
-            _player.Init(this, Lanlezo.Statics.UnitInfo.Player, _t_PlayerLayer.position, UserData.GetPlayerStat(), Vector3.forward, E_Camp.PLAYER);
+            _player.Init(this, UnitInfo.Player, _t_PlayerLayer.position, UserData.GetPlayerStat(), Vector3.forward, E_Camp.PLAYER);
             _playerHash = _player.Hash;
             _skillPreviewManager.Init(_player);
             _summonManager.Init();

@@ -36,6 +36,7 @@ namespace ValdaRix.Battle
             EffectPool.InitObjectPool();
             UnitPool.InitObjectPool();
             MonoPool.InitObjectPool();
+            CDelayManager.My = new CDelayManager();
         }
     }
 

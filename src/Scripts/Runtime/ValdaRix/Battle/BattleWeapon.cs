@@ -51,7 +51,7 @@ namespace ValdaRix.Battle
     //키별 딜레이 (쿨타임) 관리
     public class CDelayManager
     {
-        public static CDelayManager My { get; } = new CDelayManager();
+        public static CDelayManager My { get; set; } = new CDelayManager();
 
         private readonly System.Collections.Generic.Dictionary<string, (float start, float duration)> _delays = new();
 
