@@ -31,12 +31,18 @@ namespace ValdaRix.Battle
             Helper.Load(null);
             LocalDataManager.Init();
             UserData.Init();
+            CDelayManager.My = new CDelayManager();
+        }
 
+        //풀은 씬의 프리팹이 모두 준비된 뒤 (첫 프레임) 채운다
+        private void Start()
+        {
             BulletPool.InitObjectPool();
             EffectPool.InitObjectPool();
             UnitPool.InitObjectPool();
             MonoPool.InitObjectPool();
-            CDelayManager.My = new CDelayManager();
+            BattleDmgFontPool.InitObjectPool();
+            BattleHpBarPool.InitObjectPool();
         }
     }
 
