@@ -40,11 +40,11 @@ namespace ValdaRix.Tests
 
             Application.isEditor = false;
             Game.Start();
-            EngineHost.Run(1f);
+            for (int i = 0; i < 60; i++, Thread.Sleep(10)) EngineHost.Step(); // Firebase answers on a worker thread
             Debug.LogError("boom in battle");
             Debug.LogError("boom in battle");
             Debug.LogWarning("only a warning");
-            for (int i = 0; i < 100 && received.Count == 0; i++) Thread.Sleep(50);
+            for (int i = 0; i < 400 && received.Count == 0; i++) Thread.Sleep(50);
             Thread.Sleep(300);
 
             lock (received)
