@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace ValdaRix.Battle
 {
-	public class SKO_SK_RV_3: BattleSkillObject
+	public partial class SKO_SK_RV_3: BattleSkillObject
 	{
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace ValdaRix.Battle
 {
-	public class SKO_SK_SM: BattleSkillObject
+	public partial class SKO_SK_SM: BattleSkillObject
 	{
 	}
 }

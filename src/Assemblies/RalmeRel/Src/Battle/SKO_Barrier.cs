@@ -15,7 +15,6 @@ namespace ValdaRix.Battle
         public override void DoSkill(Unit hostUnit, Unit aimingTargetUnit = null)
         {
             CoroutineUtil
-                .Ins
                 .Start(
                 this,
                 SkillUtils.CO_TakeBarrierCharge(aimingTargetUnit, Info.Param1 / Info.TotalAtkTime, Info.InstanceTime)

@@ -1,7 +1,6 @@
 using System;
 using BattleGrids;
 using ValdaRix.Audio;
-using ValdaRix.ResourcePath;
 using UnityEngine;
 
 namespace ValdaRix.Battle

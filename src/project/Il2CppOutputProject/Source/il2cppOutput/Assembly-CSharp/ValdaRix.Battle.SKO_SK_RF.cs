@@ -1,5 +1,4 @@
 using BattleGrids;
-using ValdaRix.ResourcePath;
 using UnityEngine;
 
 namespace ValdaRix.Battle

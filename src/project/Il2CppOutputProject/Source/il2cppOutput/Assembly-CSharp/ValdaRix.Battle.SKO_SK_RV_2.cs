@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using BattleGrids;
-using ValdaRix.ResourcePath;
 using UnityEngine;
 
 namespace ValdaRix.Battle
 {
-	public class SKO_SK_RV_2 : BattleSkillObject
+	public partial class SKO_SK_RV_2 : BattleSkillObject
 	{
 		public override void Init()
 		{
@@ -64,7 +63,7 @@ namespace ValdaRix.Battle
 				return;
 			}
 			int index = this.targetUnitIndexList[UnityEngine.Random.Range(0, this.targetUnitIndexList.Count)];
-			Unit unit = BattleManager.instance._unitDictionary.Get(index);
+			Unit unit = BattleManager.Shared.GetUnitByHash(index);
 			if (unit == null)
 			{
 				return;

@@ -1,10 +1,9 @@
 using BattleGrids;
-using ValdaRix.ResourcePath;
 using UnityEngine;
 
 namespace ValdaRix.Battle
 {
-	public class SKO_SK_RV_3 : BattleSkillObject
+	public partial class SKO_SK_RV_3 : BattleSkillObject
 	{
 		public override void Init()
 		{

@@ -1,10 +1,9 @@
 using BattleGrids;
-using ValdaRix.ResourcePath;
 using UnityEngine;
 
 namespace ValdaRix.Battle
 {
-	public class SKO_SK_SM : BattleSkillObject
+	public partial class SKO_SK_SM : BattleSkillObject
 	{
 		public override void Init()
 		{

@@ -1,0 +1,32 @@
+using Lanlezo.Statics;
+using UnityEngine;
+using ValdaRix.Common;
+
+namespace ValdaRix.Battle
+{
+    // A pooled visual effect: shown at a position for its EffectInfo's duration, then released.
+    public class Effect : BattleObject
+    {
+        public EffectInfo Info;
+        float _elapsed;
+
+        public void Init(string effectID, Vector3 startPos, Vector3 lookVector)
+        {
+            Info = EffectInfo.GetData(effectID);
+            transform.position = startPos;
+            if (lookVector != Vector3.zero)
+                transform.forward = lookVector;
+            gameObject.SetActive(true);
+            StartEffect();
+        }
+
+        public void StartEffect() => _elapsed = 0;
+
+        void Update()
+        {
+            _elapsed += Time.deltaTime;
+            if (Info != null && _elapsed >= Info.Duration)
+                gameObject.Release();
+        }
+    }
+}
