@@ -1,5 +1,4 @@
 using ValdaRix.Common;
-using Lanlezo.Util;
 using Pool = MoreMountains.Tools.MMObjectPooler;
 
 namespace ValdaRix.Battle

@@ -18,13 +18,20 @@ namespace ValdaRix.Battle
             _speed = new SkillStat(), _duration = new SkillStat();
         protected int[] CandidateOrder;
         protected readonly int[] animSignArr = { 1, -1 };
-        protected Unit _hostUnit;
-        public int ID => GetInstanceID();
+        protected Unit _hostUnit, _targetUnit;
+        public string ID => SkillId;
         public Transform CachedTransform => transform;
 
-        public virtual void DoSkill(Unit hostUnit, Unit aimingTargetUnit = null) { }
-        public virtual void DoSkill(Unit hostUnit, Vector3 lookVector) { }
-        public virtual void FireSingleSkillBullet(int bulletIndex) { }
+        public virtual void DoSkill(Unit hostUnit, Unit aimingTargetUnit = null) { DoSkill(hostUnit, hostUnit.CachedTransform.forward); }
+        public virtual void DoSkill(Unit hostUnit, Vector3 lookVector)
+        {
+            _hostUnit = hostUnit;
+            // skills that stay on their host fire their own rounds; the others send their bullets one by one
+            if (_isSkillBullet && !isParentToHostUnit)
+                for (int i = 0; i < (int)_level.Value; i++)
+                    FireSingleSkillBullet(i);
+        }
+        public virtual void FireSingleSkillBullet(int bulletIndex) { FireSkillBullet(_hostUnit, Vector3.zero); }
 
         void Start()
         {
@@ -35,8 +42,29 @@ namespace ValdaRix.Battle
             _info = Statics_Skill.GetData(SkillId);
         }
 
+        // The skill object of that id (its class name) for hostUnit, initialised with its data.
+        public static BattleSkillObject Create(string skillId, Unit hostUnit)
+        {
+            var type = System.Type.GetType(typeof(BattleSkillObject).Namespace + "." + skillId);
+            if (type == null)
+                return null;
+            var sko = (BattleSkillObject)new GameObject(skillId).AddComponent(type);
+            sko.SkillId = skillId;
+            sko._hostUnit = hostUnit;
+            sko.CachedTransform.position = hostUnit.CachedTransform.position;
+            sko.Init();
+            sko._info ??= Statics_Skill.GetData(skillId);
+            if (sko.isParentToHostUnit)
+                sko.CachedTransform.SetParent(hostUnit.CachedTransform, true);
+            return sko;
+        }
+
+        // A bullet of this skill from the host, turned by eulerOffset and angle (mirrored when isLeft).
         protected void FireSkillBullet(Unit hostUnit, Vector3 eulerOffset, float angle = 0f, bool isLeft = false)
         {
+            var bullet = BulletPool.CreateBullet(SkillId, hostUnit: hostUnit, lookVectorOverride: GetBulletLookVector(hostUnit, eulerOffset, angle, isLeft));
+            bullet.DamageRate = _damageMultiplier.Value;
+            bullet.transform.localScale = Vector3.one * _size.Value;
         }
 
         protected Vector3 GetBulletLookVector(Unit hostUnit, Vector3 eulerOffset, float angle, bool isLeft)

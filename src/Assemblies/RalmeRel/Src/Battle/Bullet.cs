@@ -1,18 +1,32 @@
+using System.Collections.Generic;
 using Lanlezo.Statics;
 using UnityEngine;
 using ValdaRix.Common;
 
 namespace ValdaRix.Battle
 {
-    // A pooled projectile: flies along its forward as its BulletInfo says and hits the opponents it reaches.
+    // A pooled projectile: flies along its forward as its BulletInfo says and damages the opponents it reaches.
     public class Bullet : BattleObject
     {
         public bool IsHostPlayer;
         public int HostTeamId;
         public Unit HostUnit;
-        public BulletInfo Info;
-        public InteractionSignal HitSignal;
+        public float Speed, LifeTime, DamageRate = 1f;
+        BulletInfo _info;
         float _elapsed;
+
+        public BulletInfo Info
+        {
+            get => _info;
+            set
+            {
+                _info = value;
+                Speed = value.Speed;
+                LifeTime = value.LifeTime;
+                DamageRate = 1f;
+                transform.localScale = Vector3.one;
+            }
+        }
 
         public void Shoot(string bulletID, Unit hostUnit, Vector3 lookVectorOverride, Vector3 forcePosition)
         {
@@ -25,17 +39,26 @@ namespace ValdaRix.Battle
             gameObject.SetActive(true);
         }
 
-        void OnEnable()
-        {
-            _elapsed = 0;
-            HitSignal = null;
-        }
+        void OnEnable() => _elapsed = 0;
 
         void Update()
         {
             _elapsed += Time.deltaTime;
-            transform.position += transform.forward * (Info.Speed * Time.deltaTime);
-            if (_elapsed >= Info.LifeTime)
+            transform.position += transform.forward * (Speed * Time.deltaTime);
+
+            var bm = BattleManager.Shared;
+            var targets = HostTeamId == (int)E_Camp.PLAYER ? bm.Enemies : new List<Unit>(bm.Allies) { bm.Player };
+            float radius = _info.HitRadius * transform.localScale.x;
+            foreach (var target in targets)
+            {
+                if (target && !target.IsVoid && Vector3.Distance(target.FollowPosition + target.PivotGap, transform.position) <= radius)
+                {
+                    target.TakeDamage(HostUnit.Stat.Damage * _info.DamageRate * DamageRate, HostUnit);
+                    gameObject.Release();
+                    return;
+                }
+            }
+            if (_elapsed >= LifeTime)
                 gameObject.Release();
         }
     }

@@ -1,9 +1,9 @@
 using ValdaRix.Common;
-using Lanlezo.Util;
 using Pool = MoreMountains.Tools.MMObjectPooler;
 using System.Runtime.InteropServices;
 using System.Diagnostics.Contracts;
 using Lanlezo.Statics;
+using BattleGrids;
 
 namespace ValdaRix.Battle
 {
@@ -22,6 +22,7 @@ namespace ValdaRix.Battle
                 {
                     InitPool(info.Key, info.PrefabLoadHref);
                 });
+            SingletonScriptableObject<MessageDispatcher_Layer1>.instance.SetHandler(SkillUtils.MSG_CREATE_SKILL_BULLET, SkillUtils.OnSkillBulletMessage);
 
             _isInitialized = true;
         }
@@ -34,6 +35,7 @@ namespace ValdaRix.Battle
 
             var nObj = Spawn(bulletName, forcePosition, lookVectorOverride == UnityEngine.Vector3.zero ? hostUnit.transform.forward : lookVectorOverride, null);
 
+            nObj.Info = info;
             nObj.IsHostPlayer = hostUnit.IsPlayer;
             nObj.HostTeamId = hostUnit.TeamId;
             nObj.HostUnit = hostUnit;
@@ -49,6 +51,7 @@ namespace ValdaRix.Battle
 
             var nObj = Spawn(bulletName, forcePosition, lookVectorOverride == UnityEngine.Vector3.zero ? hostBullet.transform.forward : lookVectorOverride, null);
 
+            nObj.Info = info;
             nObj.IsHostPlayer = hostBullet.IsHostPlayer;
             nObj.HostTeamId = hostBullet.HostTeamId;
             nObj.HostUnit = hostBullet.HostUnit;

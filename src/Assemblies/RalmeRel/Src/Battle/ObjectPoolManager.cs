@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-namespace Lanlezo.Util
+namespace ValdaRix.Common
 {
     // One pool per key: instances of the prefab at its Resources path, reused once released (inactive).
     public class ObjectPoolManager<T> where T : Component
@@ -44,10 +44,7 @@ namespace Lanlezo.Util
             return obj;
         }
     }
-}
 
-namespace ValdaRix.Common
-{
     public static class PoolExtensions
     {
         // A pooled object goes back to its pool by going inactive.

@@ -47,22 +47,38 @@ namespace ValdaRix.Battle
             return Quaternion.AngleAxis(lookVector.x < 0 ? -angleGap : angleGap, Vector3.up) * forward;
         }
 
-        // Heals the target by chargePerSec each second for duration seconds.
+        // The target's HP is charged back by chargePerSec each second (up to its max) for duration seconds.
         public static IEnumerator CO_TakeBarrierCharge(Unit target, float chargePerSec, float duration)
         {
             for (float elapsed = 0; elapsed < duration; elapsed += Time.deltaTime)
             {
+                target.TakeDamage(-Mathf.Min(chargePerSec * Time.deltaTime, target.MaxHP - target.CurHP));
                 yield return null;
             }
         }
 
-        // Burns the target for damagePerSec each second for duration seconds.
+        // The target burns for damagePerSec each second for duration seconds.
         public static IEnumerator CO_Fireball(Unit target, float damagePerSec, float duration, Unit hostUnit)
         {
-            for (float elapsed = 0; elapsed < duration; elapsed += Time.deltaTime)
+            for (float elapsed = 0; elapsed < duration && !target.IsVoid; elapsed += Time.deltaTime)
             {
+                target.TakeDamage(damagePerSec * Time.deltaTime, hostUnit);
                 yield return null;
             }
+        }
+
+        // The skill bullet message (RV_1, RV_2): a bullet of the skill object's id from the signal's sender.
+        public static void OnSkillBulletMessage(Conductor conductor, MessageLMN message)
+        {
+            bool found = false;
+            var signal = (InteractionSignal)message.Data.Get("hitinteractionsignal", ref found);
+            var bullet = BulletPool.CreateBullet((string)message.Data.Get("skillobjectid", ref found), hostUnit: signal.Sender,
+                lookVectorOverride: (Vector3)message.Data.Get("lookVector", ref found));
+            bullet.DamageRate = signal.Value;
+            if (message.Data.Get("linearVelocity", ref found) is float speed && speed > 0)
+                bullet.Speed = speed;
+            if (message.Data.Get("TimeOutDuration", ref found) is float timeOut && timeOut > 0)
+                bullet.LifeTime = timeOut;
         }
     }
 

@@ -1,5 +1,4 @@
 using ValdaRix.Common;
-using Lanlezo.Util;
 using Lanlezo.Statics;
 using Pool = MoreMountains.Tools.MMObjectPooler;
 
