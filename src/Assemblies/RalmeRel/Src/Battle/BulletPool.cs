@@ -20,7 +20,7 @@ namespace ValdaRix.Battle
             Statics_Bullet
                 .ForEach_BulletInfoList(info =>
                 {
-                    InitPool(info.Key, info.PrefabLoadHref);
+                    InitPool(info.key, info.PrefabLoadHref);
                 });
             SingletonScriptableObject<MessageDispatcher_Layer1>.instance.SetHandler(SkillUtils.MSG_CREATE_SKILL_BULLET, SkillUtils.OnSkillBulletMessage);
 

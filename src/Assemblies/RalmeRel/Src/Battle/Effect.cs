@@ -22,6 +22,8 @@ namespace ValdaRix.Battle
 
         public void StartEffect() => _elapsed = 0;
 
+        void OnEnable() => StartEffect();
+
         void Update()
         {
             _elapsed += Time.deltaTime;

@@ -16,7 +16,7 @@ namespace ValdaRix.Battle
 
             EffectInfo
                 .ForEach_EffectInfoList(info => {
-                    InitPool(info.Href, info.PrefabLoadHref);
+                    InitPool(info.key, info.PrefabLoadHref);
                 });
 
             _isInitialized = true;
@@ -25,9 +25,9 @@ namespace ValdaRix.Battle
         public static Effect CreateEffect(string effectName, UnityEngine.Vector3 startPos, UnityEngine.Vector3 lookVector)
         {
             var info = EffectInfo.GetData(effectName);
-            var nObj = Spawn(info.Href, startPos, lookVector, fx =>
+            var nObj = Spawn(info.key, startPos, lookVector, fx =>
             {
-                
+                fx.Info = info;
             });
             return nObj;
         }

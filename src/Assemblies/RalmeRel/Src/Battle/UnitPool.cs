@@ -15,14 +15,14 @@ namespace ValdaRix.Battle
                 return;
 
             UnitInfo
-                .ForEach_UnitInfoList(playerInfo => InitPool(playerInfo.Href, playerInfo.PrefabLoadHref));
+                .ForEach_UnitInfoList(playerInfo => InitPool(playerInfo.key, playerInfo.PoolPath));
 
             _isInitialized = true;
         }
 
         public static Unit CreateUnit(string unitName, UnityEngine.Vector3 startPos, UnityEngine.Vector3 lookVector) {
             var info = UnitInfo.GetData(unitName);
-            var nObj = Spawn(info.Href, startPos, lookVector, obj =>
+            var nObj = Spawn(info.key, startPos, lookVector, obj =>
             {
                 obj.UnitInfo = info;
             });
