@@ -42,10 +42,13 @@ namespace ValdaRix.Battle
             _info = Statics_Skill.GetData(SkillId);
         }
 
-        // The skill object of that id (its class name) for hostUnit, initialised with its data.
+        // The skill object of a skill id for hostUnit, initialised with its data. Its class: SKO_BA_AR for
+        // SKO_BA_AR, SKO_SK_RV for SK_RV, SKO_Barrier for SK_Barrier.
         public static BattleSkillObject Create(string skillId, Unit hostUnit)
         {
-            var type = System.Type.GetType(typeof(BattleSkillObject).Namespace + "." + skillId);
+            string ns = typeof(BattleSkillObject).Namespace + ".";
+            var type = System.Type.GetType(ns + skillId) ?? System.Type.GetType(ns + "SKO_" + skillId)
+                ?? System.Type.GetType(ns + "SKO_" + skillId.Replace("SK_", ""));
             if (type == null)
                 return null;
             var sko = (BattleSkillObject)new GameObject(skillId).AddComponent(type);

@@ -51,7 +51,9 @@ namespace ValdaRix.Battle
             float radius = _info.HitRadius * transform.localScale.x;
             foreach (var target in targets)
             {
-                if (target && !target.IsVoid && Vector3.Distance(target.FollowPosition + target.PivotGap, transform.position) <= radius)
+                var gap = target.FollowPosition - transform.position;
+                gap.y = 0; // on the ground plane
+                if (target && !target.IsVoid && gap.magnitude <= radius)
                 {
                     target.TakeDamage(HostUnit.Stat.Damage * _info.DamageRate * DamageRate, HostUnit);
                     gameObject.Release();

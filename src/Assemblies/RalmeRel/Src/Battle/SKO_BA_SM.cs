@@ -19,7 +19,7 @@ namespace ValdaRix.Battle
         public override void DoSkill(Unit hostUnit, Unit aimingTargetUnit = null)
         {
             var lookVector = isRight ? Vector3.right : Vector3.left;
-            SkillUtils.RotateYLookVector(hostUnit.transform.forward, lookVector, Tables.GetFloat("AngleGap"), this);
+            lookVector = SkillUtils.RotateYLookVector(hostUnit.transform.forward, lookVector, Tables.GetFloat("AngleGap"), this);
             lookVector = Quaternion.AngleAxis(MAUtils.Random(-randomAngle, randomAngle), Vector3.up) * lookVector;
             var bullet = BulletPool.CreateBullet(
                 SkillId,
