@@ -39,6 +39,8 @@ namespace ValdaRix.Battle
             gameObject.SetActive(true);
         }
 
+        void Awake() => transform.SetParent(BattleManager.Shared.T_BulletLayer, true);
+
         void OnEnable() => _elapsed = 0;
 
         void Update()

@@ -22,6 +22,8 @@ namespace ValdaRix.Battle
 
         public void StartEffect() => _elapsed = 0;
 
+        void Awake() => transform.SetParent(BattleManager.Shared.T_EffectLayer, true);
+
         void OnEnable() => StartEffect();
 
         void Update()
