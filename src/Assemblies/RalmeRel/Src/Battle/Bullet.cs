@@ -57,7 +57,7 @@ namespace ValdaRix.Battle
                 gap.y = 0; // on the ground plane
                 if (target && !target.IsVoid && gap.magnitude <= radius)
                 {
-                    target.TakeDamage(HostUnit.Stat.Damage * _info.DamageRate * DamageRate, HostUnit);
+                    target.TakeDamage(HostUnit.Stat.Attack * _info.DamageRate * DamageRate, HostUnit);
                     gameObject.Release();
                     return;
                 }
