@@ -1,5 +1,4 @@
 using ValdaRix.Common;
-using Pool = MoreMountains.Tools.MMObjectPooler;
 using System.Runtime.InteropServices;
 using System.Diagnostics.Contracts;
 using Lanlezo.Statics;

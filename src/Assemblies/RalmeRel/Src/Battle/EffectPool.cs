@@ -1,5 +1,4 @@
 using ValdaRix.Common;
-using Pool = MoreMountains.Tools.MMObjectPooler;
 using Lanlezo.Statics;
 
 namespace ValdaRix.Battle

@@ -1,6 +1,5 @@
 using ValdaRix.Common;
 using Lanlezo.Statics;
-using Pool = MoreMountains.Tools.MMObjectPooler;
 
 namespace ValdaRix.Battle
 {
