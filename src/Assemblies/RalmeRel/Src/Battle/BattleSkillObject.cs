@@ -12,9 +12,26 @@ namespace ValdaRix.Battle
         SkillInfo _info;
         bool _isInitialized = false;
 
-        public virtual void DoSkill(Unit hostUnit, Unit aimingTargetUnit = null) { }
-        public virtual void DoSkill(Unit hostUnit, Vector3 lookVector) { }
-        public virtual void FireSingleSkillBullet(int bulletIndex) { }
+        protected bool isTargetNeeded, isParentToHostUnit, isMovable, isHittable, _isSkillBullet, _isCheckSkillCollision;
+        protected SkillDestroyTiming destroyTiming;
+        protected SkillStat _level = new SkillStat(), _damageMultiplier = new SkillStat(), _size = new SkillStat(),
+            _speed = new SkillStat(), _duration = new SkillStat();
+        protected int[] CandidateOrder;
+        protected readonly int[] animSignArr = { 1, -1 };
+        protected Unit _hostUnit, _targetUnit;
+        public string ID => SkillId;
+        public Transform CachedTransform => transform;
+
+        public virtual void DoSkill(Unit hostUnit, Unit aimingTargetUnit = null) { DoSkill(hostUnit, hostUnit.CachedTransform.forward); }
+        public virtual void DoSkill(Unit hostUnit, Vector3 lookVector)
+        {
+            _hostUnit = hostUnit;
+            // skills that stay on their host fire their own rounds; the others send their bullets one by one
+            if (_isSkillBullet && !isParentToHostUnit)
+                for (int i = 0; i < (int)_level.Value; i++)
+                    FireSingleSkillBullet(i);
+        }
+        public virtual void FireSingleSkillBullet(int bulletIndex) { FireSkillBullet(_hostUnit, Vector3.zero); }
 
         void Start()
         {
@@ -24,5 +41,55 @@ namespace ValdaRix.Battle
         {
             _info = Statics_Skill.GetData(SkillId);
         }
+
+        // The skill object of a skill id for hostUnit, initialised with its data. Its class: SKO_BA_AR for
+        // SKO_BA_AR, SKO_SK_RV for SK_RV, SKO_Barrier for SK_Barrier.
+        public static BattleSkillObject Create(string skillId, Unit hostUnit)
+        {
+            string ns = typeof(BattleSkillObject).Namespace + ".";
+            var type = System.Type.GetType(ns + skillId) ?? System.Type.GetType(ns + "SKO_" + skillId)
+                ?? System.Type.GetType(ns + "SKO_" + skillId.Replace("SK_", ""));
+            if (type == null)
+                return null;
+            var sko = (BattleSkillObject)new GameObject(skillId).AddComponent(type);
+            sko.SkillId = skillId;
+            sko._hostUnit = hostUnit;
+            sko.CachedTransform.position = hostUnit.CachedTransform.position;
+            sko.Init();
+            sko._info ??= Statics_Skill.GetData(skillId);
+            if (sko.isParentToHostUnit)
+                sko.CachedTransform.SetParent(hostUnit.CachedTransform, true);
+            return sko;
+        }
+
+        // A bullet of this skill from the host, turned by eulerOffset and angle (mirrored when isLeft).
+        protected void FireSkillBullet(Unit hostUnit, Vector3 eulerOffset, float angle = 0f, bool isLeft = false)
+        {
+            var bullet = BulletPool.CreateBullet(SkillId, hostUnit: hostUnit, lookVectorOverride: GetBulletLookVector(hostUnit, eulerOffset, angle, isLeft));
+            bullet.DamageRate = _damageMultiplier.Value;
+            bullet.transform.localScale = Vector3.one * _size.Value;
+        }
+
+        protected Vector3 GetBulletLookVector(Unit hostUnit, Vector3 eulerOffset, float angle, bool isLeft)
+        {
+            var look = Quaternion.Euler(eulerOffset) * hostUnit.CachedTransform.forward;
+            return Quaternion.AngleAxis(isLeft ? -angle : angle, Vector3.up) * look;
+        }
+
+        protected System.Collections.Generic.List<int> CandidaluateUnit(Unit hostUnit, int count, float range)
+        {
+            return BattleManager.Shared.GetNearEnemies(hostUnit.CachedTransform.position, range, count).ConvertAll(u => u.Hash);
+        }
+
+        protected void DestroySelf() => Destroy(gameObject);
+    }
+
+    public enum SkillDestroyTiming { OnDone, OnHit }
+
+    // A skill's tunable number (level, damage multiplier, size, speed, duration).
+    public class SkillStat
+    {
+        public float Value { get; private set; }
+        public void SetValue(double value) => Value = (float)value;
     }
 }

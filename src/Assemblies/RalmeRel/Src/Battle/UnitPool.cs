@@ -1,7 +1,5 @@
 using ValdaRix.Common;
-using Lanlezo.Util;
 using Lanlezo.Statics;
-using Pool = MoreMountains.Tools.MMObjectPooler;
 
 namespace ValdaRix.Battle
 {
@@ -16,14 +14,14 @@ namespace ValdaRix.Battle
                 return;
 
             UnitInfo
-                .ForEach_UnitInfoList(playerInfo => InitPool(playerInfo.Href, playerInfo.PrefabLoadHref));
+                .ForEach_UnitInfoList(playerInfo => InitPool(playerInfo.key, playerInfo.PoolPath));
 
             _isInitialized = true;
         }
 
         public static Unit CreateUnit(string unitName, UnityEngine.Vector3 startPos, UnityEngine.Vector3 lookVector) {
             var info = UnitInfo.GetData(unitName);
-            var nObj = Spawn(info.Href, startPos, lookVector, obj =>
+            var nObj = Spawn(info.key, startPos, lookVector, obj =>
             {
                 obj.UnitInfo = info;
             });
