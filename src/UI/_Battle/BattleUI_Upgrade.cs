@@ -1,4 +1,3 @@
-using I2.Loc;
 using ValdaRix.Battle;
 using ValdaRix.Common;
 using ValdaRix.Misc;
@@ -97,6 +96,10 @@ namespace ValdaRix.UI
         public void Init()
         {
             ResetToTopMenuBtn();
+
+            _BTN_Summons.ForEach(btn => btn.Init());
+            CurElixir = _curElixir;
+            CurLevel = BattleController.CurUnitLevel;
         }
 
         public void Show()

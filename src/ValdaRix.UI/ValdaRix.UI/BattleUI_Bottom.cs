@@ -1,15 +1,6 @@
-using TMPro;
-using Doozy.Runtime.UIManager.Containers;
 using Lanlezo.UIv2;
-using Lanlezo.Util;
-using Lanlezo.Utilities;
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening;
-using Sirenix.OdinInspector;
-using ValdaRix;
-using ValdaRix.Character;
-using CoreGame;
 using ValdaRix.Battle;
 
 namespace ValdaRix.UI
@@ -36,7 +27,7 @@ namespace ValdaRix.UI
 		{
 			get
 			{
-				return null;
+				return _weapSkillContainer;
 			}
 		}
 
@@ -44,7 +35,7 @@ namespace ValdaRix.UI
 		{
 			get
 			{
-				return null;
+				return _expGuage;
 			}
 		}
 
@@ -52,7 +43,7 @@ namespace ValdaRix.UI
 		{
 			get
 			{
-				return null;
+				return _swapWeaponUI;
 			}
 		}
 
@@ -60,7 +51,7 @@ namespace ValdaRix.UI
 		{
 			get
 			{
-				return null;
+				return _upgradeUI;
 			}
 		}
 
@@ -68,10 +59,11 @@ namespace ValdaRix.UI
 		{
 			get
 			{
-				return false;
+				return BTN_Auto.gameObject.activeSelf;
 			}
 			set
 			{
+				BTN_Auto.gameObject.SetActive(value);
 			}
 		}
 
@@ -79,10 +71,11 @@ namespace ValdaRix.UI
 		{
 			get
 			{
-				return false;
+				return BTN_SwapWeapon.gameObject.activeSelf;
 			}
 			set
 			{
+				BTN_SwapWeapon.gameObject.SetActive(value);
 			}
 		}
 
@@ -90,10 +83,11 @@ namespace ValdaRix.UI
 		{
 			get
 			{
-				return false;
+				return IMG_AutoEnable.gameObject.activeSelf;
 			}
 			set
 			{
+				IMG_AutoEnable.gameObject.SetActive(value);
 			}
 		}
 
@@ -101,19 +95,46 @@ namespace ValdaRix.UI
 		{
 			get
 			{
-				return false;
+				return _weapSkillContainer.gameObject.activeSelf;
 			}
 			set
 			{
+				_weapSkillContainer.gameObject.SetActive(value);
 			}
 		}
 
 		public void Init()
 		{
+			_weapSkillContainer.Init();
+			_expGuage.Init();
+			_upgradeUI.Init();
+			VisibleAutoHighlight = BattleManager.Shared.IsAuto;
 		}
 
 		public override void OnButtonEvent(Button button)
 		{
+			var battleManager = BattleManager.Shared;
+
+			if (button == BTN_Auto)
+			{
+				battleManager.IsAuto = !battleManager.IsAuto;
+				VisibleAutoHighlight = battleManager.IsAuto;
+			}
+			else if (button == BTN_SwapWeapon)
+			{
+				battleManager.Player.SwapToNextWeapon();
+				_weapSkillContainer.SetUpSkills(battleManager.Player.CurWeapon);
+			}
+			else if (button == BTN_SummonButton)
+			{
+				var summonProp = battleManager.BattleUIMain.SummonInBattleUIProp;
+				summonProp.ActionWhenClicked_SummonBtn?.Invoke(button);
+				summonProp.OnClick_SummonBtn();
+			}
+			else if (button == BTN_Upgrade)
+			{
+				_upgradeUI.ShowContents_Upgrade();
+			}
 		}
 	}
 

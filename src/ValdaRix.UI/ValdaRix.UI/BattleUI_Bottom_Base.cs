@@ -1,6 +1,3 @@
-using DG.Tweening;
-using Doozy.Runtime.UIManager.Containers;
-using Sirenix.OdinInspector;
 using Lanlezo.UIv2;
 using Lanlezo.Util;
 using Lanlezo.Utilities;

@@ -1,5 +1,3 @@
-using DG.Tweening;
-using Sirenix.OdinInspector;
 using Lanlezo.UIv2;
 using Lanlezo.Util;
 using Lanlezo.Utilities;

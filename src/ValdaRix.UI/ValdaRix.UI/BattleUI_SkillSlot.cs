@@ -1,9 +1,5 @@
-using ValdaRix.Character;
-using ValdaRix.Player;
-using Lanlezo.Util;
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening;
 
 namespace ValdaRix.UI
 {

@@ -1,7 +1,6 @@
-using Lanlezo.Util;
 using UnityEngine;
 using TMPro;
-using DG.Tweening;
+using ValdaRix.Common;
 
 namespace ValdaRix.UI
 {
@@ -26,7 +25,7 @@ namespace ValdaRix.UI
 		{
 			get
 			{
-				return null;
+				return _stageProgress;
 			}
 		}
 
@@ -34,7 +33,7 @@ namespace ValdaRix.UI
 		{
 			get
 			{
-				return null;
+				return _bossHpBar;
 			}
 		}
 
@@ -42,7 +41,7 @@ namespace ValdaRix.UI
 		{
 			get
 			{
-				return null;
+				return _stageIntroduceFx;
 			}
 		}
 
@@ -50,7 +49,7 @@ namespace ValdaRix.UI
 		{
 			get
 			{
-				return null;
+				return _TMP_stageIntroduce;
 			}
 		}
 
@@ -58,19 +57,29 @@ namespace ValdaRix.UI
 		{
 			set
 			{
+				UpdateTotalPowerText(value);
 			}
 		}
 
 		public void Init()
 		{
+			_stageProgress.Init();
+			_bossHpBar.Visible = false;
+			UserData.OnChangedTotalPower.AddListener(UpdateTotalPowerText);
+			TotalPower = UserData.TotalPower.ToInt();
+			ShowStageIntroduceFx(UserData.Battle.Stage);
 		}
 
 		private void UpdateTotalPowerText(int power)
 		{
+			_TMP_TotalPower.text = power.ToString();
 		}
 
 		public void ShowStageIntroduceFx(int stageNum)
 		{
+			_TMP_stageIntroduce.text = $"Stage {stageNum}";
+			_stageIntroduceFx.SetActive(false);
+			_stageIntroduceFx.SetActive(true);
 		}
 	}
 

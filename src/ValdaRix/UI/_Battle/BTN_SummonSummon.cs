@@ -1,6 +1,6 @@
+using Lanlezo.Statics;
 using ValdaRix.Misc;
 
-using I2.Loc;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -42,7 +42,7 @@ namespace ValdaRix
 
             public void Init()
             {
-                SummonData tableData = DataEntity.SummonTable.GetDataByKey(_summonKey);
+                SummonInfo tableData = DataEntity.SummonTable.GetDataByKey(_summonKey);
 
                 _cost = tableData.GoldCost;
 

@@ -22,6 +22,14 @@ namespace ValdaRix.UI
         [SerializeField]
         private bool _interactable;
 
+        [SerializeField]
+        private Color _color_Enabled = Color.white;
+
+        [SerializeField]
+        private Color _color_Disabled = Color.gray;
+
+        private bool _pushed;
+
         [SerializeField, Header("# Debug")]
         private BattleWeapon _hostBattleWeapon;
 
@@ -65,21 +73,21 @@ namespace ValdaRix.UI
 
         private void SetCoolRateUI(float rate, float remainCoolTime)
         {
-            _img_PercentQuad.fillAmount = rate;
+            IMG_CoolTimeGuage.fillAmount = rate;
 
             if (remainCoolTime <= 3.0f)
             {
-                _TMP_RemainCoolTime.text = remainCoolTime.ToString("F1");
-                _TMP_RemainCoolTime.enabled = true;
+                TMP_CoolTime.text = remainCoolTime.ToString("F1");
+                TMP_CoolTime.enabled = true;
 
-                _img_PercentQuad.color = Color.Lerp(_color_Disabled, _color_Enabled, remainCoolTime / 3.0f);
-                _TMP_RemainCoolTime.color = new Color(1f, 1f, 1f, Mathf.Lerp(1.0f, 0.0f, remainCoolTime / 3.0f));
+                IMG_CoolTimeGuage.color = Color.Lerp(_color_Disabled, _color_Enabled, remainCoolTime / 3.0f);
+                TMP_CoolTime.color = new Color(1f, 1f, 1f, Mathf.Lerp(1.0f, 0.0f, remainCoolTime / 3.0f));
             }
             else
             {
-                _TMP_RemainCoolTime.enabled = false;
+                TMP_CoolTime.enabled = false;
 
-                _img_PercentQuad.color = _color_Disabled;
+                IMG_CoolTimeGuage.color = _color_Disabled;
             }
         }
         #region interface
@@ -100,6 +108,9 @@ namespace ValdaRix.UI
 
         public void OnPointerUp(PointerEventData eventData)
         {
+            if (_pushed)
+                BattleManager.Shared.Player.TryDoWeaponSkill(_skillIndex);
+
             _pushed = false;
 
             _btn_bg.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
