@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using ValdaRix.Battle;
+using ValdaRix.Common;
 
 namespace ValdaRix.UI
 {
@@ -9,7 +11,15 @@ namespace ValdaRix.UI
 	public class BattleUIMain : MonoBehaviour
 	{
 		[SerializeField]
+		private BattleUI_Top _top;
+
+		[SerializeField]
+		private BattleUI_Bottom _bottom;
+
+		[SerializeField]
 		private UIToast _prefab_Toast;
+
+		private int _shownStage;
 
 		private readonly List<UIToast> _toastPopups = new List<UIToast>();
 
@@ -30,6 +40,26 @@ namespace ValdaRix.UI
 		private void Awake()
 		{
 			PopupPooling = new PopupPool(_prefab_Toast.gameObject, transform);
+		}
+
+		private void Start()
+		{
+			_top.Init();
+			_bottom.Init();
+			_shownStage = UserData.Battle.Stage;
+
+			BattleManager.Shared.SummonManager.OnKillCountChanged.AddListener(_top.StageProgress.UpdateRemainEnemyCountUI);
+		}
+
+		private void Update()
+		{
+			// 스테이지가 바뀌면 진행도와 스테이지 소개를 갱신
+			if (_shownStage != UserData.Battle.Stage)
+			{
+				_shownStage = UserData.Battle.Stage;
+				_top.StageProgress.Init();
+				_top.ShowStageIntroduceFx(_shownStage);
+			}
 		}
 
 		public void RegistToastPopup(UIToast toast)
