@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using ValdaRix.Battle;
@@ -60,6 +61,11 @@ namespace ValdaRix.UI
 				_top.StageProgress.Init();
 				_top.ShowStageIntroduceFx(_shownStage);
 			}
+
+			var boss = BattleManager.Shared.Enemies.OfType<Enemy>().FirstOrDefault(enemy => enemy.IsBoss && enemy.State != E_UnitState.DEAD);
+			_top.BossHpBar.Visible = boss;
+			if (boss)
+				_top.BossHpBar.UpdateHp(boss);
 		}
 
 		public void RegistToastPopup(UIToast toast)
