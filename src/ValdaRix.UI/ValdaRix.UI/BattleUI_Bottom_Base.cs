@@ -1,6 +1,4 @@
 using Lanlezo.UIv2;
-using Lanlezo.Util;
-using Lanlezo.Utilities;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -30,6 +30,8 @@ namespace ValdaRix.UI
 
         private bool _pushed;
 
+        private WeaponSkillData _hostSkillData;
+
         [SerializeField, Header("# Debug")]
         private BattleWeapon _hostBattleWeapon;
 
@@ -54,6 +56,7 @@ namespace ValdaRix.UI
         public void SetUpSkill(BattleWeapon weapon)
         {
             _hostBattleWeapon = weapon;
+            _hostSkillData = new WeaponSkillData(weapon, _skillIndex);
         }
 
         private void Update()
