@@ -56,7 +56,7 @@ namespace ValdaRix.UI
         public void SetUpSkill(BattleWeapon weapon)
         {
             _hostBattleWeapon = weapon;
-            _hostSkillData = new WeaponSkillData(weapon, _skillIndex);
+            _hostSkillData = new WeaponSkillData(_skillIndex);
         }
 
         private void Update()
