@@ -64,7 +64,6 @@ namespace ValdaRix.UI
 		public void Init()
 		{
 			_stageProgress.Init();
-			_bossHpBar.Visible = false;
 			UserData.OnChangedTotalPower.AddListener(UpdateTotalPowerText);
 			TotalPower = UserData.TotalPower.ToInt();
 			ShowStageIntroduceFx(UserData.Battle.Stage);
