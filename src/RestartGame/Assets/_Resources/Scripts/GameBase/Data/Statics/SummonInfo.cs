@@ -20,6 +20,8 @@ namespace Lanlezo.Statics
 
         public float AtkRateAdd_Own;
 
+        public int GoldCost;
+
         public const string A_N_IceMage = "A_N_IceMage";
 
         public const string A_N_Nightmare = "A_N_Nightmare";
