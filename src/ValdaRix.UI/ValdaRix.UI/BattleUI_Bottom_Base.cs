@@ -1,9 +1,4 @@
-using DG.Tweening;
-using Doozy.Runtime.UIManager.Containers;
-using Sirenix.OdinInspector;
 using Lanlezo.UIv2;
-using Lanlezo.Util;
-using Lanlezo.Utilities;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
