@@ -26,8 +26,10 @@ namespace ValdaRix.Tests
 
             Outgame.Click(Outgame.Button(popup, "BTN_Equip"));
             Assert.False(ui.SummonDetailPopup.gameObject.activeSelf);
-            Outgame.Click(System.Array.Find(ownCards, c => c.name == "Equipped_1").BTN_ItemCard);
+            var slot = (ItemCard_Equipped)System.Array.Find(ownCards, c => c.name == "Equipped_1");
+            Outgame.Click(slot.BTN_ItemCard);
             Assert.Equal(summon.Id, UserData.Summon.EquipList[1]);
+            Assert.True(slot.VisibleFocusingArrow);
 
             UserData.AddSummonCard(summon.Id, UserData.GetSummonNextLevelUpRequireAmount(summon.Id));
             Outgame.Click(card.BTN_ItemCard);

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using ValdaRix.Common;
@@ -43,6 +42,7 @@ namespace ValdaRix.Tests
             Outgame.Click(upgrades);
             Assert.True(ui.Page_Upgrade.gameObject.activeSelf && ui.Menu.Visible_XButton);
             Assert.False(upgrades.interactable);
+            Assert.Equal((-500 + -418) / 2, Outgame.Part<RectTransform>(ui.Menu, "BTN_X").anchoredPosition.x);
             Assert.Equal("PopupButton1", Object.FindObjectOfType<AudioSource>().LastPlayed.name);
 
             Outgame.Click(Outgame.Button(ui.Menu, "BTN_Summons"));
