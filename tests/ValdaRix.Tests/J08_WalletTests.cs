@@ -76,6 +76,15 @@ namespace ValdaRix.Tests
         }
 
         [Fact]
+        public void In_the_running_game_a_shortage_shows_its_toast()
+        {
+            var bm = Battle.Start();
+            Assert.False(UserData.UseGem(UserData.Currency.Gem + 1, true));
+            var toast = Assert.Single(bm.BattleUIMain.ToastPopups);
+            Assert.Contains("Not enough gems.", toast.GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text);
+        }
+
+        [Fact]
         public void Exp_of_the_level_comes_from_the_exp_curve_and_moves_on_past_each_level()
         {
             SavedGame.NewPlayer();

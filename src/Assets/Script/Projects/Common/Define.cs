@@ -1,4 +1,5 @@
 using UnityEngine;
+using ValdaRix.Battle;
 
 namespace ValdaRix.Common
 {
@@ -9,6 +10,12 @@ namespace ValdaRix.Common
         public static void ShowToastPopup(string message)
         {
             LogUtil.Log("Toast: " + message);
+
+            var battle = BattleManager.Shared;
+            if (battle)
+            {
+                battle.CreateToastPopup(message, (Sprite)null);
+            }
         }
     }
 
