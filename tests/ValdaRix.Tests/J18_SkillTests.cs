@@ -1,0 +1,137 @@
+using System.Collections.Generic;
+using System.Linq;
+using Lanlezo.Statics;
+using UnityEngine;
+using ValdaRix.Battle;
+using ValdaRix.Common;
+using Xunit;
+
+namespace ValdaRix.Tests
+{
+    public class J18_SkillTests
+    {
+        // Away from where the waves come: no enemy is near unless a test puts it there.
+        static readonly Vector3 Field = new Vector3(100, 0, -100);
+
+        // Scene 1's battle with the waves stopped and the field cleared, the player in the Field facing +z.
+        // A fresh save's attack is 0: the player has one offense upgrade, as the Upgrade page gives it.
+        static Player StartBattle()
+        {
+            Game.Start();
+            while (!Object.FindObjectOfType<GameManager>())
+                EngineHost.Step();
+            UserData.Upgrade.SetLevel(E_UpgradeCategory.Offense_Damage, 1);
+            EngineHost.Run(1f);
+            var bm = BattleManager.Shared;
+            bm.ChangePhase(E_GamePhase.NONE);
+            bm.ReleaseAllEnemies();
+            bm.ReleaseAllBullets();
+            bm.Player.transform.position = Field;
+            bm.Player.transform.forward = Vector3.forward;
+            return bm.Player;
+        }
+
+        static List<Bullet> Active() => Object.FindObjectsOfType<Bullet>().ToList();
+
+        // The bullets that become active while the frames run.
+        static List<Bullet> Fired(float seconds)
+        {
+            var fired = Active();
+            var active = new HashSet<Bullet>(fired);
+            for (int i = 0; i < seconds * 60; i++)
+            {
+                EngineHost.Step();
+                var now = Active();
+                fired.AddRange(now.Where(b => !active.Contains(b)));
+                active = new HashSet<Bullet>(now);
+            }
+            return fired;
+        }
+
+        [Fact]
+        public void EachSkillOfTheDataFiresItsBulletsFromThePlayerAndTheyHitAnEnemyInTheirPath()
+        {
+            var player = StartBattle();
+            var counts = DataBase.GetKeys<SkillInfo>().Select(id =>
+            {
+                player.transform.position = Field;
+                var sko = BattleSkillObject.Create(id, player);
+                sko?.DoSkill(player, player);
+                var count = sko ? Fired(0.65f).Count : -1;
+                if (sko)
+                    Object.DestroyImmediate(sko.gameObject);
+                BattleManager.Shared.ReleaseAllBullets();
+                return $"{id}:{count}";
+            });
+            Assert.Equal("SK_RV:1 SK_SG:2 SK_AR:1 SK_SM:1 SK_MG:1 SK_RF:1 SK_DB:-1 SK_DB_1:0 SK_DB_2:1 SK_DB_3:6 SK_DB_4:1 " +
+                "SK_SonicWave:1 SK_Blizzard:0 SK_Barrier:0 SK_Incinerate:0 SK_RV_1:1 SK_RV_2:0 SK_RV_3:0 SKO_BA_RV:1 SKO_BA_SG:5 " +
+                "SKO_BA_AR:5 SKO_BA_SM:1 SKO_BA_MG:1 SKO_BA_RF:1 SKO_BA_DB:1 SKO_Barrier:0 SKO_Blizzard:0 SKO_Incinerate:0",
+                string.Join(" ", counts));
+
+            BattleManager.Shared.SummonEnemy(UnitInfo.E_Melee, Field + new Vector3(0, 0, 4));
+            var enemy = BattleManager.Shared.GetNearestEnemy(Field);
+            BattleSkillObject.Create("SKO_BA_RF", player).DoSkill(player, enemy);
+            var bullet = Active().Single();
+            EngineHost.Run(0.5f);
+            Assert.True(enemy.CurHP < enemy.MaxHP, "the rifle bullet reaches the enemy in front");
+            Assert.False(bullet.gameObject.activeSelf, "a bullet that hits goes back to its pool");
+        }
+
+        [Fact]
+        public void PoolsHandBackReleasedObjectsAndGrowWhileAllAreInUse()
+        {
+            var player = StartBattle();
+            var first = BulletPool.CreateBullet("SKO_BA_RF", hostUnit: player);
+            var second = BulletPool.CreateBullet("SKO_BA_RF", hostUnit: player);
+            Assert.NotSame(first, second);
+
+            first.gameObject.Release();
+            var reused = BattleManager.Shared.CreateBullet("SKO_BA_RF", player, Vector3.right, new Vector3(1, 2, 3));
+            Assert.Same(first, reused);
+            Assert.True(reused.gameObject.activeSelf);
+            Assert.True(Vector3.Distance(new Vector3(1, 2, 3), reused.transform.position) < 1e-4f);
+            Assert.True(Vector3.Distance(Vector3.right, reused.transform.forward) < 1e-4f);
+
+            var fx = EffectPool.CreateEffect("VFX_Boss_Summon_Ro", Vector3.one, Vector3.forward);
+            EngineHost.Run(fx.Info.Duration + 0.1f);
+            Assert.False(fx.gameObject.activeSelf, "an effect goes back to its pool after its duration");
+            Assert.Same(fx, BattleManager.Shared.CreateEffect("VFX_Boss_Summon_Ro", Vector3.zero, Vector3.forward));
+        }
+
+        [Fact]
+        public void PatternsSpreadStepAlternateAndTurn()
+        {
+            var player = StartBattle();
+            BattleSkillObject.Create("SKO_BA_SG", player).DoSkill(player);
+            Assert.Equal(new float[] { -20, -10, 0, 10, 20 },
+                Active().Select(b => Mathf.Round(Vector3.SignedAngle(Vector3.forward, b.transform.forward, Vector3.up))).OrderBy(a => a));
+            Assert.All(Active(), b => Assert.True(Vector3.Distance(player.FollowPosition + player.PivotGap * 2, b.transform.position) < 1e-4f));
+            BattleManager.Shared.ReleaseAllBullets();
+
+            BattleSkillObject.Create("SKO_BA_AR", player).DoSkill(player);
+            Assert.Empty(Fired(0.28f));
+            Assert.Equal(5, Fired(0.45f).Count);
+            BattleManager.Shared.ReleaseAllBullets();
+
+            var blades = BattleSkillObject.Create("SKO_BA_DB", player);
+            var names = Enumerable.Range(0, 3).Select(_ =>
+            {
+                blades.DoSkill(player);
+                var name = Active().Single().gameObject.name;
+                BattleManager.Shared.ReleaseAllBullets();
+                return name;
+            });
+            Assert.Equal(new[] { "SKO_BA_DB_Left", "SKO_BA_DB_Right", "SKO_BA_DB_Left" }, names);
+
+            var smg = BattleSkillObject.Create("SKO_BA_SM", player);
+            float gap = Tables.GetFloat("AngleGap");
+            foreach (var side in new[] { -1, 1, -1 })
+            {
+                smg.DoSkill(player);
+                float angle = Vector3.SignedAngle(Vector3.forward, Active().Single().transform.forward, Vector3.up);
+                Assert.InRange(angle * side, gap - 15.01f, gap + 15.01f);
+                BattleManager.Shared.ReleaseAllBullets();
+            }
+        }
+    }
+}
