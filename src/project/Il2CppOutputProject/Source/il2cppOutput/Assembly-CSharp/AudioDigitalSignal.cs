@@ -3,9 +3,10 @@ using UnityEngine;
 
 namespace ValdaRix.Audio
 {
+    // Resources folders of the game's assets.
     public static class ResourcePath
     {
-        public const string Audio = "Audio/";
+        public const string Audio = "Sound/";
     }
 
     public enum SoundOptionIndex { volume, pitch, loop, play, FadeType, srctype, srcobject, actionType }
@@ -38,11 +39,9 @@ namespace ValdaRix.Audio
         public SoundOptionDictionary options;
     }
 
-    // The channel skills send their sounds through.
+    // The channel skills send their sounds through: the game's SoundManager plays the clip.
     public class AudioDigitalSignal : ScriptableObject
     {
-        public void Send(AudioCommand command)
-        {
-        }
+        public void Send(AudioCommand command) => SoundManager.SFXPlay(command.path.Substring(ResourcePath.Audio.Length));
     }
 }
