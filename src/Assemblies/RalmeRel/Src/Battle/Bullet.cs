@@ -53,9 +53,11 @@ namespace ValdaRix.Battle
             float radius = _info.HitRadius * transform.localScale.x;
             foreach (var target in targets)
             {
+                if (!target || target.IsVoid)
+                    continue;
                 var gap = target.FollowPosition - transform.position;
                 gap.y = 0; // on the ground plane
-                if (target && !target.IsVoid && gap.magnitude <= radius)
+                if (gap.magnitude <= radius)
                 {
                     target.TakeDamage(HostUnit.Stat.Attack * _info.DamageRate * DamageRate, HostUnit);
                     gameObject.Release();
