@@ -3,8 +3,8 @@ using System.Threading.Tasks;
 
 namespace Firebase
 {
-    public enum DependencyStatus { Available, UnavailableDisabled, UnavailableInvalid, UnavilableMissing, UnavailablePermission, UnavailableUpdaterequired, UnavailableUpdating, UnavailableOther }
-    public enum LogLevel { Verbose, Debug, Info, Warning, Error, Assert }
+    public enum DependencyStatus { Available }
+    public enum LogLevel { Info = 2, Error = 4 }
 
     public sealed class FirebaseApp
     {

@@ -1,7 +1,7 @@
 // Stand-in for MoreMountains.NiceVibrations (device haptics): there is no device here, so a haptic does nothing.
 namespace MoreMountains.NiceVibrations
 {
-    public enum HapticTypes { Selection, Success, Warning, Failure, LightImpact, MediumImpact, HeavyImpact, RigidImpact, SoftImpact, None }
+    public enum HapticTypes { MediumImpact = 5 }
 
     public static class MMVibrationManager
     {

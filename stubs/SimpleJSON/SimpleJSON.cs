@@ -33,26 +33,18 @@ namespace SimpleJSON
         public int Count => Token is JContainer c ? c.Count : 0;
         public string Value => Token is JValue v ? System.Convert.ToString(v.Value, System.Globalization.CultureInfo.InvariantCulture) : Token?.ToString(Formatting.None);
         public int AsInt => int.TryParse(Value, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var i) ? i : (int)AsDouble;
-        public long AsLong => long.TryParse(Value, out var l) ? l : (long)AsDouble;
-        public float AsFloat => (float)AsDouble;
         public double AsDouble => double.TryParse(Value, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var d) ? d : 0;
-        public bool AsBool => bool.TryParse(Value, out var b) ? b : AsInt != 0;
         public JSONClass AsObject => this as JSONClass;
         public JSONArray AsArray => this as JSONArray;
         public IEnumerable<string> Keys => Token is JObject o ? o.Properties().Select(p => p.Name).ToList() : Enumerable.Empty<string>();
 
         public virtual void Add(string key, JSONNode item) { if (Token is JObject o) o[key] = item?.Token; }
-        public virtual void Add(JSONNode item) { if (Token is JArray a) a.Add(item?.Token); }
         public void Clear() { if (Token is JContainer c) c.RemoveAll(); }
-        public void Remove(string key) { if (Token is JObject o) o.Remove(key); }
         public IEnumerator GetEnumerator() => (Token is JContainer c ? c.Children().Select(t => Wrap(t is JProperty p ? p.Value : t)) : Enumerable.Empty<JSONNode>()).GetEnumerator();
 
         public override string ToString() => Token?.ToString(Formatting.None);
         public static implicit operator string(JSONNode d) => d?.Value;
         public static implicit operator JSONNode(string s) => new JSONData(new JValue(s));
-        public static implicit operator JSONNode(int i) => new JSONData(new JValue(i));
-        public static implicit operator JSONNode(float f) => new JSONData(new JValue(f));
-        public static implicit operator JSONNode(bool b) => new JSONData(new JValue(b));
     }
 
     public class JSONClass : JSONNode
@@ -63,13 +55,11 @@ namespace SimpleJSON
 
     public class JSONArray : JSONNode
     {
-        public JSONArray() : base(new JArray()) { }
         internal JSONArray(JArray a) : base(a) { }
     }
 
     public class JSONData : JSONNode
     {
-        public JSONData(string s) : base(new JValue(s)) { }
         internal JSONData(JToken t) : base(t) { }
     }
 

@@ -103,14 +103,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void Broadcast(GameObject go, string method, object value, bool children)
-        {
-            foreach (var c in go._components.OfType<MonoBehaviour>().ToList())
-            {
-                if (value == null) Call(c, method); else Call(c, method, value);
-            }
-        }
-
         public static void SendToAll(string method, params object[] args)
         {
             foreach (var b in Live().Where(b => b.isActiveAndEnabled).ToList()) Call(b, method, args);
@@ -212,13 +204,7 @@ namespace UnityEngine
         internal readonly float Seconds;
         public WaitForSeconds(float seconds) { Seconds = seconds; }
     }
-    public sealed class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal readonly float Seconds;
-        public WaitForSecondsRealtime(float seconds) { Seconds = seconds; }
-    }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -226,18 +212,6 @@ namespace UnityEngine
         public object Current => null;
         public bool MoveNext() => keepWaiting;
         public void Reset() { }
-    }
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        private readonly Func<bool> _predicate;
-        public WaitUntil(Func<bool> predicate) { _predicate = predicate; }
-        public override bool keepWaiting => !_predicate();
-    }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> _predicate;
-        public WaitWhile(Func<bool> predicate) { _predicate = predicate; }
-        public override bool keepWaiting => _predicate();
     }
 
     public sealed class Coroutine : YieldInstruction
@@ -277,7 +251,6 @@ namespace UnityEngine
                 {
                     case null: { int frame = Time.frameCount; _wait = () => Time.frameCount > frame; return; }
                     case WaitForSeconds w: { float until = Time.time + w.Seconds; _wait = () => Time.time >= until; return; }
-                    case WaitForSecondsRealtime w: { float until = Time.realtimeSinceStartup + w.Seconds; _wait = () => Time.realtimeSinceStartup >= until; return; }
                     case WaitForEndOfFrame _:
                         _wait = () => false;
                         EngineHost.AtEndOfFrame(() => { if (!Done) Advance(); });
@@ -297,7 +270,6 @@ namespace UnityEngine
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed;
         internal void Complete()
         {

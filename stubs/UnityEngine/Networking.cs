@@ -10,7 +10,6 @@ namespace UnityEngine
     public class WWWForm
     {
         internal readonly MultipartFormDataContent Content = new MultipartFormDataContent();
-        public void AddField(string fieldName, string value) => Content.Add(new StringContent(value), fieldName);
         public void AddBinaryData(string fieldName, byte[] contents) => Content.Add(new ByteArrayContent(contents), fieldName, fieldName);
     }
 }
@@ -20,7 +19,6 @@ namespace UnityEngine.Networking
     public class DownloadHandler
     {
         public string text { get; internal set; }
-        public byte[] data => text == null ? null : Encoding.UTF8.GetBytes(text);
     }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
@@ -30,7 +28,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequest : IDisposable
     {
-        public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
+        public enum Result { InProgress, Success, ConnectionError, ProtocolError }
         public const string kHttpVerbGET = "GET";
         public const string kHttpVerbPOST = "POST";
         public const string kHttpVerbPUT = "PUT";
@@ -45,18 +43,12 @@ namespace UnityEngine.Networking
         public string error { get; private set; }
         public Result result { get; private set; }
         public bool isDone { get; private set; }
-        public bool isNetworkError => result == Result.ConnectionError;
-        public bool isHttpError => result == Result.ProtocolError;
-        public int timeout { get; set; }
 
         public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, kHttpVerbGET);
         public static UnityWebRequest Post(string uri, WWWForm form) => new UnityWebRequest(uri, kHttpVerbPOST) { _content = form.Content };
-        public static UnityWebRequest Post(string uri, string postData) =>
-            new UnityWebRequest(uri, kHttpVerbPOST) { _content = new StringContent(postData ?? "", Encoding.UTF8, "application/x-www-form-urlencoded") };
         public static UnityWebRequest Put(string uri, string bodyData) => new UnityWebRequest(uri, kHttpVerbPUT) { _content = new ByteArrayContent(Encoding.UTF8.GetBytes(bodyData ?? "")) };
-        public static UnityWebRequest Put(string uri, byte[] bodyData) => new UnityWebRequest(uri, kHttpVerbPUT) { _content = new ByteArrayContent(bodyData ?? Array.Empty<byte>()) };
 
         public void SetRequestHeader(string name, string value) => _headers[name] = value;
 

@@ -74,14 +74,12 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public struct Scene
     {
         public int buildIndex { get; internal set; }
         public string name { get; internal set; }
-        public bool isLoaded => true;
-        public bool IsValid() => name != null;
     }
 
     public static class SceneManager
@@ -101,10 +99,8 @@ namespace UnityEngine.SceneManagement
 
         public static void Register(int buildIndex, string name, Action build) => _scenes[buildIndex] = (name, build);
         public static Scene GetActiveScene() => _active;
-        public static int sceneCountInBuildSettings => _scenes.Count;
 
         public static void LoadScene(int buildIndex) => Activate(buildIndex);
-        public static void LoadScene(string name) => Activate(_scenes.First(s => s.Value.name == name).Key);
 
         public static AsyncOperation LoadSceneAsync(int buildIndex)
         {
@@ -112,7 +108,6 @@ namespace UnityEngine.SceneManagement
             _loading.Add((op, buildIndex, 0));
             return op;
         }
-        public static AsyncOperation LoadSceneAsync(string name) => LoadSceneAsync(_scenes.First(s => s.Value.name == name).Key);
 
         /// <summary>Loading takes a few frames; the scene is switched once the caller allows activation.</summary>
         internal static void Tick()
@@ -137,7 +132,6 @@ namespace UnityEngine.SceneManagement
             var (name, build) = _scenes[buildIndex];
             EngineHost.UnloadScene();
             _active = new Scene { buildIndex = buildIndex, name = name };
-            Time.LevelLoaded();
             build();
             sceneLoaded?.Invoke(_active, LoadSceneMode.Single);
         }
