@@ -44,6 +44,11 @@ namespace ValdaRix.Tests
             }
             Assert.Equal((stage + 1).ToString(), Text(hud, "top/stageProgress/TMP_StageNum_Player"));
             Assert.Equal("Stage " + (stage + 1), Text(hud, "top/TMP_stageIntroduce"));
+            Assert.Equal("5", Text(hud, "top/stageProgress/TMP_StageNum_Target"));
+            UserData.Battle.Stage = 16;
+            EngineHost.Step();
+            Assert.Equal("15", Text(hud, "top/stageProgress/TMP_StageNum_Target"));
+            UserData.Battle.Stage = stage + 1;
 
             string power = Text(hud, "top/TMP_TotalPower");
             UserData.AddGold(1000000);

@@ -30,10 +30,10 @@ namespace ValdaRix.UI
 			UpdateRemainEnemyCountUI();
 		}
 
-		// 다음 허들(보스) 스테이지까지의 진행도
+		// 다음 허들(보스) 스테이지까지의 진행도 (마지막 허들을 넘으면 마지막 허들)
 		public void UpdateStageProgressUI()
 		{
-			int targetStage = LocalDataManager.GetNextHuddleStageInfo(curStage).Stage;
+			int targetStage = (LocalDataManager.GetNextHuddleStageInfo(curStage) ?? LocalDataManager.GetLastHuddleStageInfo()).Stage;
 
 			TMP_StageNum_Player.text = curStage.ToString();
 			TMP_StageNum_Target.text = targetStage.ToString();
