@@ -51,6 +51,7 @@ namespace ValdaRix.Tests
             EngineHost.Run(1.5f);
             Assert.True(bm.IsBattlePhase);
             Assert.NotEmpty(bm.Enemies);
+            Assert.Equal(2, bm.Player.Body.T_WeaponAnchor.childCount);
         }
 
         [Fact]

@@ -191,6 +191,8 @@ namespace ValdaRix.Battle
             if (_weaponSlots[1] == null)
                 _weaponSlots[1] = prevSlots[1];
 
+            //교체된 이전 무기는 치운다
+            prevSlots.Except(_weaponSlots).ToList().ForEach(w => Destroy(w.gameObject));
 
         }
 
