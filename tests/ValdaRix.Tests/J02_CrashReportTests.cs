@@ -40,7 +40,7 @@ namespace ValdaRix.Tests
 
             Application.isEditor = false;
             Game.Start();
-            for (int i = 0; i < 60; i++, Thread.Sleep(10)) EngineHost.Step(); // Firebase answers on a worker thread
+            for (int i = 0; i < 100; i++, Thread.Sleep(20)) EngineHost.Step(); // Firebase answers on a worker thread
             Debug.LogError("boom in battle");
             Debug.LogError("boom in battle");
             Debug.LogWarning("only a warning");
