@@ -12,6 +12,18 @@ namespace ValdaRix.Battle
             base.Init(battleManager, unitId, startPos, stat, targetPos - startPos, camp);
         }
 
+        //전투 중 플레이어에게 다가가 공격 사거리에서 멈춘다
+        protected override void Update()
+        {
+            var bm = BattleManager.Shared;
+            if (_state != E_UnitState.IDLE || UnitInfo == null || !bm.IsBattlePhase)
+                return;
+            var gap = bm.Player.FollowPosition - FollowPosition;
+            gap.y = 0;
+            if (gap.magnitude > UnitInfo.AtkRange)
+                CachedTransform.position += gap.normalized * UnityEngine.Mathf.Min(UnitInfo.MoveSpeed * UnityEngine.Time.deltaTime, gap.magnitude - UnitInfo.AtkRange);
+        }
+
         //하늘로 튕겨내며 죽인다
         public void BounceToSky(UnityEngine.Vector3 force)
         {

@@ -3,12 +3,14 @@ using UnityEngine;
 
 namespace ValdaRix.Battle
 {
-    //플레이어가 들고 있는 무기 : 스킬 발동과 쿨타임
+    //플레이어가 들고 있는 무기 : 기본 공격, 스킬 발동과 쿨타임
     public class BattleWeapon : MonoBehaviour
     {
         [SerializeField] private WeaponInfo _info_Weapon;
         [SerializeField] private Collider _collider;
         public bool _isUsing;
+        BattleSkillObject _basicAttack;
+        float _basicAttackDelay;
 
         public WeaponInfo Info_Weapon { get => _info_Weapon; set => _info_Weapon = value; }
         public Collider Collider => _collider;
@@ -26,6 +28,39 @@ namespace ValdaRix.Battle
         {
             transform.localPosition = Vector3.zero;
             transform.localRotation = Quaternion.identity;
+        }
+
+        //전투 중 손에 든 무기는 탐지 범위 안의 가장 가까운 적에게 기본 공격을 하고, 자동이면 준비된 스킬도 쓴다
+        void Update()
+        {
+            _basicAttackDelay -= Time.deltaTime;
+            var bm = BattleManager.Shared;
+            var player = bm.Player;
+            if (!_isUsing || !bm.IsBattlePhase || player.CurWeapon != this)
+                return;
+            var target = bm.GetNearEnemies(player.FollowPosition, player.DetectRange).Find(e => e.State != E_UnitState.DEAD);
+            if (!target)
+                return;
+            var look = target.FollowPosition - player.FollowPosition;
+            look.y = 0;
+            if (look != Vector3.zero)
+                player.CachedTransform.forward = look;
+
+            if (_basicAttackDelay <= 0 && (_basicAttack ??= BattleSkillObject.Create(_info_Weapon.BA_Id, player)))
+            {
+                _basicAttackDelay = _basicAttack.Info.CoolTime;
+                _basicAttack.DoSkill(player, target);
+            }
+            if (bm.IsAuto)
+                for (int i = 0; i < 3; i++)
+                    if (!string.IsNullOrEmpty(GetSkillId(SkillType.Skill_1 + i)))
+                        player.TryDoWeaponSkill(i);
+        }
+
+        void OnDestroy()
+        {
+            if (_basicAttack)
+                Destroy(_basicAttack.gameObject);
         }
 
         //스킬 발동 : 쿨타임을 걸고 스킬 오브젝트를 생성한다

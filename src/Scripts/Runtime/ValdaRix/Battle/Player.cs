@@ -23,6 +23,7 @@ namespace ValdaRix.Battle
         public List<BattleWeapon> WeaponSlots => _weaponSlots;
         public BattleWeapon CurWeapon => _curWeapon;
         public BattleSummonAlignManager SummonAlignManager => _summonAlignManager;
+        public float DetectRange => _detectRange;
 
         [Header("Stat")]
         [SerializeField] SphereCollider _collider;
