@@ -26,14 +26,14 @@ namespace ValdaRix.Tests
             Assert.True(UserData.TryUpgradeStat(E_UpgradeCategory.CriticalDmg));
             Assert.Equal(500, UserData.Currency.Gold);
 
-            Assert.Equal(20f, UserData.GetPlayerStat().Attack);
+            Assert.Equal(60f, UserData.GetPlayerStat().Attack);
             Assert.True(UserData.TotalPower > power + 19);
             Assert.Equal(0.06f, UserData.GetCritRate(), 3);
             Assert.Equal(1.6f, UserData.GetCritDmgMult(), 3);
 
             SavedGame.Restart(dir);
             Assert.Equal(2, UserData.Upgrade.GetLevel(E_UpgradeCategory.Offense_Damage));
-            Assert.Equal(20f, UserData.GetPlayerStat().Attack);
+            Assert.Equal(60f, UserData.GetPlayerStat().Attack);
         }
 
         [Fact]

@@ -55,6 +55,23 @@ namespace ValdaRix.Tests
         }
 
         [Fact]
+        public void ThePlayersWeaponClearsStage1ByItself_OnAutoItsSkillIsUsedToo()
+        {
+            CDelayManager.My = new CDelayManager();
+            var bm = Battle.Start();
+            int stage = UserData.Battle.Stage;
+            for (int i = 0; i < 40 && UserData.Battle.Stage == stage; i++)
+                EngineHost.Run(1f);
+            Assert.Equal(stage + 1, UserData.Battle.Stage);
+            Assert.Equal(1, bm.Player.GetSkillCoolTime_ElapsedRate(0));
+
+            bm.IsAuto = true;
+            for (int i = 0; i < 20 && bm.Player.GetSkillCoolTime_ElapsedRate(0) == 1; i++)
+                EngineHost.Run(0.5f);
+            Assert.True(bm.Player.GetSkillCoolTime_ElapsedRate(0) < 1);
+        }
+
+        [Fact]
         public void DefeatAndTimeOutRestartTheSameStage_PauseSaves()
         {
             var bm = Battle.Start();

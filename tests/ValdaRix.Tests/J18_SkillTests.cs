@@ -14,13 +14,11 @@ namespace ValdaRix.Tests
         static readonly Vector3 Field = new Vector3(100, 0, -100);
 
         // Scene 1's battle with the waves stopped and the field cleared, the player in the Field facing +z.
-        // A fresh save's attack is 0: the player has one offense upgrade, as the Upgrade page gives it.
         static Player StartBattle()
         {
             Game.Start();
             while (!Object.FindObjectOfType<GameManager>())
                 EngineHost.Step();
-            UserData.Upgrade.SetLevel(E_UpgradeCategory.Offense_Damage, 1);
             EngineHost.Run(1f);
             var bm = BattleManager.Shared;
             bm.ChangePhase(E_GamePhase.NONE);

@@ -13,6 +13,7 @@ namespace ValdaRix.Tests
         public void DeadEnemyBoneFliesToThePlayerAndGoldAndWeaponDropsAreEaten()
         {
             var bm = Battle.Start();
+            bm.ChangePhase(E_GamePhase.NONE); // the battle holds: only this kill gives exp
             var enemy = bm.Enemies[0];
             var exp = UserData.Currency.Exp_Acc;
             var gold = UserData.Currency.Gold;
