@@ -1,6 +1,5 @@
 // Scene 1's battle as its scene file lays it out: the GameManager (the start of scene 1), the BattleManager with its
 // layers, player, enemy summoner, skill preview and fade, and the unit, weapon and bone prefabs the battle loads (blank art).
-using System.Reflection;
 using Lanlezo.Statics;
 using UnityEngine;
 using ValdaRix.Battle;
@@ -40,13 +39,13 @@ public static partial class Host
         var bm = root.AddComponent<BattleManager>();
         var player = SceneBuilder.Fill(BattleParts.Child<Player>(root, "Player"));
         BattleParts.Skin(player.Body);
-        BattleParts.Set(player, "_weaponSlots", new System.Collections.Generic.List<BattleWeapon> { SceneBuilder.Fill(BattleParts.Child<BattleWeapon>(player.gameObject, "Weapon_0")), SceneBuilder.Fill(BattleParts.Child<BattleWeapon>(player.gameObject, "Weapon_1")) });
+        Set(player, "_weaponSlots", new System.Collections.Generic.List<BattleWeapon> { SceneBuilder.Fill(BattleParts.Child<BattleWeapon>(player.gameObject, "Weapon_0")), SceneBuilder.Fill(BattleParts.Child<BattleWeapon>(player.gameObject, "Weapon_1")) });
         var preview = BattleParts.Child<BattleSkillPreview>(root, "SkillPreview");
-        BattleParts.Set(preview, "_hostPlayer", player);
-        BattleParts.Set(bm, "_player", player);
-        BattleParts.Set(bm, "_outgameUiMain", outgameUI);
-        BattleParts.Set(bm, "_battleUiMain", battleUI);
-        BattleParts.Set(bm, "_skillPreviewManager", SceneBuilder.Fill(preview));
+        Set(preview, "_hostPlayer", player);
+        Set(bm, "_player", player);
+        Set(bm, "_outgameUiMain", outgameUI);
+        Set(bm, "_battleUiMain", battleUI);
+        Set(bm, "_skillPreviewManager", SceneBuilder.Fill(preview));
         SceneBuilder.Fill(bm);
         SceneBuilder.Fill(BattleParts.Child<FadeOutHandler>(root, "Fade"));
         root.SetActive(true);
@@ -68,15 +67,6 @@ public static partial class Host
             Set(skin, "_ragdollRigidbodys", new[] { skin.T_HipTransform.gameObject.AddComponent<Rigidbody>() });
             Set(skin, "_allRenderers", new[] { skin.BodyRenderer });
             Set(skin, "_originMaterial_Body", new Material { name = "Body" });
-        }
-
-        public static void Set(object owner, string name, object value)
-        {
-            for (var t = owner.GetType(); t != null; t = t.BaseType)
-            {
-                var f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                if (f != null) { f.SetValue(owner, value); return; }
-            }
         }
     }
 }

@@ -16,17 +16,17 @@ public static partial class Host
         var bottom = hud.GetComponentInChildren<BattleUI_Bottom>(true);
 
         var skillBtn = SceneBuilder.Fill(BattleParts.Child<BattleUI_WeapSkillBtn>(bottom.WeapSkillContainer.gameObject, "SkillBtn"));
-        BattleParts.Set(bottom.WeapSkillContainer, "_skillBtns", new List<BattleUI_WeapSkillBtn> { skillBtn });
+        Set(bottom.WeapSkillContainer, "_skillBtns", new List<BattleUI_WeapSkillBtn> { skillBtn });
 
         var summonBtns = new List<BTN_SummonSummon>();
         foreach (var key in new[] { SummonInfo.A_N_IceMage, SummonInfo.A_N_Nightmare })
         {
             var btn = SceneBuilder.Fill(BattleParts.Child<BTN_SummonSummon>(bottom.UpgradeUI.Anchor_Contents_Summon, key));
-            BattleParts.Set(btn, "_summonKey", key);
+            Set(btn, "_summonKey", key);
             btn.gameObject.AddComponent<Button>().onClick.AddListener(btn.OnClick);
             summonBtns.Add(btn);
         }
-        BattleParts.Set(bottom.UpgradeUI, "_BTN_Summons", summonBtns);
+        Set(bottom.UpgradeUI, "_BTN_Summons", summonBtns);
 
         hud.GetComponentInChildren<UIToast>(true).gameObject.SetActive(false);
         canvas.SetActive(true);

@@ -1,7 +1,6 @@
 // Scene 1's outgame UI as its scene file lays it out: the sound player, and under one canvas the menu bar, the top
 // bar, the Upgrade/Weapon/Summon pages with their slots and item cards, the detail popups and the popup stack.
 using System.Collections.Generic;
-using System.Reflection;
 using Lanlezo.UIv2;
 using UnityEngine;
 using UnityEngine.UI;
@@ -19,7 +18,7 @@ public static partial class Host
 
         var canvas = SceneBuilder.NewUI("OutgameUI");
         var main = SceneBuilder.Fill(canvas.AddComponent<OutgameUIMain>(), 3);
-        OutgameParts.Get<Button>(main.Menu, "BTN_X").gameObject.AddComponent<Image>();
+        Get<Button>(main.Menu, "BTN_X").gameObject.AddComponent<Image>();
         foreach (var arrow in new[] { main.GO_TutoArrow_Upgrade, main.GO_TutoArrow_Summon })
         {
             arrow.AddComponent<Button>().onClick.AddListener(main.UpdateArrowClicked);
@@ -32,13 +31,13 @@ public static partial class Host
         foreach (E_UpgradeCategory category in System.Enum.GetValues(typeof(E_UpgradeCategory)))
         {
             var slot = SceneBuilder.Fill(OutgameParts.Child(main.Page_Upgrade.Contents.transform, "Slot_" + category).AddComponent<UI_UpgradeSlot>());
-            OutgameParts.Set(slot, "_upgCate", category);
+            Set(slot, "_upgCate", category);
         }
 
         OutgameParts.Cards(main.Page_Summon.Contents, "_equipSummonItemCards", "_ownSummonItemCards", E_ItemType.Summon);
         OutgameParts.Cards(main.Page_Weapon.Contents, "_equipWeaponItemCards", "_ownWeaponItemCards", E_ItemType.Weapon);
-        OutgameParts.CardParts(OutgameParts.Get<ItemCard>(main.SummonDetailPopup.Contents, "_SummonItemCard"));
-        OutgameParts.CardParts(OutgameParts.Get<ItemCard>(main.WeaponDetailPopup.Contents, "_WeaponItemCard"));
+        OutgameParts.CardParts(Get<ItemCard>(main.SummonDetailPopup.Contents, "_SummonItemCard"));
+        OutgameParts.CardParts(Get<ItemCard>(main.WeaponDetailPopup.Contents, "_WeaponItemCard"));
 
         foreach (var page in new Component[] { main.Page_Upgrade, main.Page_Weapon, main.Page_Summon, main.SummonDetailPopup, main.WeaponDetailPopup })
             page.gameObject.SetActive(false);
@@ -77,19 +76,5 @@ public static partial class Host
             go.SetActive(true);
             return go;
         }
-
-        public static FieldInfo Field(object owner, string name)
-        {
-            for (var type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                var field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (field != null) return field;
-            }
-            return null;
-        }
-
-        public static T Get<T>(object owner, string name) => (T)Field(owner, name).GetValue(owner);
-
-        public static void Set(object owner, string name, object value) => Field(owner, name).SetValue(owner, value);
     }
 }
