@@ -15,7 +15,6 @@ namespace UnityEngine
         private static readonly List<Action> _endOfFrame = new List<Action>();
         private static readonly Dictionary<(Type, string), MethodInfo> _methods = new Dictionary<(Type, string), MethodInfo>();
         public static float DeltaTime = 1f / 60f;
-        public static event Action OnReset;
 
         public static void Reset(string persistentDataPath, string streamingAssetsPath, string dataPath, int seed)
         {
@@ -29,7 +28,6 @@ namespace UnityEngine
             PlayerPrefs.Reload();
             Resources.Reset();
             SceneManagement.SceneManager.Reset();
-            OnReset?.Invoke();
         }
 
         public static void Run(float seconds)
@@ -48,7 +46,7 @@ namespace UnityEngine
                 Call(b, "Start");
             }
             foreach (var b in behaviours.Where(b => b._started && b.isActiveAndEnabled)) Call(b, "Update");
-            foreach (var m in behaviours.OfType<MonoBehaviour>()) TickMono(m, false);
+            foreach (var m in behaviours.OfType<MonoBehaviour>()) TickMono(m);
             foreach (var b in behaviours.Where(b => b._started && b.isActiveAndEnabled)) Call(b, "LateUpdate");
             var eof = _endOfFrame.ToList();
             _endOfFrame.Clear();
@@ -182,7 +180,7 @@ namespace UnityEngine
             return co;
         }
 
-        private static void TickMono(MonoBehaviour m, bool endOfFrame)
+        private static void TickMono(MonoBehaviour m)
         {
             if (!m || !m.gameObject.activeInHierarchy) return;
             foreach (var co in m._coroutines.ToList()) if (co.Ready()) co.Advance();
@@ -307,7 +305,7 @@ namespace UnityEngine
         private static GameObject CloneTree(GameObject src, Dictionary<object, object> map)
         {
             var go = new GameObject(src.name, true, src.transform is RectTransform);
-            go._activeSelf = src == null || src._activeSelf;
+            go._activeSelf = src._activeSelf;
             go.tag = src.tag;
             go.layer = src.layer;
             map[src] = go;
@@ -329,9 +327,7 @@ namespace UnityEngine
             }
             foreach (Transform child in st)
             {
-                var cc = CloneTree(child.gameObject, map);
-                cc.transform.SetParent(t, false);
-                cc._activeSelf = child.gameObject._activeSelf;
+                CloneTree(child.gameObject, map).transform.SetParent(t, false);
             }
             return go;
         }
@@ -349,9 +345,6 @@ namespace UnityEngine
         {
             foreach (var f in Fields(src.GetType()).Where(IsSerialized))
                 f.SetValue(dst, CopyValue(f.GetValue(src), map));
-            if (src is Behaviour sb && dst is Behaviour db) db._enabled = sb._enabled;
-            if (src is Component) return;
-            if (src is Object so && dst is Object dob) dob.name = so.name;
         }
 
         private static object CopyValue(object v, Dictionary<object, object> map)
@@ -377,7 +370,7 @@ namespace UnityEngine
             var type = v.GetType();
             if (type.IsPrimitive || type.IsEnum || type.IsValueType || !type.IsDefined(typeof(SerializableAttribute), false)) return v;
             var obj = Activator.CreateInstance(type, true);
-            foreach (var f in Fields(type).Where(IsSerialized)) f.SetValue(obj, CopyValue(f.GetValue(v), map));
+            CopyFields(v, obj, map);
             return obj;
         }
     }
