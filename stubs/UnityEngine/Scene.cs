@@ -46,19 +46,14 @@ namespace UnityEngine
         private static GameObject Child(Transform parent, string name, Type type, int depth)
         {
             bool rect = parent is RectTransform || (type != null && typeof(UI.Graphic).IsAssignableFrom(type)) || type == typeof(RectTransform);
-            var go = new GameObject(name.TrimStart('_'), false, rect);
-            bool active = go.activeInHierarchy;
-            go._activeSelf = false;
-            go.transform.SetParent(parent, false);
-            if (type != null && type != typeof(RectTransform)) go.AddComponent(type);
-            var c = type == null || type == typeof(RectTransform) ? null : go.GetComponent(type);
+            var go = NewObject(name.TrimStart('_'), parent, rect);
+            var c = type == null || type == typeof(RectTransform) ? null : go.AddComponent(type);
             if (c != null && depth > 0) FillObject(c, go.transform, depth - 1);
-            go._activeSelf = true;
-            if (go.activeInHierarchy) EngineHost.ActiveChanged(go, true);
+            go.SetActive(true);
             return go;
         }
 
-        /// <summary>A UI object (RectTransform) with the given components, under <paramref name="parent"/>.</summary>
+        /// <summary>A UI object (RectTransform), inactive, under <paramref name="parent"/>.</summary>
         public static GameObject NewUI(string name, Transform parent = null) => NewObject(name, parent, true);
 
         /// <summary>A new object under <paramref name="parent"/>, inactive until the caller activates it (so Awake runs after its fields are set).</summary>
@@ -74,8 +69,6 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single }
-
     public struct Scene
     {
         public int buildIndex { get; internal set; }
@@ -87,14 +80,12 @@ namespace UnityEngine.SceneManagement
         private static readonly Dictionary<int, (string name, Action build)> _scenes = new Dictionary<int, (string, Action)>();
         private static readonly List<(AsyncOperation op, int index, int frames)> _loading = new List<(AsyncOperation, int, int)>();
         private static Scene _active;
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
         internal static void Reset()
         {
             _scenes.Clear();
             _loading.Clear();
             _active = default;
-            sceneLoaded = null;
         }
 
         public static void Register(int buildIndex, string name, Action build) => _scenes[buildIndex] = (name, build);
@@ -133,7 +124,6 @@ namespace UnityEngine.SceneManagement
             EngineHost.UnloadScene();
             _active = new Scene { buildIndex = buildIndex, name = name };
             build();
-            sceneLoaded?.Invoke(_active, LoadSceneMode.Single);
         }
     }
 }
