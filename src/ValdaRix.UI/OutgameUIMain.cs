@@ -80,6 +80,7 @@ namespace ValdaRix.UI
 
 
 			CloseAllMenus();
+			TutorialManager.UpdateTutorialState();
 		}
 		public void OpenMenu(E_MenuType menuType)
 		{
@@ -99,10 +100,12 @@ namespace ValdaRix.UI
 					break;
 				case E_MenuType.Weapon:
 					_page_Weapon.SetActive(true);
+					_page_Weapon.Init();
 					Menu.OpenMenu(E_MenuType.Weapon, (-500 + -286) / 2);
 					break;
 				case E_MenuType.Summon:
 					_page_Summon.SetActive(true);
+					_page_Summon.Init();
 					Menu.OpenMenu(E_MenuType.Summon, (-500 + -158) / 2);
 					break;
 			}

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using ValdaRix.Common;
 using ValdaRix.UI;
 using Xunit;
@@ -12,11 +13,9 @@ namespace ValdaRix.Tests
         {
             var ui = Outgame.Start();
             var page = ui.Page_Summon.Contents;
+            UserData.Gacha(E_ItemType.Summon); // drawn while the page is closed
             Outgame.Click(Outgame.Button(ui.Menu, "BTN_Summons"));
-            Outgame.Click(Outgame.Button(page, "BTN_Cheat_Gacha"));
             var summon = Assert.Single(UserData.Summon.OwnList);
-            Assert.Equal(1, summon.Count);
-
             var ownCards = page.GetComponentsInChildren<ItemCard>();
             var card = System.Array.Find(ownCards, c => c.name == "Own_0");
             Assert.Equal(summon.Id, card.Id);
@@ -37,6 +36,11 @@ namespace ValdaRix.Tests
             Assert.Equal(2, summon.Level);
             Outgame.Click(Outgame.Button(popup, "BTN_X"));
             Assert.False(ui.SummonDetailPopup.gameObject.activeSelf);
+
+            int count = summon.Count;
+            Outgame.Click(Outgame.Button(page, "BTN_Cheat_Gacha"));
+            Assert.Equal(count + 1, UserData.Summon.OwnList.Sum(s => s.Count));
+            Assert.All(UserData.Summon.OwnList, s => Assert.Contains(ownCards, c => c.Id == s.Id));
         }
 
         [Fact]

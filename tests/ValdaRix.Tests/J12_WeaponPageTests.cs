@@ -13,15 +13,15 @@ namespace ValdaRix.Tests
         {
             var ui = Outgame.Start();
             var page = ui.Page_Weapon.Contents;
+            string id = WeaponInfo.W_S_AR;
+            UserData.AddWeaponCard(id, 1); // dropped while the page is closed
             Outgame.Click(Outgame.Button(ui.Menu, "BTN_Weapons"));
+            var card = page.GetComponentsInChildren<ItemCard>().First(c => c.name.StartsWith("Own") && c.Id == id);
             int cards = UserData.Weapon.OwnList.Sum(w => w.Count);
             Outgame.Click(Outgame.Button(page, "BTN_Cheat_Gacha"));
             Assert.Equal(cards + 1, UserData.Weapon.OwnList.Sum(w => w.Count));
 
-            string id = WeaponInfo.W_S_AR;
-            UserData.AddWeaponCard(id, 1);
             Outgame.Click(Outgame.Button(page, "BTN_LevelUpAtOnce"));
-            var card = page.GetComponentsInChildren<ItemCard>().First(c => c.name.StartsWith("Own") && c.Id == id);
             Outgame.Click(card.BTN_ItemCard);
             var popup = ui.WeaponDetailPopup.Contents;
             Outgame.Click(Outgame.Button(popup, "BTN_Equip"));

@@ -74,16 +74,24 @@ namespace ValdaRix.Tests
         }
 
         [Fact]
-        public void TutorialArrowClickMovesToTheNextStep()
+        public void TutorialArrowsWalkTheStepsFromAFreshSaveAndShowTheSavedStepAfterARestart()
         {
-            var ui = Outgame.Start();
-            UserData.Battle.OnBoardingProgress = (int)UserData.UserData_Battle.E_OnBoardingProgress.MoveTuto_Cleared;
-            ui.GO_TutoArrow_Upgrade.SetActive(true);
+            string dir = Game.Start();
+            EngineHost.Run(11f);
+            var ui = Object.FindObjectOfType<OutgameUIMain>();
+            Assert.False(ui.GO_TutoArrow_Upgrade.activeSelf || ui.GO_TutoArrow_Summon.activeSelf);
 
+            UserData.LevelUp(); // the level first rises; the next bone eaten shows the level-up arrow
+            EngineHost.Run(26f);
             Outgame.Click(ui.GO_TutoArrow_Upgrade.GetComponent<Button>());
-            Assert.Equal((int)UserData.UserData_Battle.E_OnBoardingProgress.LevelUpTuto_Cleared, UserData.Battle.OnBoardingProgress);
             Assert.False(ui.GO_TutoArrow_Upgrade.activeSelf);
-            Assert.True(ui.GO_TutoArrow_Summon.activeSelf);
+
+            Host.Start(dir);
+            EngineHost.Run(11f);
+            ui = Object.FindObjectOfType<OutgameUIMain>();
+            Outgame.Click(ui.GO_TutoArrow_Summon.GetComponent<Button>());
+            Assert.False(ui.GO_TutoArrow_Summon.activeSelf);
+            Assert.Equal((int)UserData.UserData_Battle.E_OnBoardingProgress.SummonTuto_Cleared, UserData.Battle.OnBoardingProgress);
         }
     }
 }

@@ -10,6 +10,12 @@ namespace ValdaRix.Battle
         public static void AddExp(BigInteger exp)
         {
             UserData.AddExp(exp);
+            // 레벨이 처음 오르면 레벨업 튜토리얼로
+            if (UserData.Battle.OnBoardingProgress == (int)E_OnBoardingProgress.JustStarted && UserData.Currency.Level > 1)
+            {
+                Clicked();
+                UpdateTutorialState();
+            }
         }
 
         public static void Clicked()

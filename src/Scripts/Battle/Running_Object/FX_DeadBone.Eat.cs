@@ -20,7 +20,7 @@ namespace ValdaRix.Battle
                 yield return null;
             }
 
-            UserData.AddExp(_rewardEXP);
+            TutorialManager.AddExp(_rewardEXP);
             gameObject.Release();
         }
 
