@@ -61,7 +61,7 @@ namespace ValdaRix.Tests
                 BattleManager.Shared.ReleaseAllBullets();
                 return $"{id}:{count}";
             });
-            Assert.Equal("SK_RV:1 SK_SG:2 SK_AR:1 SK_SM:1 SK_MG:1 SK_RF:1 SK_DB:-1 SK_DB_1:0 SK_DB_2:1 SK_DB_3:6 SK_DB_4:1 " +
+            Assert.Equal("SK_RV:1 SK_SG:2 SK_AR:1 SK_SM:1 SK_MG:1 SK_RF:1 SK_DB_1:0 SK_DB_2:1 SK_DB_3:6 SK_DB_4:1 " +
                 "SK_SonicWave:1 SK_Blizzard:0 SK_Barrier:0 SK_Incinerate:0 SK_RV_1:1 SK_RV_2:0 SK_RV_3:0 SKO_BA_RV:1 SKO_BA_SG:5 " +
                 "SKO_BA_AR:5 SKO_BA_SM:1 SKO_BA_MG:1 SKO_BA_RF:1 SKO_BA_DB:1 SKO_Barrier:0 SKO_Blizzard:0 SKO_Incinerate:0",
                 string.Join(" ", counts));
@@ -73,6 +73,54 @@ namespace ValdaRix.Tests
             EngineHost.Run(0.5f);
             Assert.True(enemy.CurHP < enemy.MaxHP, "the rifle bullet reaches the enemy in front");
             Assert.False(bullet.gameObject.activeSelf, "a bullet that hits goes back to its pool");
+
+            // each skill id of a weapon or summon has its class, and each class is some weapon's or summon's skill
+            var ids = DataBase.GetValues<WeaponInfo>(DataBase.TYPE_BY.ID).SelectMany(w => new[] { w.BA_Id, w.Sk1_Id, w.Sk2_Id, w.Sk3_Id })
+                .Concat(DataBase.GetValues<SummonInfo>(DataBase.TYPE_BY.ID).Select(s => s.SkillId)).Where(id => id != null).Distinct();
+            Assert.Equal(typeof(BattleSkillObject).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(BattleSkillObject))).Select(t => t.Name).OrderBy(n => n),
+                ids.Select(id => BattleSkillObject.Create(id, player)?.GetType().Name ?? id).Distinct().OrderBy(n => n));
+        }
+
+        [Fact]
+        public void WeaponSkillKeepsOneObjectPerSkillAndSummonSkillsFreezeAndHurtEnemiesOrChargeThePlayer()
+        {
+            var player = StartBattle();
+            var bm = BattleManager.Shared;
+            string id = player.CurWeapon.GetSkillId(SkillType.Skill_1);
+            for (int i = 0; i < 2; i++)
+            {
+                CDelayManager.My = new CDelayManager();
+                Assert.True(player.TryDoWeaponSkill(0));
+                EngineHost.Run(1f);
+            }
+            Assert.Single(player.GetComponentsInChildren<BattleSkillObject>(), s => s.ID == id);
+
+            bm.SummonEnemy(UnitInfo.E_Melee, Field + new Vector3(0, 0, 4));
+            var enemy = bm.GetNearestEnemy(Field);
+            void Cast(string summonId)
+            {
+                bm.SummonSummon(summonId, Field, Vector3.forward);
+                var ally = bm.Allies.Last();
+                ally.ActiveSkillManager.SummonInBattleUI_Hash = enemy.Hash.ToString();
+                ally.OnTrigger();
+            }
+            player.TakeDamage(player.MaxHP / 2);
+            enemy.TakeDamage(enemy.MaxHP / 2);
+            float playerHP = player.CurHP, enemyHP = enemy.CurHP;
+            Cast(SummonInfo.A_N_AngelMage);
+            EngineHost.Run(1f);
+            Assert.True(player.CurHP > playerHP, "the barrier charges the player");
+            Assert.Equal(enemyHP, enemy.CurHP);
+
+            Cast(SummonInfo.A_N_IceMage);
+            var pos = enemy.transform.position;
+            enemy.transform.position += Vector3.right;
+            EngineHost.Step();
+            Assert.True(enemy.GetComponentInChildren<FreezeMonoBuffer>(), "the blizzard freezes the enemy in range");
+            Assert.Equal(pos, enemy.transform.position);
+            EngineHost.Run(2.1f);
+            Assert.True(enemy.CurHP < enemyHP, "and hurts it");
+            Assert.False(enemy.GetComponentInChildren<FreezeMonoBuffer>(), "until its time is over");
         }
 
         [Fact]
@@ -85,6 +133,7 @@ namespace ValdaRix.Tests
 
             first.gameObject.Release();
             var reused = BattleManager.Shared.CreateBullet("SKO_BA_RF", player, Vector3.right, new Vector3(1, 2, 3));
+            Assert.Null(BattleManager.Shared.CreateBullet("NO_SUCH_BULLET", player));
             Assert.Same(first, reused);
             Assert.True(reused.gameObject.activeSelf);
             Assert.True(Vector3.Distance(new Vector3(1, 2, 3), reused.transform.position) < 1e-4f);

@@ -17,7 +17,7 @@ namespace ValdaRix.Battle
             CoroutineUtil
                 .Start(
                 this,
-                SkillUtils.CO_TakeBarrierCharge(aimingTargetUnit, Info.Param1 / Info.TotalAtkTime, Info.InstanceTime)
+                SkillUtils.CO_TakeBarrierCharge(BattleManager.Shared.Player, Info.Param1 / Info.TotalAtkTime, Info.InstanceTime)
                 );
         }
     }

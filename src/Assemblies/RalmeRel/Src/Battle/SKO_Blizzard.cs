@@ -21,6 +21,11 @@ namespace ValdaRix.Battle
 
         IEnumerator CO_Skill(Unit hostUnit)
         {
+            foreach (var t in Statics_Skill.GetTargetableEnemiesList(hostUnit, null))
+            {
+                CoroutineUtil.Start(this, SkillUtils.CO_Freeze(t, Info.InstanceTime));
+                CoroutineUtil.Start(this, SkillUtils.CO_Fireball(t, Info.Param1 / Info.TotalAtkTime, Info.InstanceTime, hostUnit));
+            }
             yield break;
         }
     }

@@ -66,6 +66,20 @@ namespace ValdaRix.Battle
             }
         }
 
+        // 얼음 버퍼를 붙이고 시간 동안 대상을 제자리에 묶는다
+        public static IEnumerator CO_Freeze(Unit target, float duration)
+        {
+            var buffer = MonoPool.CreateObj(MAConst.SK_MONOBUF_FREEZE);
+            buffer.transform.SetParent(target.CachedTransform, false);
+            var pos = target.CachedTransform.position;
+            for (float elapsed = 0; elapsed < duration && !target.IsVoid; elapsed += Time.deltaTime)
+            {
+                yield return null;
+                target.CachedTransform.position = pos;
+            }
+            buffer.Release();
+        }
+
         // The skill bullet message (RV_1, RV_2): a bullet of the skill object's id from the signal's sender.
         public static void OnSkillBulletMessage(Conductor conductor, MessageLMN message)
         {

@@ -10,6 +10,7 @@ namespace ValdaRix.Battle
         [SerializeField] private Collider _collider;
         public bool _isUsing;
         BattleSkillObject _basicAttack;
+        readonly System.Collections.Generic.Dictionary<string, BattleSkillObject> _skills = new();
         float _basicAttackDelay;
 
         public WeaponInfo Info_Weapon { get => _info_Weapon; set => _info_Weapon = value; }
@@ -61,6 +62,9 @@ namespace ValdaRix.Battle
         {
             if (_basicAttack)
                 Destroy(_basicAttack.gameObject);
+            foreach (var sko in _skills.Values)
+                if (sko)
+                    Destroy(sko.gameObject);
         }
 
         //스킬 발동 : 쿨타임을 걸고 스킬 오브젝트를 생성한다
@@ -73,7 +77,9 @@ namespace ValdaRix.Battle
             CDelayManager.My.SetDelay($"Skill_{_info_Weapon.key}_{(int)type}", info != null ? info.CoolTime : 0);
 
             var player = BattleManager.Shared.Player;
-            var sko = BattleSkillObject.Create(skillId, player);
+            //스킬 아이디마다 스킬 오브젝트 하나를 다시 쓴다
+            if (!_skills.TryGetValue(skillId, out var sko) || !sko)
+                _skills[skillId] = sko = BattleSkillObject.Create(skillId, player);
             if (!sko)
                 return;
             if (lookVectorOverride == Vector3.zero)

@@ -6,7 +6,7 @@ namespace Lanlezo.Statics
     {
         public static BulletInfo GetData(string id)
         {
-            return DataBase.Get<BulletInfo>(id);
+            return Array.IndexOf(DataBase.GetKeys<BulletInfo>(), id) < 0 ? null : DataBase.Get<BulletInfo>(id);
         }
 
         public static void ForEach_BulletInfoList(Action<BulletInfo> action)
