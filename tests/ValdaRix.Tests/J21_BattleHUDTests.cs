@@ -43,6 +43,9 @@ namespace ValdaRix.Tests
                 EngineHost.Run(0.5f);
             }
             Assert.Equal((stage + 1).ToString(), Text(hud, "top/stageProgress/TMP_StageNum_Player"));
+            for (int i = 0; i < 600 && bm.SummonManager.RemainCount == 0; i++)
+                EngineHost.Step();
+            Assert.Equal($"0/{bm.SummonManager.RemainCount}", Text(hud, "top/stageProgress/TMP_KillProgressText"));
             Assert.Equal("Stage " + (stage + 1), Text(hud, "top/TMP_stageIntroduce"));
             Assert.Equal("5", Text(hud, "top/stageProgress/TMP_StageNum_Target"));
             UserData.Battle.Stage = 16;
@@ -69,11 +72,13 @@ namespace ValdaRix.Tests
             int level = BattleController.CurUnitLevel;
             int cost1 = ValdaRix.Misc.DataEntity.GameConfig.GetMergeCost(level), cost2 = ValdaRix.Misc.DataEntity.GameConfig.GetMergeCost(level + 1);
             upgrade.CurElixir = cost1 + cost2 + 1;
+            Assert.Equal("Lv." + level, Text(hud, "bottom/TMP_Level"));
             upgrade.PressingLevelUpBtn();
             EngineHost.Run(2f);
             Assert.Equal(level + 2, BattleController.CurUnitLevel);
             Assert.Equal(1, upgrade.CurElixir);
             Assert.Equal("Lv." + (level + 2), Text(upgrade, "TMP_CurLevel"));
+            Assert.Equal(Text(upgrade, "TMP_CurLevel") + Text(upgrade, "TMP_CostAmount"), Text(hud, "bottom/TMP_Level") + Text(hud, "bottom/TMP_CostAmount"));
 
             bm.CreateToastPopup("first", (Sprite)null);
             bm.CreateToastPopup("second", (Sprite)null);

@@ -238,6 +238,7 @@ namespace ValdaRix.Battle
                 }
 
                 ++_curWaveCount;
+                OnKillCountChanged?.Invoke(RemainCount);
 
                 //스테이지의 마지막 웨이브 : 남은 적을 모두 잡으면 클리어
                 if (_curWaveCount > BattleConstant.BossWaveNumber)

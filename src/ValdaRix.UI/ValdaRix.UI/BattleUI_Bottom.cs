@@ -2,6 +2,8 @@ using Lanlezo.UIv2;
 using UnityEngine;
 using UnityEngine.UI;
 using ValdaRix.Battle;
+using ValdaRix.Common;
+using ValdaRix.Misc;
 
 namespace ValdaRix.UI
 {
@@ -109,6 +111,15 @@ namespace ValdaRix.UI
 			_expGuage.Init();
 			_upgradeUI.Init();
 			VisibleAutoHighlight = BattleManager.Shared.IsAuto;
+			UpdateLevelUI(BattleController.CurUnitLevel);
+			UserData.OnChangedLevelEvent.AddListener(UpdateLevelUI);
+		}
+
+		// 레벨과 다음 레벨업 비용 (BattleUI_Upgrade 와 같은 값)
+		private void UpdateLevelUI(int level)
+		{
+			TMP_Level.text = Lr.GetLv(level);
+			TMP_CostAmount.text = DataEntity.GameConfig.GetMergeCost(level).ToString();
 		}
 
 		public override void OnButtonEvent(Button button)
