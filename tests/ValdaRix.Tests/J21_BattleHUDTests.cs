@@ -78,7 +78,8 @@ namespace ValdaRix.Tests
             Assert.Equal(level + 2, BattleController.CurUnitLevel);
             Assert.Equal(1, upgrade.CurElixir);
             Assert.Equal("Lv." + (level + 2), Text(upgrade, "TMP_CurLevel"));
-            Assert.Equal(Text(upgrade, "TMP_CurLevel") + Text(upgrade, "TMP_CostAmount"), Text(hud, "bottom/TMP_Level") + Text(hud, "bottom/TMP_CostAmount"));
+            Assert.Equal("Lv." + (level + 2), Text(hud, "bottom/TMP_Level"));
+            Assert.Equal(Text(upgrade, "TMP_CostAmount"), Text(hud, "bottom/TMP_CostAmount"));
 
             bm.CreateToastPopup("first", (Sprite)null);
             bm.CreateToastPopup("second", (Sprite)null);
