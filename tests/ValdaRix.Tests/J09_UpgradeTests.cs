@@ -47,7 +47,7 @@ namespace ValdaRix.Tests
                 UserData.TryUpgradeStat(E_UpgradeCategory.Hp);
             }
             Assert.Equal(max, UserData.Upgrade.GetLevel(E_UpgradeCategory.Hp));
-            Assert.Equal(50f * max, UserData.GetPlayerStat().HpMax);
+            Assert.Equal(2000f + 500f * max, UserData.GetPlayerStat().HpMax);
         }
     }
 }

@@ -180,19 +180,28 @@ namespace ValdaRix.Battle
         
         private void Start()
         {
-            _player.Init(this, UnitInfo.Player, _t_PlayerLayer.position, UserData.GetPlayerStat(), Vector3.forward, E_Camp.PLAYER);
             _playerHash = _player.Hash;
             _skillPreviewManager.Init(_player);
             _summonManager.Init();
             UserData.OnChangedLevelEvent.AddListener(_player.LevelUpProc);
+            UserData.OnChangedTotalPower.AddListener(ReApplyPlayerStat);
             RestartBattle();
         }
 
-        private void OnDestroy() => UserData.OnChangedLevelEvent?.RemoveListener(_player.LevelUpProc);
+        private void OnDestroy()
+        {
+            UserData.OnChangedLevelEvent?.RemoveListener(_player.LevelUpProc);
+            UserData.OnChangedTotalPower?.RemoveListener(ReApplyPlayerStat);
+        }
+
+        //업그레이드로 전투력이 바뀌면 플레이어 스탯을 다시 적용한다
+        private void ReApplyPlayerStat(int totalPower) => _player.ReApplyStat();
 
         public void RestartBattle()
         {
             var curPhase = Phase;
+            //플레이어는 매 전투 처음 상태로 시작한다
+            _player.Init(this, UnitInfo.Player, _t_PlayerLayer.position, UserData.GetPlayerStat(), Vector3.forward, E_Camp.PLAYER);
             
             if(curPhase != E_GamePhase.NONE)
             {
@@ -207,6 +216,9 @@ namespace ValdaRix.Battle
             FrameHelper.Clear();
 
             ChangePhase(E_GamePhase.BATTLE);
+            //장착한 소환수를 플레이어 곁에 소환한다
+            ReleaseAllAllies();
+            UserData.Summon.EquipList.FindAll(id => !string.IsNullOrEmpty(id)).ForEach(id => SummonSummon(id, GetSummonAlignPos(id), Vector3.forward));
 
             switch (curPhase)
             {
@@ -239,6 +251,8 @@ namespace ValdaRix.Battle
                     Debug.Log("Pause! : Save Failed!");
                 }
             }
+            else //복귀하면 전투를 이어간다
+                _phase = E_GamePhase.BATTLE;
         }
 
         
@@ -266,6 +280,9 @@ namespace ValdaRix.Battle
             {
                 //몹 스폰관리
                 _summonManager.InternalUpdate();
+                //소환수 스킬 버튼을 가장 가까운 적에게 건다
+                if (Enemies.Count > 0 && Allies.Exists(ally => ally.ActiveSkillManager.ActiveIndex != -1))
+                    RefreshSummonsInBattle();
             }
         }
 
@@ -552,7 +569,7 @@ namespace ValdaRix.Battle
             //activeIndex == -1 = 소환 가능 횟수를 모두 사용
             var activeSummon = summonActiveTriggered.LastOrDefault(item => item.ActiveSkillManager.ActiveIndex != -1);
 
-            if (activeSummon) //모든 등록된 ally [SkillActive]가 트리거 된 경우가 아니라면,
+            if (activeSummon && nearestTarget) //모든 등록된 ally [SkillActive]가 트리거 된 경우가 아니라면,
             {
                 //가장 가까운 적의 해시를 저장한다
                 activeSummon.ActiveSkillManager.SummonInBattleUI_Hash = nearestTarget.GetHashCode().ToString();
@@ -592,7 +609,9 @@ namespace ValdaRix.Battle
         {
             _expBones.ForEach(x =>
             {
-                x.gameObject.Release();
+                //아직 먹지 않은 뼈는 경험치를 준다
+                if (x && x.gameObject.activeSelf)
+                    x.Eat();
             });
             
             _expBones.Clear();

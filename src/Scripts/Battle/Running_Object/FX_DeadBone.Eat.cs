@@ -20,6 +20,12 @@ namespace ValdaRix.Battle
                 yield return null;
             }
 
+            Eat();
+        }
+
+        //경험치를 주고 사라진다
+        public void Eat()
+        {
             UserData.AddExp(_rewardEXP);
             gameObject.Release();
         }

@@ -4,24 +4,33 @@ namespace ValdaRix.Battle
     {
         [UnityEngine.SerializeField] private bool _isBoss;
         public bool IsBoss => _isBoss;
+        private float _atkDelay, _bossLimitTime;
 
         public void Init(BattleManager battleManager, string unitId, UnityEngine.Vector3 startPos, UnityEngine.Vector3 targetPos, UnitStat stat, E_Camp camp, bool isBoss)
         {
             _isBoss = isBoss;
+            _bossLimitTime = float.Parse(Lanlezo.Statics.DataBase.Get<Lanlezo.Statics.RemoteConfig>(Lanlezo.Statics.RemoteConfig.Battle_BossClearLimitTimeSec).value);
             UnitInfo = ValdaRix.Common.LocalDataManager.GetUnitInfo(unitId);
             base.Init(battleManager, unitId, startPos, stat, targetPos - startPos, camp);
         }
 
-        //전투 중 플레이어에게 다가가 공격 사거리에서 멈춘다
+        //전투 중 플레이어에게 다가가 공격 사거리에서 멈추고 공격 속도마다 때린다 (보스는 제한 시간이 지나면 시간 초과)
         protected override void Update()
         {
             var bm = BattleManager.Shared;
             if (_state != E_UnitState.IDLE || UnitInfo == null || !bm.IsBattlePhase)
                 return;
+            if (_isBoss && (_bossLimitTime -= UnityEngine.Time.deltaTime) <= 0)
+                bm.TimeOut();
             var gap = bm.Player.FollowPosition - FollowPosition;
             gap.y = 0;
-            if (gap.magnitude > UnitInfo.AtkRange)
+            if (gap.magnitude > UnitInfo.AtkRange + 0.01f)
                 CachedTransform.position += gap.normalized * UnityEngine.Mathf.Min(UnitInfo.MoveSpeed * UnityEngine.Time.deltaTime, gap.magnitude - UnitInfo.AtkRange);
+            else if ((_atkDelay -= UnityEngine.Time.deltaTime) <= 0)
+            {
+                _atkDelay = 1f / UnitInfo.AtkSpd;
+                bm.Player.TakeDamage(_unitStat.Attack, this);
+            }
         }
 
         //하늘로 튕겨내며 죽인다

@@ -22,10 +22,16 @@ namespace ValdaRix.Battle
         public string ID => SkillId;
         public Transform CachedTransform => transform;
 
-        public virtual void DoSkill(Unit hostUnit, Unit aimingTargetUnit = null) { DoSkill(hostUnit, hostUnit.CachedTransform.forward); }
+        public virtual void DoSkill(Unit hostUnit, Unit aimingTargetUnit = null) { if (!isParentToHostUnit) DoSkill(hostUnit, hostUnit.CachedTransform.forward); }
         public virtual void DoSkill(Unit hostUnit, Vector3 lookVector)
         {
             _hostUnit = hostUnit;
+            //호스트에 붙는 스킬은 조준 방향으로 돌아서 쏜다
+            if (isParentToHostUnit)
+            {
+                hostUnit.CachedTransform.forward = lookVector;
+                DoSkill(hostUnit, (Unit)null);
+            }
             // skills that stay on their host fire their own rounds; the others send their bullets one by one
             if (_isSkillBullet && !isParentToHostUnit)
                 for (int i = 0; i < (int)_level.Value; i++)

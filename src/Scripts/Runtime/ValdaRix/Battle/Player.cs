@@ -103,10 +103,12 @@ namespace ValdaRix.Battle
             _dropWeaponList.Clear();
 
             _collider.radius = PlayerInfo.colliderSize;
+            ReApplyStat();
         }
 
         public void ReApplyStat()
         {
+            _unitStat = UserData.GetPlayerStat();
             _moveSpeed = Infos.statManager.GetInfo_MoveSpeed(_stats.Speed);
             _receiveDamageAdjust = Infos.statManager.GetInfo_DamageReductionRate(_stats.Resolve);
             _maxHP = _curHP = Infos.statManager.GetInfo_Vit(_stats.Resolve);
@@ -132,6 +134,7 @@ namespace ValdaRix.Battle
 
         protected override void DeadProc()
         {
+            _battleManager.Defeat();
         }
 
         public void RefreshEquippedWeapon()

@@ -79,8 +79,10 @@ namespace ValdaRix.Common
 
             public float GetCurLevelExpRate()
             {
-                GameStaticDataManager.GetInstance().GetExpTable((Exp_Acc + 1), out BigInteger diff);
-                return (float)(((decimal)Exp_Acc / (decimal)diff) * 100);
+                int level = GameStaticDataManager.GetInstance().GetExpTable((Exp_Acc + 1), out BigInteger diff);
+                //현재 레벨 안에서의 진행도
+                BigInteger levelExp = LocalDataManager.GetNextLevelUpRequireExp_Player(level);
+                return (float)(((decimal)(Exp_Acc - diff + levelExp) / (decimal)levelExp) * 100);
             }
         }
 
@@ -350,6 +352,9 @@ namespace ValdaRix.Common
             BigInteger newExp = Currency.Exp_Acc + amount;
             Currency.Exp_Acc = newExp;
             OnChangedExpEvent?.Invoke(Currency.Exp_Acc);
+            //경험치 곡선의 다음 레벨에 닿은 만큼 레벨업
+            while (GameStaticDataManager.GetInstance().GetExpTable(Currency.Exp_Acc + 1, out _) > Currency.Level)
+                LevelUp();
 
             Save(E_UserDataType.Currency);
         }
