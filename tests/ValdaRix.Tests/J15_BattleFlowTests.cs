@@ -72,7 +72,7 @@ namespace ValdaRix.Tests
         }
 
         [Fact]
-        public void DefeatAndTimeOutRestartTheSameStage_PauseSaves()
+        public void PauseSavesAndResumes_ABossPastItsLimitTimesOut_StrongerEnemiesKillThePlayer()
         {
             var bm = Battle.Start();
             int stage = UserData.Battle.Stage;
@@ -83,16 +83,30 @@ namespace ValdaRix.Tests
             UserData.Init();
             Assert.Equal(7, UserData.Battle.Stage_Farthest);
 
-            bm.RestartBattle();
-            bm.Defeat();
-            Assert.Equal(E_GamePhase.DEFEAT, bm.Phase);
-            EngineHost.Run(1.5f);
+            bm.ReleaseAllEnemies();
+            bm.SummonManager.StopEnemySummoning();
+            var boss = (Enemy)bm.CreateEnemy(UnitInfo.E_Tanker_Boss, new Vector3(0, 0, 60), isBoss: true);
+            bm.RegistEnemy(boss);
+            EngineHost.SendToAll("OnApplicationPause", false);
+            EngineHost.Run(29f);
             Assert.True(bm.IsBattlePhase);
-            bm.TimeOut();
+            Assert.True(boss.FollowPosition.z < 20);
+            EngineHost.Run(1.5f);
             Assert.Equal(E_GamePhase.TIMEOUT, bm.Phase);
             EngineHost.Run(1.5f);
             Assert.True(bm.IsBattlePhase);
             Assert.Equal(stage, UserData.Battle.Stage);
+
+            UserData.Battle.Stage = 33;
+            bm.RestartBattle();
+            for (int i = 0; i < 40 && bm.IsBattlePhase; i++)
+                EngineHost.Run(0.5f);
+            Assert.Equal(E_GamePhase.DEFEAT, bm.Phase);
+            Assert.Equal(E_UnitState.DEAD, bm.Player.State);
+            EngineHost.Run(1.5f);
+            Assert.True(bm.IsBattlePhase);
+            Assert.Equal(bm.Player.MaxHP, bm.Player.CurHP);
+            Assert.Equal(33, UserData.Battle.Stage);
 
             bm.StageClear(bm.Enemies[0]);
             Assert.Equal(E_GamePhase.DEFEAT, bm.Phase);

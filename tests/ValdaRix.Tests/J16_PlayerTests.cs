@@ -1,3 +1,4 @@
+using Lanlezo.Statics;
 using UnityEngine;
 using ValdaRix.Battle;
 using ValdaRix.Common;
@@ -44,18 +45,27 @@ namespace ValdaRix.Tests
             preview.EndCasting();
             Assert.False(preview.IsSkillCasting);
             Assert.True(bm.Player.GetSkillCoolTime_ElapsedRate(0) < 1f);
+            Assert.True(bm.Player.transform.forward == Vector3.left);
+            Assert.Contains(Object.FindObjectsOfType<Bullet>(), b => b.transform.forward == Vector3.left);
         }
 
         [Fact]
-        public void StatsFollowTheUpgradesWhenReApplied()
+        public void UpgradesReachThePlayersHpAndItsNextHit()
         {
-            var player = Battle.Start().Player;
-            player.ReApplyStat();
-            float hp = player.MaxHP;
-            UserData.Upgrade.SetLevel(E_UpgradeCategory.Hp, 5);
-            player.ReApplyStat();
+            var bm = Battle.Start();
+            var player = bm.Player;
             Assert.Equal(UserData.GetPlayerStat().HpMax, player.MaxHP);
-            Assert.True(player.MaxHP > hp);
+            UserData.AddGold(100000);
+            Assert.True(UserData.TryUpgradeStat(E_UpgradeCategory.Hp));
+            Assert.Equal(UserData.GetPlayerStat().HpMax, player.MaxHP);
+
+            for (int i = 0; i < 3; i++)
+                UserData.TryUpgradeStat(E_UpgradeCategory.Offense_Damage);
+            bm.SummonEnemy(UnitInfo.E_Tanker, new Vector3(0, 0, 40));
+            var enemy = bm.GetNearestEnemy(new Vector3(0, 0, 40));
+            bm.CreateBullet("SKO_BA_RV", player, Vector3.zero, enemy.FollowPosition);
+            EngineHost.Step();
+            Assert.Equal(enemy.MaxHP - 70f, enemy.CurHP, 2);
         }
     }
 }

@@ -9,16 +9,24 @@ namespace ValdaRix.Tests
     public class J17_SummonTests
     {
         [Fact]
-        public void SummonedAllyIsRegisteredAndTheArmedButtonTriggersItsSkillOnce()
+        public void EquippedSummonEntersTheBattleAndTheButtonArmedOnAnEnemyTriggersItsSkillOnce()
         {
             var bm = Battle.Start();
-            bm.SummonSummon(SummonInfo.A_N_IceMage, Vector3.right, Vector3.forward);
+            UserData.AddSummonCard(SummonInfo.A_N_IceMage);
+            UserData.EquipSummonAt(0, SummonInfo.A_N_IceMage);
+            bm.RestartBattle();
             var ally = Assert.Single(bm.Allies);
+            Assert.Equal(SummonInfo.A_N_IceMage, ally.ID);
             Assert.Same(ally, bm.GetUnitByHash(ally.Hash));
             Assert.Equal(E_Camp.PLAYER, ally.CampType);
 
+            var prop = bm.BattleUIMain.SummonInBattleUIProp;
+            bm.ReleaseAllEnemies();
             bm.RefreshSummonsInBattle();
-            var click = bm.BattleUIMain.SummonInBattleUIProp.ActionWhenClicked_SummonBtn;
+            Assert.Null(prop.ActionWhenClicked_SummonBtn);
+            bm.SummonEnemy(UnitInfo.E_Melee, Vector3.forward * 5);
+            EngineHost.Step();
+            var click = prop.ActionWhenClicked_SummonBtn;
             Assert.NotNull(click);
             int skills = Object.FindObjectsOfType<BattleSkillObject>().Length;
             click(null);

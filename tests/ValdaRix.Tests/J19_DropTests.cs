@@ -35,6 +35,24 @@ namespace ValdaRix.Tests
         }
 
         [Fact]
+        public void BonesLeftAtARestartGiveTheirExpAndTheLevelRises()
+        {
+            var bm = Battle.Start();
+            bm.RestartBattle();
+            var enemy = bm.Enemies[0];
+            UserData.Currency.Exp_Acc = 129 - enemy.UnitInfo.DeadBone;
+            enemy.TakeDamage(enemy.MaxHP, bm.Player);
+
+            bm.RestartBattle();
+            Assert.Equal(129, UserData.Currency.Exp_Acc);
+            Assert.Equal(2, UserData.Currency.Level);
+            Assert.Equal(14.5f, UserData.Currency.GetCurLevelExpRate(), 3);
+            Assert.Equal("Level_UP", Object.FindObjectOfType<AudioSource>().LastPlayed.name);
+            UserData.Init();
+            Assert.Equal(2, UserData.Currency.Level);
+        }
+
+        [Fact]
         public void SummonSpotBringsItsEnemyIn()
         {
             var bm = Battle.Start();
