@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace ValdaRix.Battle
 {
-    // An object MonoPool hands out by name.
+    // MonoPool 이 이름으로 내주는 오브젝트
     public class MonoPoolable : MonoBehaviour
     {
     }

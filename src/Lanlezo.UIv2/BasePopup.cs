@@ -1,6 +1,6 @@
 namespace Lanlezo.UIv2
 {
-    // A popup or page: Pop shows it, Close hides it.
+    // 팝업 / 페이지 : Pop 으로 열고 Close 로 닫는다
     public class BasePopup : UIBase
     {
         public virtual void Init()

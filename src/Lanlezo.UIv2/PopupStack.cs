@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Lanlezo.UIv2
 {
-    // The popups over the UI, opened by name: Push pops the popup of that name among this object's children, on top of the others.
+    // 이름으로 여는 팝업 : Push 는 자식 중 그 이름의 팝업을 맨 위에 띄운다
     public class PopupStack : MonoBehaviour
     {
         public BasePopup Push(string popupName)

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 namespace Lanlezo.UIv2
 {
-    // Base of every UI part: each Button field of the part sends its click to OnButtonEvent.
+    // UI 베이스 : Button 필드의 클릭은 OnButtonEvent 로 간다
     public class UIBase : MonoBehaviour
     {
         public Action<Button> OnButton { get; set; }

@@ -1,9 +1,11 @@
 using System;
 using ValdaRix.Battle;
 using ValdaRix.Common;
+using ValdaRix.Environment;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using static ValdaRix.Environment.Constant;
 
 namespace ValdaRix.UI
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace ValdaRix
 {
-    // Plays the game's sound effects by name (clips under Resources/Sound) through its AudioSource.
+    // 이름으로 효과음 재생 (Resources/Sound)
     public class SoundManager : MonoBehaviour
     {
         [SerializeField]

@@ -7,9 +7,7 @@ namespace Lanlezo.Statics
 {
 	public partial class DataBase
 	{
-		/// <summary>
-		/// JSON 오브젝트의 값을 같은 이름의 public 필드에 넣는다.
-		/// </summary>
+		// JSON 오브젝트의 값을 같은 이름의 public 필드에 넣는다
 		private static void FillInstance(object instance, JSONClass json)
 		{
 			JsonConvert.PopulateObject(json.ToString(), instance);
@@ -25,9 +23,7 @@ namespace Lanlezo.Statics
 				object_set_by_key.Add(typeof(T), new Dictionary<string, object>());
 		}
 
-		/// <summary>
-		/// 테이블을 다시 읽기 전에 이전에 읽은 값을 비운다.
-		/// </summary>
+		// 테이블을 다시 읽기 전에 이전에 읽은 값을 비운다
 		public static void Clear(Type t)
 		{
 			object_set_by_id.Remove(t);

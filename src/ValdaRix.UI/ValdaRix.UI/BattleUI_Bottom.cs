@@ -1,6 +1,8 @@
+using TMPro;
 using Lanlezo.UIv2;
 using UnityEngine;
 using UnityEngine.UI;
+using ValdaRix;
 using ValdaRix.Battle;
 
 namespace ValdaRix.UI

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using TMPro;
 using ValdaRix.Battle;
 using ValdaRix.Common;
 

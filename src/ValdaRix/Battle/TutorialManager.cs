@@ -4,7 +4,7 @@ using static ValdaRix.Common.UserData.UserData_Battle;
 
 namespace ValdaRix.Battle
 {
-    // The onboarding steps kept in UserData.Battle.OnBoardingProgress and the outgame arrows that point at the next one.
+    // 온보딩 단계 (UserData.Battle.OnBoardingProgress) 와 다음 단계 화살표
     public static class TutorialManager
     {
         public static void AddExp(BigInteger exp)

@@ -2,12 +2,12 @@ using UnityEngine;
 
 namespace ValdaRix.UI
 {
-    // A damage number shown over a hit unit (BattleDmgFontPool).
+    // 피격 유닛 위에 뜨는 데미지 숫자
     public class BattleDmgFont : MonoBehaviour
     {
     }
 
-    // A unit's HP bar (BattleHpBarPool).
+    // 유닛 HP 바
     public class BattleHpBar : MonoBehaviour
     {
     }

@@ -26,7 +26,7 @@ namespace ValdaRix.Battle
         public virtual void DoSkill(Unit hostUnit, Vector3 lookVector)
         {
             _hostUnit = hostUnit;
-            // skills that stay on their host fire their own rounds; the others send their bullets one by one
+            // 호스트에 붙는 스킬은 직접 쏘고, 나머지는 총알을 하나씩 보낸다
             if (_isSkillBullet && !isParentToHostUnit)
                 for (int i = 0; i < (int)_level.Value; i++)
                     FireSingleSkillBullet(i);
@@ -42,8 +42,7 @@ namespace ValdaRix.Battle
             _info = Statics_Skill.GetData(SkillId);
         }
 
-        // The skill object of a skill id for hostUnit, initialised with its data. Its class: SKO_BA_AR for
-        // SKO_BA_AR, SKO_SK_RV for SK_RV, SKO_Barrier for SK_Barrier.
+        // 스킬 id 의 스킬 오브젝트 생성 (클래스 : id, SKO_ + id, SK_ 를 뺀 SKO_ + id)
         public static BattleSkillObject Create(string skillId, Unit hostUnit)
         {
             string ns = typeof(BattleSkillObject).Namespace + ".";
@@ -62,7 +61,7 @@ namespace ValdaRix.Battle
             return sko;
         }
 
-        // A bullet of this skill from the host, turned by eulerOffset and angle (mirrored when isLeft).
+        // 호스트에서 이 스킬의 총알 발사 (eulerOffset, angle 만큼 회전, isLeft 면 반대쪽)
         protected void FireSkillBullet(Unit hostUnit, Vector3 eulerOffset, float angle = 0f, bool isLeft = false)
         {
             var bullet = BulletPool.CreateBullet(SkillId, hostUnit: hostUnit, lookVectorOverride: GetBulletLookVector(hostUnit, eulerOffset, angle, isLeft));
@@ -86,7 +85,7 @@ namespace ValdaRix.Battle
 
     public enum SkillDestroyTiming { OnDone, OnHit }
 
-    // A skill's tunable number (level, damage multiplier, size, speed, duration).
+    // 스킬 수치 (레벨, 데미지 배율, 크기, 속도, 지속시간)
     public class SkillStat
     {
         public float Value { get; private set; }

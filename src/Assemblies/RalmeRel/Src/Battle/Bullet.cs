@@ -5,7 +5,7 @@ using ValdaRix.Common;
 
 namespace ValdaRix.Battle
 {
-    // A pooled projectile: flies along its forward as its BulletInfo says and damages the opponents it reaches.
+    // 풀 총알 : BulletInfo 대로 앞으로 날아가 닿은 적에게 데미지
     public class Bullet : BattleObject
     {
         public bool IsHostPlayer;
@@ -56,7 +56,7 @@ namespace ValdaRix.Battle
                 if (!target || target.IsVoid)
                     continue;
                 var gap = target.FollowPosition - transform.position;
-                gap.y = 0; // on the ground plane
+                gap.y = 0; // 지면 평면
                 if (gap.magnitude <= radius)
                 {
                     target.TakeDamage(HostUnit.Stat.Attack * _info.DamageRate * DamageRate, HostUnit);

@@ -4,7 +4,7 @@ using ValdaRix.Common;
 
 namespace ValdaRix.Battle
 {
-    // A pooled visual effect: shown at a position for its EffectInfo's duration, then released.
+    // 풀 이펙트 : EffectInfo 의 지속시간 뒤 반환
     public class Effect : BattleObject
     {
         public EffectInfo Info;

@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace ValdaRix.Common
 {
-    // One pool per key: instances of the prefab at its Resources path, reused once released (inactive).
+    // 키별 풀 : Resources 프리팹 인스턴스, 비활성화되면 재사용
     public class ObjectPoolManager<T> where T : Component
     {
         static readonly Dictionary<string, (string href, List<T> items)> _pools = new Dictionary<string, (string, List<T>)>();
@@ -47,7 +47,7 @@ namespace ValdaRix.Common
 
     public static class PoolExtensions
     {
-        // A pooled object goes back to its pool by going inactive.
+        // 비활성화되면 풀로 돌아간다
         public static void Release(this GameObject obj) => obj.SetActive(false);
     }
 }

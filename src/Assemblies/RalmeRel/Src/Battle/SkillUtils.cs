@@ -6,12 +6,12 @@ using ValdaRix.Common;
 
 namespace ValdaRix.Battle
 {
-    // What the skill objects share: bullet patterns, barrier and fireball routines, the skill bullet message.
+    // 스킬 오브젝트 공용 : 총알 패턴, 배리어, 파이어볼, 스킬 총알 메시지
     public static class SkillUtils
     {
         public const int MSG_CREATE_SKILL_BULLET = 150;
 
-        // A pattern is the skill's BulletCount bullets spread evenly over its SpreadAngle around the host's forward.
+        // BulletCount 개의 총알을 SpreadAngle 안에 고르게 편다
         public static int FireAll_BulletPattern(string patternID, Unit hostUnit, Vector3 startPos)
         {
             var info = Statics_Skill.GetData(patternID);
@@ -25,7 +25,7 @@ namespace ValdaRix.Battle
             return count;
         }
 
-        // The pattern again after each interval (a burst).
+        // 간격마다 패턴 반복 (연사)
         public static Coroutine FireAll_BulletPatternWithSteps(string patternID, Unit hostUnit, Vector3 startPos, float[] intervals)
         {
             return hostUnit.StartCoroutine(CO_Steps(patternID, hostUnit, startPos, intervals));
@@ -40,13 +40,13 @@ namespace ValdaRix.Battle
             }
         }
 
-        // forward turned by angleGap around Y toward the side lookVector names (right or left).
+        // forward 를 lookVector 쪽으로 angleGap 만큼 Y 축 회전
         public static Vector3 RotateYLookVector(Vector3 forward, Vector3 lookVector, float angleGap, MonoBehaviour caller)
         {
             return Quaternion.AngleAxis(lookVector.x < 0 ? -angleGap : angleGap, Vector3.up) * forward;
         }
 
-        // The target's HP is charged back by chargePerSec each second (up to its max) for duration seconds.
+        // duration 초 동안 매초 chargePerSec 씩 HP 회복 (최대치까지)
         public static IEnumerator CO_TakeBarrierCharge(Unit target, float chargePerSec, float duration)
         {
             for (float elapsed = 0; elapsed < duration; elapsed += Time.deltaTime)
@@ -56,7 +56,7 @@ namespace ValdaRix.Battle
             }
         }
 
-        // The target burns for damagePerSec each second for duration seconds.
+        // duration 초 동안 매초 damagePerSec 화상 데미지
         public static IEnumerator CO_Fireball(Unit target, float damagePerSec, float duration, Unit hostUnit)
         {
             for (float elapsed = 0; elapsed < duration && !target.IsVoid; elapsed += Time.deltaTime)
@@ -66,7 +66,7 @@ namespace ValdaRix.Battle
             }
         }
 
-        // The skill bullet message (RV_1, RV_2): a bullet of the skill object's id from the signal's sender.
+        // 스킬 총알 메시지 (RV_1, RV_2) : 보낸 유닛에서 스킬 id 의 총알
         public static void OnSkillBulletMessage(Conductor conductor, MessageLMN message)
         {
             bool found = false;
@@ -86,7 +86,7 @@ namespace ValdaRix.Battle
         public static Coroutine Start(MonoBehaviour host, IEnumerator routine) => host.StartCoroutine(routine);
     }
 
-    // Named numbers of the game's settings (Resources/Config values).
+    // 설정 값 이름 (Resources/Config)
     public static class Tables
     {
         public static float GetFloat(string key) => float.Parse(LocalDataManager.SO_Config.values[key], System.Globalization.CultureInfo.InvariantCulture);

@@ -7,7 +7,7 @@ namespace ValdaRix.Common
         Gem,
         Weapon,
         Summon,
-        // the item cards name weapon and summon items so
+        // 아이템 카드의 무기 / 소환수 이름
         BrawlClub = Weapon,
         LarkSummon = Summon
     }

@@ -2,7 +2,7 @@ using System.Numerics;
 
 namespace ValdaRix.Common
 {
-    // the exp table, read from LocalDataManager's exp curve
+    // 경험치 테이블 (LocalDataManager 의 경험치 곡선)
     public class GameStaticDataManager
     {
         private static readonly GameStaticDataManager _instance = new GameStaticDataManager();
@@ -12,7 +12,7 @@ namespace ValdaRix.Common
             return _instance;
         }
 
-        // level whose accumulated exp reaches expAcc; diff is the accumulated exp that ends that level
+        // 누적 경험치 expAcc 의 레벨, diff 는 그 레벨이 끝나는 누적 경험치
         public int GetExpTable(BigInteger expAcc, out BigInteger diff)
         {
             int level = 1;

@@ -1,6 +1,6 @@
 namespace ValdaRix.Common
 {
-    // mends loaded currency values that no play can reach (below zero, level under 1)
+    // 불러온 재화 값 보정 (0 미만, 레벨 1 미만)
     public class Gap_Currency
     {
         public static Gap_Currency Instance { get; } = new Gap_Currency();

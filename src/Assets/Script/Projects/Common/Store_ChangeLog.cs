@@ -2,7 +2,7 @@ using System.Numerics;
 
 namespace ValdaRix.Common
 {
-    // the log of changes made to the player's store (upgrades, gacha draws)
+    // 저장 데이터 변경 기록 (업그레이드, 가챠)
     public class Store_ChangeLog
     {
         private static Store_ChangeLog _singleton;

@@ -14,7 +14,7 @@ namespace ValdaRix
         /// </summary>
         public static readonly bool CheatEnable = false;
 
-        // a build without cheats is a production build
+        // 치트가 없으면 정식 빌드
         public static bool IsProductionPhase() => !CheatEnable;
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace Lanlezo.Core
         public int adType;
     }
 
-    // The core settings asset (Resources/DecayCoreManager): save-file key (-1: plain) and the skin table, one row per skin id.
+    // 코어 설정 (Resources/DecayCoreManager) : 저장 키 (-1 : 평문), 스킨 테이블
     public class DecayCoreManager : ScriptableObject
     {
         public static DecayCoreManager Inst => Resources.Load<DecayCoreManager>("DecayCoreManager");

@@ -4,28 +4,37 @@ using System.Text;
 
 namespace Lanlezo.Core
 {
-    // Encrypts the user record (User.cs reaches it as Encrypt): AES with a key derived from DecayCoreManager's key.
+    // 유저 기록 암호화 (AES, 키는 DecayCoreManager 의 키에서 만든다)
     public static class StringCipher
     {
         static Aes Create(int key)
         {
             var aes = Aes.Create();
-            aes.Key = SHA256.HashData(BitConverter.GetBytes(key));
+            using (var sha = SHA256.Create())
+                aes.Key = sha.ComputeHash(BitConverter.GetBytes(key));
             return aes;
         }
 
         public static string Encrypt(string text, int key)
         {
             using var aes = Create(key);
-            var iv = RandomNumberGenerator.GetBytes(16);
-            return Convert.ToBase64String([.. iv, .. aes.EncryptCbc(Encoding.UTF8.GetBytes(text), iv)]);
+            using var enc = aes.CreateEncryptor();
+            var data = Encoding.UTF8.GetBytes(text);
+            var body = enc.TransformFinalBlock(data, 0, data.Length);
+            var all = new byte[16 + body.Length];
+            aes.IV.CopyTo(all, 0);
+            body.CopyTo(all, 16);
+            return Convert.ToBase64String(all);
         }
 
         public static string Decrypt(string text, int key)
         {
             using var aes = Create(key);
             var all = Convert.FromBase64String(text);
-            return Encoding.UTF8.GetString(aes.DecryptCbc(all.AsSpan(16), all.AsSpan(0, 16)));
+            var iv = new byte[16];
+            Array.Copy(all, iv, 16);
+            using var dec = aes.CreateDecryptor(aes.Key, iv);
+            return Encoding.UTF8.GetString(dec.TransformFinalBlock(all, 16, all.Length - 16));
         }
     }
 }

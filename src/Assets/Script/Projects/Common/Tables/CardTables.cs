@@ -4,7 +4,7 @@ using ValdaRix.Battle;
 
 namespace ValdaRix.Common
 {
-    // the cards needed to reach a summon's level, and its stat at that level
+    // 소환수 레벨별 필요 카드와 능력치
     public class SummonLevelTable : Data
     {
         public static Table<SummonLevelTable> Instance { get; } = new Table<SummonLevelTable>();
@@ -16,7 +16,7 @@ namespace ValdaRix.Common
         public UnitStat Stat => new UnitStat { Attack = Attack, HpMax = HpMax };
     }
 
-    // the cards needed to reach a weapon's level
+    // 무기 레벨별 필요 카드
     public class WeaponLevelTable : Data
     {
         public static Table<WeaponLevelTable> Instance { get; } = new Table<WeaponLevelTable>();
@@ -25,7 +25,7 @@ namespace ValdaRix.Common
         public int LevelupPrice;
     }
 
-    // a gacha's pool: "id*count=weight" entries separated by '|'
+    // 가챠 풀 : "id*count=weight" 를 '|' 로 구분
     public class GachaDataTable : Data
     {
         public static Table<GachaDataTable> Instance { get; } = new Table<GachaDataTable>();

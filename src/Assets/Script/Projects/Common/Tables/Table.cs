@@ -3,10 +3,10 @@ using Lanlezo.Statics;
 
 namespace ValdaRix.Common
 {
-    // a lookup by key over one table of DataBase (the *Table.Instance classes)
+    // DataBase 테이블 하나의 키 조회 (*Table.Instance)
     public class Table<T> where T : Data
     {
-        // upgrade tables hold one row per level, from 0 to MaxLv
+        // 업그레이드 테이블은 레벨 0 ~ MaxLv 한 줄씩
         public int MaxLv => DataBase.GetCount<T>() - 1;
 
         public T GetData(string key)

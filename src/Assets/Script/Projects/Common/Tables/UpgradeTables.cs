@@ -3,7 +3,7 @@ using Lanlezo.Statics;
 
 namespace ValdaRix.Common
 {
-    // the stat upgrade tables: one row per level, keyed by the level
+    // 스탯 업그레이드 테이블 : 레벨이 키
     public class Upgrade_OffenseTable : Data
     {
         public static Table<Upgrade_OffenseTable> Instance { get; } = new Table<Upgrade_OffenseTable>();
@@ -62,7 +62,7 @@ namespace ValdaRix.Common
         public static string ToKey(int level) => Upgrade_OffenseTable.ToKey((int)E_UpgradeCategory.CriticalDmg, level);
     }
 
-    // the gold cost of an upgrade from the level of its key
+    // 키 레벨의 업그레이드 골드 비용
     public class BigIntTable : Data
     {
         public static Table<BigIntTable> Instance { get; } = new Table<BigIntTable>();

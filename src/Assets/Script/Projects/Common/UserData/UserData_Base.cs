@@ -2,7 +2,7 @@ using System;
 
 namespace ValdaRix.Common
 {
-    // base of the saved sections of UserData (Currency, Battle, Upgrade, Weapon, Summon, Option)
+    // UserData 저장 섹션 베이스
     [Serializable]
     public class UserData_Base
     {

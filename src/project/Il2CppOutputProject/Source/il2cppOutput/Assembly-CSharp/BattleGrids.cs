@@ -4,80 +4,79 @@ using UnityEngine;
 
 namespace BattleGrids
 {
-    // The battle's message path: a skill puts its values in a GridDictionary, wraps it in a MessageLMN and
-    // dispatches it; the handler registered for the message id receives it.
-    public class Conductor
-    {
-    }
+	// 전투 메시지 : GridDictionary 를 MessageLMN 으로 보내면 id 에 등록된 핸들러가 받는다
+	public class Conductor
+	{
+	}
 
-    public class GridDictionary
-    {
-        readonly Dictionary<string, object> _values = new Dictionary<string, object>();
+	public class GridDictionary
+	{
+		readonly Dictionary<string, object> _values = new Dictionary<string, object>();
 
-        public void Put(string key, bool overwrite, object value)
-        {
-            if (overwrite || !_values.ContainsKey(key))
-                _values[key] = value;
-        }
+		public void Put(string key, bool overwrite, object value)
+		{
+			if (overwrite || !_values.ContainsKey(key))
+				_values[key] = value;
+		}
 
-        public object Get(string key, ref bool found)
-        {
-            found = _values.TryGetValue(key, out var value);
-            return value;
-        }
-    }
+		public object Get(string key, ref bool found)
+		{
+			found = _values.TryGetValue(key, out var value);
+			return value;
+		}
+	}
 
-    public class MessageLMN
-    {
-        public int Id { get; }
-        public int Group { get; private set; }
-        public GridDictionary Data { get; }
+	public class MessageLMN
+	{
+		public int Id { get; }
+		public int Group { get; private set; }
+		public GridDictionary Data { get; }
 
-        public MessageLMN(int id, GridDictionary data)
-        {
-            Id = id;
-            Data = data;
-        }
+		public MessageLMN(int id, GridDictionary data)
+		{
+			Id = id;
+			Data = data;
+		}
 
-        public void SetGroup(int group) => Group = group;
-    }
+		public void SetGroup(int group) => Group = group;
+	}
 
-    public class MessageDispatcher_Layer1 : ScriptableObject
-    {
-        readonly Dictionary<int, Action<Conductor, MessageLMN>> _handlers = new Dictionary<int, Action<Conductor, MessageLMN>>();
+	public class MessageDispatcher_Layer1 : ScriptableObject
+	{
+		readonly Dictionary<int, Action<Conductor, MessageLMN>> _handlers = new Dictionary<int, Action<Conductor, MessageLMN>>();
 
-        public void SetHandler(int messageId, Action<Conductor, MessageLMN> handler) => _handlers[messageId] = handler;
+		public void SetHandler(int messageId, Action<Conductor, MessageLMN> handler) => _handlers[messageId] = handler;
 
-        public void DispatchMessage(Conductor conductor, MessageLMN message)
-        {
-            if (_handlers.TryGetValue(message.Id, out var handler))
-                handler(conductor, message);
-            else
-                Debug.LogWarning($"no handler for message {message.Id}");
-        }
-    }
+		public void DispatchMessage(Conductor conductor, MessageLMN message)
+		{
+			if (_handlers.TryGetValue(message.Id, out var handler))
+				handler(conductor, message);
+			else
+				Debug.LogWarning($"no handler for message {message.Id}");
+		}
+	}
 
-    public class SingletonScriptableObject<T> : ScriptableObject where T : ScriptableObject
-    {
-        static T _instance;
-        public static T instance => _instance ? _instance : (_instance = CreateInstance<T>());
-    }
+	public class SingletonScriptableObject<T> : ScriptableObject where T : ScriptableObject
+	{
+		static T _instance;
+		public static T instance => _instance ? _instance : (_instance = CreateInstance<T>());
+	}
 }
 
 namespace ValdaRix.Battle
 {
-    // Who hits, how (kind) and how hard (damage multiplier).
-    public class InteractionSignal
-    {
-        public Unit Sender { get; }
-        public int Kind { get; }
-        public float Value { get; }
+	// 공격자, 종류, 데미지 배율
+	public class InteractionSignal
+	{
+		public Unit Sender { get; }
+		public int Kind { get; }
+		public float Value { get; }
 
-        public InteractionSignal(Unit sender, int kind, float value)
-        {
-            Sender = sender;
-            Kind = kind;
-            Value = value;
-        }
-    }
+		public InteractionSignal(Unit sender, int kind, float value)
+		{
+			Sender = sender;
+			Kind = kind;
+			Value = value;
+		}
+	}
 }

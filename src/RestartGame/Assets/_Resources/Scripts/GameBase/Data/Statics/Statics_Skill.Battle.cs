@@ -5,7 +5,7 @@ namespace Lanlezo.Statics
 {
     public static partial class Statics_Skill
     {
-        // The enemies a skill of hostUnit can reach: those within its attack range, nearest first.
+        // 스킬 사거리 안의 적 (가까운 순)
         public static List<Unit> GetTargetableEnemiesList(Unit hostUnit, Unit aimingTargetUnit)
         {
             return BattleManager.Shared.GetNearEnemies(hostUnit.FollowPosition, hostUnit.UnitInfo?.AtkRange ?? -1f);
