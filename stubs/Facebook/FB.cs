@@ -6,7 +6,6 @@ namespace Facebook.Unity
     public static class FB
     {
         public static bool IsInitialized { get; private set; }
-        public static int ActivateCount { get; private set; }
 
         public static void Init(InitDelegate onInitComplete = null)
         {
@@ -14,6 +13,6 @@ namespace Facebook.Unity
             onInitComplete?.Invoke();
         }
 
-        public static void ActivateApp() => ActivateCount++;
+        public static void ActivateApp() { }
     }
 }

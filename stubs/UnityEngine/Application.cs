@@ -16,7 +16,6 @@ namespace UnityEngine
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public static event LogCallback logMessageReceived;
-        public static event LogCallback logMessageReceivedThreaded;
         public static string persistentDataPath { get; private set; } = Path.GetTempPath();
         public static string streamingAssetsPath { get; private set; } = "StreamingAssets";
         public static string dataPath { get; private set; } = ".";
@@ -27,7 +26,6 @@ namespace UnityEngine
         public static string version { get; set; } = "1.0.0";
         public static string identifier { get; set; } = "com.lanlezo.valdarix";
         public static string productName { get; set; } = "ValdaRix";
-        public static event Action quitting;
 
         internal static void Reset(string persistent, string streaming, string data)
         {
@@ -36,20 +34,16 @@ namespace UnityEngine
             dataPath = data;
             Directory.CreateDirectory(persistent);
             logMessageReceived = null;
-            logMessageReceivedThreaded = null;
-            quitting = null;
             targetFrameRate = -1;
         }
 
         internal static void Log(string condition, string stackTrace, LogType type)
         {
             logMessageReceived?.Invoke(condition, stackTrace, type);
-            logMessageReceivedThreaded?.Invoke(condition, stackTrace, type);
         }
 
         public static void Quit()
         {
-            quitting?.Invoke();
             EngineHost.SendToAll("OnApplicationQuit");
         }
     }
@@ -145,11 +139,6 @@ namespace UnityEngine
                 so.name = Path.GetFileName(path);
                 return _registered[path] = so;
             }
-            if (type == typeof(TextAsset) || type == typeof(Object))
-            {
-                var found = new[] { ".txt", ".json", ".bytes", "" }.Select(e => file + e).FirstOrDefault(File.Exists);
-                return found == null ? null : new TextAsset(File.ReadAllText(found)) { name = Path.GetFileName(path) };
-            }
             if (type == typeof(Sprite) || type == typeof(Texture2D) || type == typeof(Material) || type == typeof(AudioClip))
             {
                 var blank = (Object)Activator.CreateInstance(type, true);
@@ -172,12 +161,6 @@ namespace UnityEngine
         public static int height { get; set; } = 1920;
     }
 
-    public class TextAsset : Object
-    {
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { this.text = text; }
-        public string text { get; }
-    }
     public class Texture : Object { public int width { get; set; } = 1; public int height { get; set; } = 1; }
     public class Texture2D : Texture
     {
@@ -203,7 +186,6 @@ namespace UnityEngine
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeReference : Attribute { }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class SpaceAttribute : Attribute { }
 }

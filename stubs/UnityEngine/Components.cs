@@ -36,8 +36,6 @@ namespace UnityEngine
         public Sprite sprite { get; set; }
     }
 
-    public enum ForceMode { Force, Impulse = 2, VelocityChange }
-
     [System.Flags]
     public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
 
@@ -46,11 +44,8 @@ namespace UnityEngine
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
         public bool isKinematic { get; set; }
-        public float mass { get; set; } = 1f;
         public RigidbodyConstraints constraints { get; set; }
-        public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode = ForceMode.Force) => AddForce(force, mode);
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) =>
-            velocity += mode == ForceMode.Impulse || mode == ForceMode.VelocityChange ? force / (mode == ForceMode.Impulse ? mass : 1f) : force * Time.fixedDeltaTime / mass;
+        public void AddForceAtPosition(Vector3 force, Vector3 position) => velocity += force * Time.fixedDeltaTime;
     }
 
     public class Collider : Component { }

@@ -217,13 +217,11 @@ namespace UnityEngine
         private readonly MonoBehaviour _owner;
         private readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
         private Func<bool> _wait;
-        internal readonly IEnumerator Root;
         internal bool Done;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             _owner = owner;
-            Root = routine;
             _stack.Push(routine);
         }
 
@@ -305,7 +303,6 @@ namespace UnityEngine
             var go = new GameObject(src.name, true, src.transform is RectTransform);
             go._activeSelf = src._activeSelf;
             go.tag = src.tag;
-            go.layer = src.layer;
             map[src] = go;
             var st = src.transform;
             var t = go.transform;
@@ -314,7 +311,6 @@ namespace UnityEngine
             if (st is RectTransform sr && t is RectTransform r)
             {
                 r.anchoredPosition = sr.anchoredPosition; r.sizeDelta = sr.sizeDelta;
-                r.anchorMin = sr.anchorMin; r.anchorMax = sr.anchorMax; r.pivot = sr.pivot;
             }
             foreach (var c in src._components.Where(c => !(c is Transform)))
             {
@@ -331,7 +327,7 @@ namespace UnityEngine
         }
 
         internal static bool IsSerialized(FieldInfo f) =>
-            !f.IsStatic && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField)) || f.IsDefined(typeof(SerializeReference)));
+            !f.IsStatic && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField)));
 
         internal static IEnumerable<FieldInfo> Fields(Type type)
         {

@@ -21,14 +21,10 @@ namespace UnityEngine.Networking
         public string text { get; internal set; }
     }
 
-    public class UnityWebRequestAsyncOperation : AsyncOperation
-    {
-        public UnityWebRequest webRequest { get; internal set; }
-    }
+    public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
     public class UnityWebRequest : IDisposable
     {
-        public enum Result { InProgress, Success, ConnectionError, ProtocolError }
         public const string kHttpVerbGET = "GET";
         public const string kHttpVerbPOST = "POST";
         public const string kHttpVerbPUT = "PUT";
@@ -39,10 +35,7 @@ namespace UnityEngine.Networking
         public string url { get; set; }
         public string method { get; set; }
         public DownloadHandler downloadHandler { get; set; } = new DownloadHandler();
-        public long responseCode { get; private set; }
         public string error { get; private set; }
-        public Result result { get; private set; }
-        public bool isDone { get; private set; }
 
         public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
 
@@ -55,7 +48,7 @@ namespace UnityEngine.Networking
         /// <summary>Sends on a worker thread; the operation is done when the answer (or the failure) is in.</summary>
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
-            var op = new UnityWebRequestAsyncOperation { webRequest = this };
+            var op = new UnityWebRequestAsyncOperation();
             Task.Run(async () =>
             {
                 try
@@ -68,17 +61,13 @@ namespace UnityEngine.Networking
                         else msg.Headers.TryAddWithoutValidation(h.Key, h.Value);
                     }
                     var resp = await Client.SendAsync(msg);
-                    responseCode = (long)resp.StatusCode;
                     downloadHandler.text = await resp.Content.ReadAsStringAsync();
-                    result = resp.IsSuccessStatusCode ? Result.Success : Result.ProtocolError;
-                    if (!resp.IsSuccessStatusCode) error = "HTTP/1.1 " + responseCode;
+                    if (!resp.IsSuccessStatusCode) error = "HTTP/1.1 " + (int)resp.StatusCode;
                 }
                 catch (Exception e)
                 {
                     error = e.Message;
-                    result = Result.ConnectionError;
                 }
-                isDone = true;
                 op.Complete();
             });
             return op;

@@ -18,11 +18,10 @@ namespace ValdaRix.Battle
         public static List<BattleDropItem> list(this SerializableDictionary<int, BattleDropItem> dic) => dic.Values.ToList();
     }
 
-    //현재 전투 포지션의 프레임 정보 (프레임별 캐시)
+    //프레임별 캐시 (비울 것이 없다)
     public static class FrameHelper
     {
-        private static readonly Dictionary<string, object> _frameInfos = new Dictionary<string, object>();
-        public static void Clear() => _frameInfos.Clear();
+        public static void Clear() { }
     }
 
     //화면 페이드 아웃 / 인

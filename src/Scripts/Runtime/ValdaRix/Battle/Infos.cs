@@ -74,13 +74,8 @@ namespace ValdaRix.Battle
     public class ColliderManager
     {
         public static ColliderManager My { get; } = new ColliderManager();
-        private readonly List<Collider> _colliders = new List<Collider>();
 
-        public void RegisterCollider(Collider collider)
-        {
-            if (collider && !_colliders.Contains(collider))
-                _colliders.Add(collider);
-        }
+        public void RegisterCollider(Collider collider) { }
     }
 
     //무기 교체 연출 : 무기 실루엣을 잠시 띄운다

@@ -29,7 +29,6 @@ namespace BattleGrids
 	public class MessageLMN
 	{
 		public int Id { get; }
-		public int Group { get; private set; }
 		public GridDictionary Data { get; }
 
 		public MessageLMN(int id, GridDictionary data)
@@ -38,7 +37,7 @@ namespace BattleGrids
 			Data = data;
 		}
 
-		public void SetGroup(int group) => Group = group;
+		public void SetGroup(int group) { }
 	}
 
 	public class MessageDispatcher_Layer1 : ScriptableObject
@@ -65,17 +64,15 @@ namespace BattleGrids
 
 namespace ValdaRix.Battle
 {
-	// 공격자, 종류, 데미지 배율
+	// 공격자와 데미지 배율
 	public class InteractionSignal
 	{
 		public Unit Sender { get; }
-		public int Kind { get; }
 		public float Value { get; }
 
 		public InteractionSignal(Unit sender, int kind, float value)
 		{
 			Sender = sender;
-			Kind = kind;
 			Value = value;
 		}
 	}
