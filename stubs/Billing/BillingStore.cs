@@ -1,4 +1,4 @@
-// Stand-in for the platform billing store (app store / Play billing): it answers unpaid; only a test's own SetPaid call marks a product paid.
+// Stand-in for the platform billing store (app store / Play billing): it answers unpaid; only a test's own SetPaid call marks a product paid, until its ClearPaid.
 using System;
 using System.Collections.Generic;
 
@@ -9,6 +9,8 @@ namespace Billing
         static readonly HashSet<string> _paid = new HashSet<string>();
 
         public static void SetPaid(string productId) => _paid.Add(productId);
+
+        public static void ClearPaid() => _paid.Clear();
 
         public static void Initialize(Action<bool> callback) => callback(true);
 

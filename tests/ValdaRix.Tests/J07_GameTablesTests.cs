@@ -8,16 +8,10 @@ namespace ValdaRix.Tests
 {
     public class J07_GameTablesTests
     {
-        static void Start()
-        {
-            StaticData.Load();
-            LocalDataManager.Init();
-        }
-
         [Fact]
         public void Lookups_enemy_stats_and_huddle_stages_answer_from_the_shipped_data()
         {
-            Start();
+            Game.Scene1();
             Assert.Equal("A_Death", LocalDataManager.GetSummonInfo(SummonInfo.A_L_Death).UnitId);
             Assert.Equal("SKO_BA_DB", LocalDataManager.GetWeaponInfo(WeaponInfo.W_E_DB).BA_Id);
             Assert.False(LocalDataManager.GetUnitInfo(UnitInfo.E_Melee).IsRange);
@@ -43,7 +37,7 @@ namespace ValdaRix.Tests
         [Fact]
         public void Level_and_exp_from_accumulated_exp_carry_over_several_levels()
         {
-            Start();
+            Game.Scene1();
             // the shipped curve needs 100 exp per level: 100, 200, 300, ...
             Assert.Equal(100, (int)LocalDataManager.GetNextLevelUpRequireExp_Player(1));
             Assert.Equal(300, (int)LocalDataManager.GetNextLevelUpRequireExp_Player(3));
@@ -62,7 +56,7 @@ namespace ValdaRix.Tests
         [Fact]
         public void Gacha_rarity_follows_the_rates_and_draws_come_from_the_tables()
         {
-            Start();
+            Game.Scene1();
             var half = new[] { new GachaRateInfo { Index = "0", rate = 50 }, new GachaRateInfo { Index = "6", rate = 50 } };
             int ancient = Enumerable.Range(0, 400).Count(_ => LocalDataManager.GetRandomRarity(half) == E_Rarity.ANCIENT);
             Assert.InRange(ancient, 150, 250);

@@ -1,38 +1,24 @@
 using System.Collections.Generic;
-using Lanlezo.Statics;
 using UnityEngine;
 using ValdaRix.Common;
 using Xunit;
 
 namespace ValdaRix.Tests
 {
-    /// <summary>Starts the program with the shipped tables and the player's saved data, as the game's start does.</summary>
+    /// <summary>Starts the program until scene 1 has loaded the player's saved data; Log keeps the game's log from then on.</summary>
     public static class SavedGame
     {
         public static List<string> Log { get; } = new List<string>();
 
-        public static string NewPlayer()
-        {
-            string dir = Game.Start();
-            Load();
-            return dir;
-        }
+        public static string NewPlayer() => Restart(null);
 
         /// <summary>Starts again on the same save folder.</summary>
-        public static void Restart(string dir)
+        public static string Restart(string dir)
         {
-            Host.Start(dir);
-            Load();
-        }
-
-        static void Load()
-        {
+            dir = Game.Scene1(dir);
             Log.Clear();
             Application.logMessageReceived += (text, stack, type) => Log.Add(text);
-            Helper.Init(new Parser());
-            Helper.Load(null);
-            LocalDataManager.Init();
-            UserData.Init();
+            return dir;
         }
     }
 

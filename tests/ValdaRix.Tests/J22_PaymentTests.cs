@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Billing;
 using Lanlezo.Core;
@@ -6,8 +7,11 @@ using Xunit;
 
 namespace ValdaRix.Tests
 {
-    public class J22_PaymentTests
+    public class J22_PaymentTests : IDisposable
     {
+        // a product paid in a test stays paid only for that test
+        public void Dispose() => BillingStore.ClearPaid();
+
         [Fact]
         public void PurchasesAnswerUnpaidUntilTheStoreHasThePaymentThenOwnershipIsRestored()
         {

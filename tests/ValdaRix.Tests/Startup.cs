@@ -1,4 +1,6 @@
 using System.IO;
+using UnityEngine;
+using ValdaRix.Battle;
 using Xunit;
 
 // The game keeps its state in statics, as it does on the device: tests run one at a time.
@@ -13,6 +15,15 @@ namespace ValdaRix.Tests
         {
             string dir = Directory.CreateTempSubdirectory("valdarix-test").FullName;
             Host.Start(dir, seed);
+            return dir;
+        }
+
+        /// <summary>Starts the program (on dir's save, a fresh one if null) until scene 1's GameManager has loaded the tables and the save.</summary>
+        public static string Scene1(string dir = null)
+        {
+            if (dir == null) dir = Start(); else Host.Start(dir);
+            while (!GameManager.Shared) EngineHost.Step();
+            EngineHost.Step();
             return dir;
         }
     }
