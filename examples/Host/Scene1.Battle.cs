@@ -1,5 +1,6 @@
 // Scene 1's battle as its scene file lays it out: the GameManager (the start of scene 1), the BattleManager with its
-// layers, player, enemy summoner, skill preview and fade, and the unit, weapon and bone prefabs the battle loads (blank art).
+// layers, player, enemy summoner, skill preview and fade, the main camera, and the unit (with shadow and attack range),
+// weapon and bone prefabs the battle loads (blank art).
 using Lanlezo.Statics;
 using UnityEngine;
 using ValdaRix.Battle;
@@ -24,7 +25,7 @@ public static partial class Host
             var unit = SceneBuilder.NewObject(info.key, prefabs);
             unit.SetActive(true);
             Unit u = info.key.StartsWith("A_") ? unit.AddComponent<Summon>() : unit.AddComponent<Enemy>();
-            BattleParts.Skin(SceneBuilder.Fill(u).Body);
+            BattleParts.UnitParts(SceneBuilder.Fill(u));
             Resources.Register(info.PoolPath, unit);
         }
         foreach (var info in DataBase.GetValues<WeaponInfo>(DataBase.TYPE_BY.ID))
@@ -35,10 +36,15 @@ public static partial class Host
         SceneBuilder.NewObject("Trail", bone.transform).SetActive(true);
         Resources.Register(nameof(FX_DeadBone), bone);
 
+        var camera = SceneBuilder.NewObject("Main Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        camera.SetActive(true);
+
         var root = SceneBuilder.NewObject("Battle");
         var bm = root.AddComponent<BattleManager>();
         var player = SceneBuilder.Fill(BattleParts.Child<Player>(root, "Player"));
-        BattleParts.Skin(player.Body);
+        BattleParts.UnitParts(player);
         Set(player, "_weaponSlots", new System.Collections.Generic.List<BattleWeapon> { SceneBuilder.Fill(BattleParts.Child<BattleWeapon>(player.gameObject, "Weapon_0")), SceneBuilder.Fill(BattleParts.Child<BattleWeapon>(player.gameObject, "Weapon_1")) });
         var preview = BattleParts.Child<BattleSkillPreview>(root, "SkillPreview");
         Set(preview, "_hostPlayer", player);
@@ -61,9 +67,14 @@ public static partial class Host
             return go.AddComponent<T>();
         }
 
-        // A skin's bones and renderers, as its model prefab holds them.
-        public static void Skin(CharacterSkin skin)
+        // A unit's shadow and attack range, and its skin's bones and renderers, as its prefab holds them.
+        public static void UnitParts(Unit unit)
         {
+            SceneBuilder.Fill(Child<BattleUnitShadowManager>(unit.gameObject, "Shadow"));
+            var range = Child<BattleUnitAtkRangeManager>(unit.gameObject, "AtkRange");
+            Set(range, "_hostUnit", unit);
+            SceneBuilder.Fill(range);
+            var skin = unit.Body;
             Set(skin, "_ragdollRigidbodys", new[] { skin.T_HipTransform.gameObject.AddComponent<Rigidbody>() });
             Set(skin, "_allRenderers", new[] { skin.BodyRenderer });
             Set(skin, "_originMaterial_Body", new Material { name = "Body" });
