@@ -170,8 +170,7 @@ namespace UnityEngine
     }
     public class Sprite : Object
     {
-        public Texture2D texture { get; set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, name = texture.name };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { name = texture.name };
     }
     public class Material : Object
     {

@@ -72,12 +72,11 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public int buildIndex { get; internal set; }
-        public string name { get; internal set; }
     }
 
     public static class SceneManager
     {
-        private static readonly Dictionary<int, (string name, Action build)> _scenes = new Dictionary<int, (string, Action)>();
+        private static readonly Dictionary<int, Action> _scenes = new Dictionary<int, Action>();
         private static readonly List<(AsyncOperation op, int index, int frames)> _loading = new List<(AsyncOperation, int, int)>();
         private static Scene _active;
 
@@ -88,7 +87,7 @@ namespace UnityEngine.SceneManagement
             _active = default;
         }
 
-        public static void Register(int buildIndex, string name, Action build) => _scenes[buildIndex] = (name, build);
+        public static void Register(int buildIndex, Action build) => _scenes[buildIndex] = build;
         public static Scene GetActiveScene() => _active;
 
         public static void LoadScene(int buildIndex) => Activate(buildIndex);
@@ -120,10 +119,9 @@ namespace UnityEngine.SceneManagement
 
         private static void Activate(int buildIndex)
         {
-            var (name, build) = _scenes[buildIndex];
             EngineHost.UnloadScene();
-            _active = new Scene { buildIndex = buildIndex, name = name };
-            build();
+            _active = new Scene { buildIndex = buildIndex };
+            _scenes[buildIndex]();
         }
     }
 }
