@@ -31,7 +31,7 @@ namespace ValdaRix.UI
 			UpdateRemainEnemyCountUI();
 		}
 
-		// 다음 허들(보스) 스테이지까지의 진행도 (마지막 허들을 넘으면 마지막 허들)
+		// 다음 허들(보스) 스테이지까지의 진행도
 		public void UpdateStageProgressUI()
 		{
 			int targetStage = (LocalDataManager.GetNextHuddleStageInfo(curStage) ?? LocalDataManager.GetLastHuddleStageInfo()).Stage;

@@ -4,7 +4,7 @@ using ValdaRix.Common;
 
 namespace ValdaRix.Battle
 {
-    //씬 1의 시작 : 정적 데이터, 유저 데이터, 풀을 초기화하고 BattleManager가 요청하는 것을 준다
+    //씬 1의 시작 : 정적 데이터, 유저 데이터, 풀 초기화
     public class GameManager : MonoBehaviour
     {
         private static GameManager _shared;

@@ -45,7 +45,7 @@ namespace ValdaRix.Battle
                 bm.CreateDropGold(UnitInfo.DeadGold, pos);
             }
             bm.SummonManager.IncreaseKillCount(this);
-            //쓰러지는 연출 뒤 등록 해제 (그 사이 다시 쓰인 유닛은 그대로 둔다)
+            //쓰러지는 연출 뒤 등록 해제
             BattleManager.WaitAndAction(1.0f, () =>
             {
                 if (_state != E_UnitState.DEAD)

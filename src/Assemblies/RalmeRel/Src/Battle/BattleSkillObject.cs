@@ -61,7 +61,7 @@ namespace ValdaRix.Battle
             return sko;
         }
 
-        // 호스트에서 이 스킬의 총알 발사 (eulerOffset, angle 만큼 회전, isLeft 면 반대쪽)
+        // 호스트에서 이 스킬의 총알 발사
         protected void FireSkillBullet(Unit hostUnit, Vector3 eulerOffset, float angle = 0f, bool isLeft = false)
         {
             var bullet = BulletPool.CreateBullet(SkillId, hostUnit: hostUnit, lookVectorOverride: GetBulletLookVector(hostUnit, eulerOffset, angle, isLeft));

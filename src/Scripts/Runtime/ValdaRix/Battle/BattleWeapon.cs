@@ -30,7 +30,7 @@ namespace ValdaRix.Battle
             transform.localRotation = Quaternion.identity;
         }
 
-        //전투 중 손에 든 무기는 탐지 범위 안의 가장 가까운 적에게 기본 공격을 하고, 자동이면 준비된 스킬도 쓴다
+        //전투 중 탐지 범위 안의 가장 가까운 적에게 기본 공격, 자동이면 스킬도 쓴다
         void Update()
         {
             _basicAttackDelay -= Time.deltaTime;

@@ -33,7 +33,7 @@ namespace ValdaRix.Battle
             }
         }
 
-        //능력치 포인트 -> 전투 수치 (플레이어 업그레이드 스탯 + 포인트당 증가량)
+        //능력치 포인트 -> 전투 수치
         public class StatManager
         {
             static float Config(string key) => float.Parse(DataBase.Get<RemoteConfig>(key).value, System.Globalization.CultureInfo.InvariantCulture);

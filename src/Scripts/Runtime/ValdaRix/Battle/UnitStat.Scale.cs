@@ -2,7 +2,7 @@ namespace ValdaRix.Battle
 {
     public partial class UnitStat
     {
-        // 양(공격력, 방어력, 최대 HP)을 rate 배 한다. 확률과 배율은 그대로 둔다.
+        // 공격력, 방어력, 최대 HP 만 rate 배
         public static UnitStat operator *(UnitStat a, float rate)
         {
             UnitStat r = a + new UnitStat();
