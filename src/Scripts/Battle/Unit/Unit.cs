@@ -16,7 +16,6 @@ namespace ValdaRix.Battle
         [SerializeField] protected float _curHP;
         [SerializeField] protected float UnitHeight = 2.0f;
 
-        protected BattleManager _battleManager;
         protected UnitStat _unitStat;
         protected bool _isVoid = true;
         private Transform _cachedTransform;
@@ -46,7 +45,6 @@ namespace ValdaRix.Battle
 
         public virtual void Init(BattleManager battleManager, string id, Vector3 startPos, UnitStat stat, Vector3 lookVector, E_Camp camp)
         {
-            _battleManager = battleManager;
             _id = id;
             _unitStat = stat;
             _campType = camp;
