@@ -44,14 +44,15 @@ namespace ValdaRix.Tests
         [Fact]
         public void ShadowAndAttackRangeFollowTheirSettings()
         {
-            Battle.Start();
-            var shadow = SceneBuilder.Fill(new GameObject("Shadow").AddComponent<BattleUnitShadowManager>());
+            var player = Battle.Start().Player;
+            var shadow = player.GetComponentInChildren<BattleUnitShadowManager>();
+            Assert.True(shadow.transform.GetChild(0).gameObject.activeInHierarchy);
             shadow.ForceUpdateShadowPos(new Vector3(2, 5, 3));
             Assert.Equal(new Vector3(2, 0, 3), shadow.transform.localPosition);
             shadow.HideShadow();
             Assert.False(shadow.transform.GetChild(0).gameObject.activeSelf);
 
-            var range = SceneBuilder.Fill(new GameObject("Range").AddComponent<BattleUnitAtkRangeManager>());
+            var range = player.GetComponentInChildren<BattleUnitAtkRangeManager>();
             range.Visible_FX = false;
             range.Size_FX = 3f;
             range.Alpha_FX = 0.5f;
