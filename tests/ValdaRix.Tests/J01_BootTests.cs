@@ -23,6 +23,7 @@ namespace ValdaRix.Tests
             Assert.Equal(LogLevel.Error, FirebaseApp.LogLevel);
             Assert.True(FB.IsInitialized && App.IsInitialized);
             Assert.True(logo.alpha < 1f, "the logo fades");
+            Assert.False(loader.transform.Find("bar").gameObject.activeSelf, "the bar shows after the logo");
             Assert.False(completed);
 
             EngineHost.Run(7f);
