@@ -175,8 +175,7 @@ namespace ValdaRix.Tests
         [Fact]
         public void CircularGuageEmptiesOverItsTimerThenHidesAndCallsOnFinished()
         {
-            Game.Start();
-            SceneBuilder.NewObject("Camera").AddComponent<Camera>().gameObject.SetActive(true);
+            Game.Scene1(); // its main camera places the gauge
             var guage = SceneBuilder.Fill(SceneBuilder.NewObject("Guage").AddComponent<CircularGuage>());
             guage.gameObject.SetActive(true);
             EngineHost.Step();
