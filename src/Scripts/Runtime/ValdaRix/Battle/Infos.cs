@@ -33,7 +33,7 @@ namespace ValdaRix.Battle
             }
         }
 
-        //능력치 포인트 -> 전투 수치 (플레이어 업그레이드 스탯 + 포인트당 증가량)
+        //능력치 포인트 -> 전투 수치
         public class StatManager
         {
             static float Config(string key) => float.Parse(DataBase.Get<RemoteConfig>(key).value, System.Globalization.CultureInfo.InvariantCulture);
@@ -74,13 +74,8 @@ namespace ValdaRix.Battle
     public class ColliderManager
     {
         public static ColliderManager My { get; } = new ColliderManager();
-        private readonly List<Collider> _colliders = new List<Collider>();
 
-        public void RegisterCollider(Collider collider)
-        {
-            if (collider && !_colliders.Contains(collider))
-                _colliders.Add(collider);
-        }
+        public void RegisterCollider(Collider collider) { }
     }
 
     //무기 교체 연출 : 무기 실루엣을 잠시 띄운다

@@ -134,7 +134,7 @@ namespace ValdaRix.Battle
 
         protected override void DeadProc()
         {
-            _battleManager.Defeat();
+            BattleManager.Shared.Defeat();
         }
 
         public void RefreshEquippedWeapon()
