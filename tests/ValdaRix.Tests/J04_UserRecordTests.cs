@@ -11,7 +11,6 @@ namespace ValdaRix.Tests
     {
         static readonly FieldInfo Data = typeof(User).GetField("_data", BindingFlags.NonPublic | BindingFlags.Static);
 
-        /// <summary>The program starts again on the same device: User.Init reads the record anew.</summary>
         static void Restart(string dir, int key)
         {
             Host.Start(dir);

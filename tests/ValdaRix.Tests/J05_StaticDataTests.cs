@@ -8,7 +8,6 @@ namespace ValdaRix.Tests
 {
     public static class StaticData
     {
-        /// <summary>Starts the program and loads the shipped tables as the game's start does.</summary>
         public static void Load()
         {
             Game.Start();

@@ -22,13 +22,7 @@ namespace ValdaRix.Tests
             Assert.Equal("#E8CA74", Config.GetRarityColor(E_Rarity.LEGEND));
             Assert.Equal("#838383", Config.GetRarityColor(E_Rarity.Normal));
             Assert.Equal("rarity_txt_Ancient", Config.GetRarityName(E_Rarity.ANCIENT));
-            App.Language = SystemLanguage.English;
-        }
 
-        [Fact]
-        public void A_language_without_text_falls_back_to_English()
-        {
-            StaticData.Load();
             App.Language = SystemLanguage.Japanese;
             Assert.Equal("Not enough gold.", "ErrorMsg_GoldNotEnough".Locale());
             App.Language = SystemLanguage.English;

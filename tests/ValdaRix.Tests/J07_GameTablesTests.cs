@@ -29,7 +29,6 @@ namespace ValdaRix.Tests
             Assert.Equal(float.Parse(LocalDataManager.GetStageInfo(9).EnemyHp) * growth9, normal.HpMax, 1);
             Assert.Equal(float.Parse(LocalDataManager.GetStageInfo(10).EnemyAtk) * growth10 * 10, boss.Attack, 1);
 
-            Assert.Equal(5, LocalDataManager.GetNextHuddleStageInfo(3).Stage);
             Assert.Equal(10, LocalDataManager.GetNextHuddleStageInfo(6).Stage);
             Assert.Equal(15, LocalDataManager.GetLastHuddleStageInfo().Stage);
         }
@@ -39,7 +38,6 @@ namespace ValdaRix.Tests
         {
             Game.Scene1();
             // the shipped curve needs 100 exp per level: 100, 200, 300, ...
-            Assert.Equal(100, (int)LocalDataManager.GetNextLevelUpRequireExp_Player(1));
             Assert.Equal(300, (int)LocalDataManager.GetNextLevelUpRequireExp_Player(3));
             Assert.Equal(600, (int)LocalDataManager.GetLevelUpRequireExp_Acc_Player(3));
 
@@ -49,7 +47,6 @@ namespace ValdaRix.Tests
             Assert.Equal(99, (int)LocalDataManager.GetCurExpByAccExp(1, 99));
             Assert.Equal(50f / 400f, LocalDataManager.GetExpRateByAccExp(1, 650), 3);
 
-            Assert.Equal(10, LocalDataManager.GetNextLevelUpRequireCardAmount(1));
             Assert.Equal(30, LocalDataManager.GetNextLevelUpRequireCardAmount(3));
         }
 

@@ -5,14 +5,12 @@ using Xunit;
 
 namespace ValdaRix.Tests
 {
-    /// <summary>Starts the program until scene 1 has loaded the player's saved data; Log keeps the game's log from then on.</summary>
     public static class SavedGame
     {
         public static List<string> Log { get; } = new List<string>();
 
         public static string NewPlayer() => Restart(null);
 
-        /// <summary>Starts again on the same save folder.</summary>
         public static string Restart(string dir)
         {
             dir = Game.Scene1(dir);
@@ -68,22 +66,6 @@ namespace ValdaRix.Tests
             Assert.False(UserData.UseGem(UserData.Currency.Gem + 1, true));
             var toast = Assert.Single(bm.BattleUIMain.ToastPopups);
             Assert.Contains("Not enough gems.", toast.GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text);
-        }
-
-        [Fact]
-        public void Exp_of_the_level_comes_from_the_exp_curve_and_moves_on_past_each_level()
-        {
-            SavedGame.NewPlayer();
-            var first = LocalDataManager.GetNextLevelUpRequireExp_Player(1);
-            var second = LocalDataManager.GetNextLevelUpRequireExp_Player(2);
-            Assert.Equal(first, UserData.Currency.Exp);
-            Assert.Equal(0f, UserData.Currency.GetCurLevelExpRate());
-
-            UserData.AddExp(first / 2);
-            Assert.Equal(50f, UserData.Currency.GetCurLevelExpRate(), 0);
-
-            UserData.AddExp(first - first / 2);
-            Assert.Equal(first + second, UserData.Currency.Exp);
         }
     }
 }

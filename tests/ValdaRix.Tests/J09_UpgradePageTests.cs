@@ -8,17 +8,12 @@ namespace ValdaRix.Tests
 {
     public class J09_UpgradePageTests
     {
-        private static UI_UpgradeSlot OpenAttackSlot(OutgameUIMain ui)
-        {
-            Outgame.Click(Outgame.Button(ui.Menu, "BTN_Upgrades"));
-            return ui.Page_Upgrade.Contents.GetComponentsInChildren<UI_UpgradeSlot>().First(s => s.name == "Slot_" + E_UpgradeCategory.Offense_Damage);
-        }
-
         [Fact]
-        public void UpgradeClickSpendsGoldOrShowsTheShortageToast()
+        public void UpgradeClickSpendsGoldOrShowsTheShortageToast_HoldingTheButtonRepeatsTheLevelUpUntilReleased()
         {
             var ui = Outgame.Start();
-            var slot = OpenAttackSlot(ui);
+            Outgame.Click(Outgame.Button(ui.Menu, "BTN_Upgrades"));
+            var slot = ui.Page_Upgrade.Contents.GetComponentsInChildren<UI_UpgradeSlot>().First(s => s.name == "Slot_" + E_UpgradeCategory.Offense_Damage);
             var cost = UserData.GetUpgradeCost(E_UpgradeCategory.Offense_Damage);
             Assert.Equal(cost.ToString(), Outgame.Text(slot, "TMP_CostAmount"));
 
@@ -33,21 +28,15 @@ namespace ValdaRix.Tests
             Assert.Equal(1, UserData.Upgrade.GetLevel(E_UpgradeCategory.Offense_Damage));
             Assert.Equal("Lv.1", Outgame.Text(slot, "TMP_CurLevel"));
             Assert.Equal("5", Outgame.Text(ui.Top.GoldHud, "TMP_Value"));
-        }
 
-        [Fact]
-        public void HoldingTheButtonRepeatsTheLevelUpUntilReleased()
-        {
-            var ui = Outgame.Start();
-            var slot = OpenAttackSlot(ui);
             UserData.AddGold(UserData.GetUpgradeCost(E_UpgradeCategory.Offense_Damage) * 100);
 
             slot.PressingLevelUpBtn();
             EngineHost.Run(1.05f);
-            Assert.Equal(2, UserData.Upgrade.GetLevel(E_UpgradeCategory.Offense_Damage));
+            Assert.Equal(3, UserData.Upgrade.GetLevel(E_UpgradeCategory.Offense_Damage));
             slot.ReleseLevelUpBtn();
             EngineHost.Run(1f);
-            Assert.Equal(2, UserData.Upgrade.GetLevel(E_UpgradeCategory.Offense_Damage));
+            Assert.Equal(3, UserData.Upgrade.GetLevel(E_UpgradeCategory.Offense_Damage));
         }
     }
 }

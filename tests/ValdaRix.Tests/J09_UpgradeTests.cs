@@ -6,7 +6,7 @@ namespace ValdaRix.Tests
     public class J09_UpgradeTests
     {
         [Fact]
-        public void An_upgrade_spends_the_tables_cost_raises_the_level_and_the_stats_follow()
+        public void An_upgrade_spends_the_tables_cost_raises_the_level_up_to_the_max_and_the_stats_follow()
         {
             string dir = SavedGame.NewPlayer();
             var power = UserData.TotalPower;
@@ -34,12 +34,7 @@ namespace ValdaRix.Tests
             SavedGame.Restart(dir);
             Assert.Equal(2, UserData.Upgrade.GetLevel(E_UpgradeCategory.Offense_Damage));
             Assert.Equal(60f, UserData.GetPlayerStat().Attack);
-        }
 
-        [Fact]
-        public void The_level_stops_at_the_tables_max()
-        {
-            SavedGame.NewPlayer();
             UserData.AddGold(100000);
             int max = Upgrade_OffenseTable.Instance.MaxLv;
             for (int i = 0; i < max + 2; i++)

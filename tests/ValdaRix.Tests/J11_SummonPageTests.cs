@@ -9,7 +9,7 @@ namespace ValdaRix.Tests
     public class J11_SummonPageTests
     {
         [Fact]
-        public void CheatGachaListsTheSummonDetailPopupEquipsAndLevelsItUp()
+        public void CheatGachaListsTheSummonDetailPopupEquipsMovesAndLevelsItUp()
         {
             var ui = Outgame.Start();
             var page = ui.Page_Summon.Contents;
@@ -29,6 +29,8 @@ namespace ValdaRix.Tests
             Outgame.Click(slot.BTN_ItemCard);
             Assert.Equal(summon.Id, UserData.Summon.EquipList[1]);
             Assert.True(slot.VisibleFocusingArrow);
+            page.EquipSummonAt(2);
+            Assert.Equal(new List<string> { "", "", summon.Id }, UserData.Summon.EquipList);
 
             UserData.AddSummonCard(summon.Id, UserData.GetSummonNextLevelUpRequireAmount(summon.Id));
             Outgame.Click(card.BTN_ItemCard);
@@ -41,19 +43,6 @@ namespace ValdaRix.Tests
             Outgame.Click(Outgame.Button(page, "BTN_Cheat_Gacha"));
             Assert.Equal(count + 1, UserData.Summon.OwnList.Sum(s => s.Count));
             Assert.All(UserData.Summon.OwnList, s => Assert.Contains(ownCards, c => c.Id == s.Id));
-        }
-
-        [Fact]
-        public void EquippingAnEquippedSummonInAnotherSlotMovesIt()
-        {
-            var ui = Outgame.Start();
-            string id = LocalDataManager.SummonInfoList[0].key;
-            UserData.AddSummonCard(id, 1);
-            var page = ui.Page_Summon.Contents;
-            page.StartEquippingMode(UserData.GetSummonOwnInfo(id));
-            page.EquipSummonAt(0);
-            page.EquipSummonAt(2);
-            Assert.Equal(new List<string> { "", "", id }, UserData.Summon.EquipList);
         }
     }
 }

@@ -10,9 +10,9 @@ namespace ValdaRix.Tests
     // Starts the program into scene 1 and clicks the outgame UI as a player would.
     public static class Outgame
     {
-        public static OutgameUIMain Start()
+        public static OutgameUIMain Start(string dir = null)
         {
-            Game.Start();
+            if (dir == null) Game.Start(); else Host.Start(dir);
             EngineHost.Run(11f);
             return Object.FindObjectOfType<OutgameUIMain>();
         }
@@ -33,7 +33,7 @@ namespace ValdaRix.Tests
     public class J14_OutgameMenuTests
     {
         [Fact]
-        public void MenuBarOpensOnePageAtATimeTopBarShowsWalletAndSettings()
+        public void MenuBarOpensOnePageAtATimeAndClosesItAgainTopBarShowsWalletAndSettings()
         {
             var ui = Outgame.Start();
             var upgrades = Outgame.Button(ui.Menu, "BTN_Upgrades");
@@ -52,6 +52,9 @@ namespace ValdaRix.Tests
 
             Outgame.Click(Outgame.Button(ui.Menu, "BTN_X"));
             Assert.False(ui.Page_Summon.gameObject.activeSelf || ui.Menu.Visible_XButton);
+            ui.OpenMenu(E_MenuType.Weapon);
+            ui.OpenMenu(E_MenuType.Weapon);
+            Assert.False(ui.Page_Weapon.gameObject.activeSelf);
             Assert.Equal(E_MenuType.Main, ui.CurMenuType);
 
             Outgame.Click(Outgame.Button(ui.Top, "BTN_Settings"));
@@ -64,21 +67,9 @@ namespace ValdaRix.Tests
         }
 
         [Fact]
-        public void OpeningTheOpenMenuAgainClosesIt()
-        {
-            var ui = Outgame.Start();
-            ui.OpenMenu(E_MenuType.Weapon);
-            ui.OpenMenu(E_MenuType.Weapon);
-            Assert.False(ui.Page_Weapon.gameObject.activeSelf);
-            Assert.Equal(E_MenuType.Main, ui.CurMenuType);
-        }
-
-        [Fact]
         public void TutorialArrowsWalkTheStepsFromAFreshSaveAndShowTheSavedStepAfterARestart()
         {
-            string dir = Game.Start();
-            EngineHost.Run(11f);
-            var ui = Object.FindObjectOfType<OutgameUIMain>();
+            var ui = Outgame.Start();
             Assert.False(ui.GO_TutoArrow_Upgrade.activeSelf || ui.GO_TutoArrow_Summon.activeSelf);
 
             UserData.LevelUp(); // the level first rises; the next bone eaten shows the level-up arrow
@@ -86,9 +77,7 @@ namespace ValdaRix.Tests
             Outgame.Click(ui.GO_TutoArrow_Upgrade.GetComponent<Button>());
             Assert.False(ui.GO_TutoArrow_Upgrade.activeSelf);
 
-            Host.Start(dir);
-            EngineHost.Run(11f);
-            ui = Object.FindObjectOfType<OutgameUIMain>();
+            ui = Outgame.Start(Application.persistentDataPath);
             Outgame.Click(ui.GO_TutoArrow_Summon.GetComponent<Button>());
             Assert.False(ui.GO_TutoArrow_Summon.activeSelf);
             Assert.Equal((int)UserData.UserData_Battle.E_OnBoardingProgress.SummonTuto_Cleared, UserData.Battle.OnBoardingProgress);

@@ -9,7 +9,6 @@ namespace ValdaRix.Tests
 {
     public static class Battle
     {
-        /// <summary>Boots from scene 0 until scene 1's battle runs.</summary>
         public static BattleManager Start()
         {
             Game.Start();
@@ -39,7 +38,6 @@ namespace ValdaRix.Tests
 
             for (int i = 0; i < 40 && UserData.Battle.Stage == stage; i++)
             {
-                Assert.Equal(stage, UserData.Battle.Stage);
                 Battle.KillAll(bm);
                 EngineHost.Run(0.5f);
             }

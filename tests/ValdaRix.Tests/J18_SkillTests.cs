@@ -10,15 +10,12 @@ namespace ValdaRix.Tests
 {
     public class J18_SkillTests
     {
-        // Away from where the waves come: no enemy is near unless a test puts it there.
+        // away from the waves
         static readonly Vector3 Field = new Vector3(100, 0, -100);
 
-        // Scene 1's battle with the waves stopped and the field cleared, the player in the Field facing +z.
         static Player StartBattle()
         {
-            Game.Start();
-            while (!Object.FindObjectOfType<GameManager>())
-                EngineHost.Step();
+            Game.Scene1();
             EngineHost.Run(1f);
             var bm = BattleManager.Shared;
             bm.ChangePhase(E_GamePhase.NONE);
@@ -31,7 +28,6 @@ namespace ValdaRix.Tests
 
         static List<Bullet> Active() => Object.FindObjectsOfType<Bullet>().ToList();
 
-        // The bullets that become active while the frames run.
         static List<Bullet> Fired(float seconds)
         {
             var fired = Active();
@@ -74,7 +70,7 @@ namespace ValdaRix.Tests
             Assert.True(enemy.CurHP < enemy.MaxHP, "the rifle bullet reaches the enemy in front");
             Assert.False(bullet.gameObject.activeSelf, "a bullet that hits goes back to its pool");
 
-            // each skill id of a weapon or summon has its class, and each class is some weapon's or summon's skill
+            // skill ids of the data and SKO_ classes match
             var ids = DataBase.GetValues<WeaponInfo>(DataBase.TYPE_BY.ID).SelectMany(w => new[] { w.BA_Id, w.Sk1_Id, w.Sk2_Id, w.Sk3_Id })
                 .Concat(DataBase.GetValues<SummonInfo>(DataBase.TYPE_BY.ID).Select(s => s.SkillId)).Where(id => id != null).Distinct();
             Assert.Equal(typeof(BattleSkillObject).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(BattleSkillObject))).Select(t => t.Name).OrderBy(n => n),

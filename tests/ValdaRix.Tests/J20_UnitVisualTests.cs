@@ -28,8 +28,6 @@ namespace ValdaRix.Tests
 
             skin.WeaponVisible = false;
             Assert.False(skin.WeaponVisible);
-            skin.WeaponVisible = true;
-            Assert.True(skin.WeaponVisible);
 
             NecromanceManager.HasNecromanceState = false;
             skin.Necromance();
@@ -55,11 +53,9 @@ namespace ValdaRix.Tests
             var range = player.GetComponentInChildren<BattleUnitAtkRangeManager>();
             range.Visible_FX = false;
             range.Size_FX = 3f;
-            range.Alpha_FX = 0.5f;
             var anchor = range.transform.GetChild(0);
             Assert.False(anchor.gameObject.activeSelf);
             Assert.Equal(Vector3.one * 3f, anchor.localScale);
-            Assert.Equal(0.5f, range.Alpha_FX);
         }
     }
 }

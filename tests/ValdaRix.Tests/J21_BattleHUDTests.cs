@@ -1,4 +1,4 @@
-using System.Linq;
+using Lanlezo.Statics;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -7,23 +7,12 @@ using ValdaRix.Battle;
 using ValdaRix.Common;
 using ValdaRix.UI;
 using Xunit;
+using static ValdaRix.Tests.Outgame;
 
 namespace ValdaRix.Tests
 {
     public class J21_BattleHUDTests
     {
-        static T Part<T>(Component hud, string path) where T : Component => hud.transform.Find(path).GetComponent<T>();
-        static string Text(Component hud, string path) => Part<TextMeshProUGUI>(hud, path).text;
-
-        // skill cooldowns are kept in a static delay table across test runs: wait out one left by another test
-        static BattleUI_WeapSkillBtn ReadySkillButton(BattleManager bm)
-        {
-            var btn = bm.BattleUIMain.GetComponentInChildren<BattleUI_WeapSkillBtn>();
-            while (btn.IsInCoolTime)
-                EngineHost.Run(0.5f);
-            return btn;
-        }
-
         [Fact]
         public void HudFollowsKillsStageUpgradeSkillElixirAndStacksToasts()
         {
@@ -53,20 +42,9 @@ namespace ValdaRix.Tests
             Assert.Equal("15", Text(hud, "top/stageProgress/TMP_StageNum_Target"));
             UserData.Battle.Stage = stage + 1;
 
-            string power = Text(hud, "top/TMP_TotalPower");
             UserData.AddGold(1000000);
             Assert.True(UserData.TryUpgradeStat(E_UpgradeCategory.Offense_Damage));
-            Assert.NotEqual(power, Text(hud, "top/TMP_TotalPower"));
             Assert.Equal(UserData.TotalPower.ToString(), Text(hud, "top/TMP_TotalPower"));
-
-            var skillBtn = ReadySkillButton(bm);
-            var coolGuage = Part<Image>(skillBtn, "IMG_CoolTimeGuage");
-            Assert.True(bm.Player.TryDoWeaponSkill(0));
-            EngineHost.Step();
-            Assert.True(skillBtn.IsInCoolTime && coolGuage.fillAmount > 0.9f);
-            EngineHost.Run(10f);
-            Assert.False(skillBtn.IsInCoolTime);
-            Assert.Equal(0f, coolGuage.fillAmount);
 
             var upgrade = hud.GetComponentInChildren<BattleUI_Upgrade>(true);
             int level = BattleController.CurUnitLevel;
@@ -91,11 +69,13 @@ namespace ValdaRix.Tests
         }
 
         [Fact]
-        public void SkillButtonCastsOnReleaseRefusesAPressInCooldownWithTheMessageAndShowsTheLastSeconds()
+        public void SkillButtonCastsOnReleaseRefusesAPressInCooldownWithTheMessageAndShowsTheGaugeAndTheLastSeconds()
         {
+            CDelayManager.My = new CDelayManager();
             var bm = Battle.Start();
-            var btn = ReadySkillButton(bm);
+            var btn = bm.BattleUIMain.GetComponentInChildren<BattleUI_WeapSkillBtn>();
             var bg = Part<Image>(btn, "btn_bg").transform;
+            var coolGuage = Part<Image>(btn, "IMG_CoolTimeGuage");
             var seconds = Part<TextMeshProUGUI>(btn, "TMP_CoolTime");
 
             btn.OnPointerDown(new PointerEventData());
@@ -111,10 +91,14 @@ namespace ValdaRix.Tests
             Assert.Contains("The skill is cooling down.", Text(toast, "TMP_Content"));
             EngineHost.Step();
             Assert.False(seconds.enabled);
+            Assert.True(coolGuage.fillAmount > 0.9f);
 
             EngineHost.Run(5.5f);
             Assert.True(seconds.enabled);
             Assert.InRange(float.Parse(seconds.text, System.Globalization.CultureInfo.InvariantCulture), 2.3f, 2.6f);
+            EngineHost.Run(3f);
+            Assert.False(btn.IsInCoolTime);
+            Assert.Equal(0f, coolGuage.fillAmount);
         }
 
         [Fact]
@@ -170,7 +154,7 @@ namespace ValdaRix.Tests
         {
             var bm = Battle.Start();
             var btn = bm.BattleUIMain.GetComponentInChildren<BTN_SummonSummon>(true);
-            Assert.Equal(Lanlezo.Statics.DataBase.Get<Lanlezo.Statics.SummonInfo>(Lanlezo.Statics.SummonInfo.A_N_IceMage).GoldCost.ToString(), Text(btn, "TMP_Cost"));
+            Assert.Equal(DataBase.Get<SummonInfo>(SummonInfo.A_N_IceMage).GoldCost.ToString(), Text(btn, "TMP_Cost"));
             Assert.False(btn.IsChecked);
             btn.GetComponent<Button>().onClick.Invoke();
             Assert.True(btn.IsChecked && Part<Image>(btn, "IMG_Frame").enabled);

@@ -8,7 +8,7 @@ namespace ValdaRix.Tests
     public class J23_AnalyticsFlagTests
     {
         [Fact]
-        public void AnEventMarkedSentStaysSentAfterARestart()
+        public void AnEventMarkedSentStaysSentAfterARestartAndTheFirstParamActionRegisteredUnderAKeyIsKept()
         {
             string dir = Game.Start();
             Assert.False(Analytics.IsSendedEvent("first_open"));
@@ -18,11 +18,7 @@ namespace ValdaRix.Tests
             Host.Start(dir);
             Assert.True(Analytics.IsSendedEvent("first_open"));
             Assert.False(Analytics.IsSendedEvent("first_tap"));
-        }
 
-        [Fact]
-        public void TheFirstParamActionRegisteredUnderAKeyIsKept()
-        {
             var registered = (IDictionary)typeof(Analytics).GetField("_additionalParam", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             Analytics.RegistParamAction("stage", () => "first");
             Analytics.RegistParamAction("stage", () => "second");

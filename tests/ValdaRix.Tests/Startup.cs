@@ -10,7 +10,6 @@ namespace ValdaRix.Tests
 {
     public static class Game
     {
-        /// <summary>Starts the program the way the host does, with a fresh save folder.</summary>
         public static string Start(int seed = 1)
         {
             string dir = Directory.CreateTempSubdirectory("valdarix-test").FullName;
@@ -18,7 +17,6 @@ namespace ValdaRix.Tests
             return dir;
         }
 
-        /// <summary>Starts the program (on dir's save, a fresh one if null) until scene 1's GameManager has loaded the tables and the save.</summary>
         public static string Scene1(string dir = null)
         {
             if (dir == null) dir = Start(); else Host.Start(dir);
