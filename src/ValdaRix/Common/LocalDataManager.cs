@@ -2,6 +2,7 @@ using System;
 using Lanlezo.Statics;
 using UnityEngine;
 using System.Numerics;
+using System.Globalization;
 
 namespace ValdaRix.Common
 {
@@ -159,8 +160,8 @@ namespace ValdaRix.Common
 
             ValdaRix.Battle.UnitStat enemyStat = new ValdaRix.Battle.UnitStat();
 
-            enemyStat.HpMax = float.Parse(stageInfo.EnemyHp);
-            enemyStat.Attack = float.Parse(stageInfo.EnemyAtk);
+            enemyStat.HpMax = float.Parse(stageInfo.EnemyHp, CultureInfo.InvariantCulture);
+            enemyStat.Attack = float.Parse(stageInfo.EnemyAtk, CultureInfo.InvariantCulture);
 
             // 스테이지가 진행될수록 commonRate 만큼 곱해서 높아짐
             float commonRate = 1.01f;
@@ -172,7 +173,7 @@ namespace ValdaRix.Common
 
             if (IsBossStage(stageNum))
             {
-                enemyStat *= float.Parse(DataBase.Get<RemoteConfig>(RemoteConfig.Stage_BossHPMultiplyThenNormalEnemy).value);
+                enemyStat *= float.Parse(DataBase.Get<RemoteConfig>(RemoteConfig.Stage_BossHPMultiplyThenNormalEnemy).value, CultureInfo.InvariantCulture);
             }
 
             return enemyStat;

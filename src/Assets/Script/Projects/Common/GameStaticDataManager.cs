@@ -15,13 +15,8 @@ namespace ValdaRix.Common
         // 누적 경험치 expAcc 의 레벨, diff 는 그 레벨이 끝나는 누적 경험치
         public int GetExpTable(BigInteger expAcc, out BigInteger diff)
         {
-            int level = 1;
-            diff = LocalDataManager.GetNextLevelUpRequireExp_Player(level);
-            while (diff < expAcc)
-            {
-                level++;
-                diff += LocalDataManager.GetNextLevelUpRequireExp_Player(level);
-            }
+            int level = LocalDataManager.GetCurrentLevelByAccExp(1, expAcc - 1);
+            diff = LocalDataManager.GetLevelUpRequireExp_Acc_Player(level);
             return level;
         }
     }
