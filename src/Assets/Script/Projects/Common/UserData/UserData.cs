@@ -79,10 +79,8 @@ namespace ValdaRix.Common
 
             public float GetCurLevelExpRate()
             {
-                int level = GameStaticDataManager.GetInstance().GetExpTable((Exp_Acc + 1), out BigInteger diff);
                 //현재 레벨 안에서의 진행도
-                BigInteger levelExp = LocalDataManager.GetNextLevelUpRequireExp_Player(level);
-                return (float)(((decimal)(Exp_Acc - diff + levelExp) / (decimal)levelExp) * 100);
+                return LocalDataManager.GetExpRateByAccExp(1, Exp_Acc) * 100;
             }
         }
 
