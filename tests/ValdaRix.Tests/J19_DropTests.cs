@@ -42,6 +42,7 @@ namespace ValdaRix.Tests
             var enemy = bm.Enemies[0];
             UserData.Currency.Exp_Acc = 129 - enemy.UnitInfo.DeadBone;
             enemy.TakeDamage(enemy.MaxHP, bm.Player);
+            EngineHost.Step(); // the bone moves into the bullet layer
 
             bm.RestartBattle();
             Assert.Equal(129, UserData.Currency.Exp_Acc);

@@ -207,9 +207,9 @@ namespace ValdaRix.Battle
             {
                 GameManager.Shared.Player.ClearBattlePositionInfo();
                 ReleaseAllEnemies();
+                UnregistAndEatExpBones();
                 ReleaseAllBullets();
                 ReleaseAllEffects();
-                UnregistAndEatExpBones();
                 UnregistAndEatDropItems();
             }
             //현재 전투 포지션의 프레임정보 전부 삭제
