@@ -20,12 +20,13 @@ namespace ValdaRix.Tests
 
             enemy.TakeDamage(enemy.MaxHP, bm.Player);
             var bone = Object.FindObjectsOfType<FX_DeadBone>().Single();
-            Assert.IsType<DropItem_Gold>(Assert.Single(bm.DropItmes));
+            var drop = Assert.IsType<DropItem_Gold>(Assert.Single(bm.DropItmes));
             bm.CreateDropWeapon(WeaponInfo.W_N_AR, Vector3.forward);
             Assert.Equal(2, bm.DropItmes.Count);
 
             EngineHost.Run(1.1f);
             Assert.Empty(bm.DropItmes);
+            Assert.False(drop); // eaten: destroyed, not left inactive
             Assert.Equal(gold + enemy.UnitInfo.DeadGold, UserData.Currency.Gold);
             Assert.NotNull(UserData.GetWeaponOwnInfo(WeaponInfo.W_N_AR));
 

@@ -23,7 +23,7 @@ namespace ValdaRix.Battle{
 			_eaten = true;
 			GiveReward();
 			BattleManager.Shared.UnregistDropItem(this);
-			gameObject.Release();
+			Destroy(gameObject);
 		}
 
 		protected virtual void GiveReward() { }
