@@ -131,9 +131,10 @@ namespace ValdaRix.Tests
         {
             var bm = Battle.Start();
             var hud = bm.BattleUIMain;
-            UserData.AddExp(30);
+            UserData.AddExp(300);
             Assert.Equal(UserData.Currency.GetCurLevelExpRate() / 100f, Part<Image>(hud, "bottom/expGuage/IMG_ExpGuageFill").fillAmount, 3);
             Assert.Contains(UserData.Currency.GetCurLevelExpRate().ToString("F1"), Text(hud, "bottom/expGuage/TMP_Rate"));
+            Assert.Equal(Text(hud, "bottom/TMP_CostAmount"), Text(hud.GetComponentInChildren<BattleUI_Upgrade>(true), "TMP_CostAmount"));
 
             var bossBar = hud.GetComponentInChildren<BattleUI_BossHpBar>(true);
             EngineHost.Step();

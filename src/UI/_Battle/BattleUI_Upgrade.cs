@@ -100,6 +100,7 @@ namespace ValdaRix.UI
             _BTN_Summons.ForEach(btn => btn.Init());
             CurElixir = _curElixir;
             CurLevel = BattleController.CurUnitLevel;
+            UserData.OnChangedLevelEvent.AddListener(level => CurLevel = level);
         }
 
         public void Show()
