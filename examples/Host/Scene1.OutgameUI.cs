@@ -1,6 +1,7 @@
 // Scene 1's outgame UI as its scene file lays it out: the sound player, and under one canvas the menu bar, the top
 // bar, the Upgrade/Weapon/Summon pages with their slots and item cards, the detail popups and the popup stack.
 using System.Collections.Generic;
+using Lanlezo.Statics;
 using Lanlezo.UIv2;
 using UnityEngine;
 using UnityEngine.UI;
@@ -59,7 +60,8 @@ public static partial class Host
                 equipCards.Add(card);
             }
             var ownCards = Get<List<ItemCard>>(contents, ownField);
-            for (int i = 0; i < 10; i++)
+            int count = type == E_ItemType.Summon ? DataBase.GetCount<SummonInfo>() : DataBase.GetCount<WeaponInfo>();
+            for (int i = 0; i < count; i++)
                 ownCards.Add(CardParts(SceneBuilder.Fill(Child(contents.transform, "Own_" + i).AddComponent<ItemCard>())));
         }
 
