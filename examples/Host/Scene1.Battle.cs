@@ -73,7 +73,7 @@ public static partial class Host
             SceneBuilder.Fill(Child<BattleUnitShadowManager>(unit.gameObject, "Shadow"));
             var range = Child<BattleUnitAtkRangeManager>(unit.gameObject, "AtkRange");
             Set(range, "_hostUnit", unit);
-            SceneBuilder.Fill(range);
+            Get<GameObject>(SceneBuilder.Fill(range), "_atkRangeFxAnchor").SetActive(range.Visible_FX);
             var skin = unit.Body;
             Set(skin, "_ragdollRigidbodys", new[] { skin.T_HipTransform.gameObject.AddComponent<Rigidbody>() });
             Set(skin, "_allRenderers", new[] { skin.BodyRenderer });

@@ -51,10 +51,10 @@ namespace ValdaRix.Tests
             Assert.False(shadow.transform.GetChild(0).gameObject.activeSelf);
 
             var range = player.GetComponentInChildren<BattleUnitAtkRangeManager>();
-            range.Visible_FX = false;
+            range.Visible_FX = true;
             range.Size_FX = 3f;
             var anchor = range.transform.GetChild(0);
-            Assert.False(anchor.gameObject.activeSelf);
+            Assert.True(anchor.gameObject.activeSelf);
             Assert.Equal(Vector3.one * 3f, anchor.localScale);
         }
     }
