@@ -13,6 +13,7 @@ namespace ValdaRix.Battle
         int _skillIndex;
         Vector3 _lookVector;
 
+        public Player HostPlayer => _hostPlayer;
 		public bool IsSkillCasting => _isSkillCasting;
 
 		public void Init(Player player)
