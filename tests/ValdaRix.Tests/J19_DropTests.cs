@@ -20,12 +20,13 @@ namespace ValdaRix.Tests
 
             enemy.TakeDamage(enemy.MaxHP, bm.Player);
             var bone = Object.FindObjectsOfType<FX_DeadBone>().Single();
-            Assert.IsType<DropItem_Gold>(Assert.Single(bm.DropItmes));
+            var drop = Assert.IsType<DropItem_Gold>(Assert.Single(bm.DropItmes));
             bm.CreateDropWeapon(WeaponInfo.W_N_AR, Vector3.forward);
             Assert.Equal(2, bm.DropItmes.Count);
 
             EngineHost.Run(1.1f);
             Assert.Empty(bm.DropItmes);
+            Assert.False(drop); // eaten: destroyed, not left inactive
             Assert.Equal(gold + enemy.UnitInfo.DeadGold, UserData.Currency.Gold);
             Assert.NotNull(UserData.GetWeaponOwnInfo(WeaponInfo.W_N_AR));
 
@@ -42,6 +43,7 @@ namespace ValdaRix.Tests
             var enemy = bm.Enemies[0];
             UserData.Currency.Exp_Acc = 129 - enemy.UnitInfo.DeadBone;
             enemy.TakeDamage(enemy.MaxHP, bm.Player);
+            EngineHost.Step(); // the bone moves into the bullet layer
 
             bm.RestartBattle();
             Assert.Equal(129, UserData.Currency.Exp_Acc);
