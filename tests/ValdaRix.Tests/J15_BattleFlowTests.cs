@@ -90,6 +90,8 @@ namespace ValdaRix.Tests
             Assert.True(bm.IsBattlePhase);
             Assert.True(boss.FollowPosition.z < 20);
             EngineHost.Run(1.5f);
+            EngineHost.SendToAll("OnApplicationPause", true);
+            EngineHost.SendToAll("OnApplicationPause", false);
             Assert.Equal(E_GamePhase.TIMEOUT, bm.Phase);
             EngineHost.Run(1.5f);
             Assert.True(bm.IsBattlePhase);

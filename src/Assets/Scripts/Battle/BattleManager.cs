@@ -86,6 +86,7 @@ namespace ValdaRix.Battle
         // dict -> list for indexing
         [Header("State")]
         [SerializeField] private E_GamePhase _phase;
+        private E_GamePhase _phaseBeforePause;
         [SerializeField] private SerializableDictionary<int, Enemy> _enemies;
         [SerializeField] private SerializableDictionary<int, Summon> _allies;
         
@@ -242,6 +243,7 @@ namespace ValdaRix.Battle
                 try
                 {
                     //Game just entered background
+                    _phaseBeforePause = _phase;
                     ChangePhase(E_GamePhase.NONE);
                     GameManager.Shared.Player.ClearBattlePositionInfo();
                     UserData.SaveAll();
@@ -251,8 +253,8 @@ namespace ValdaRix.Battle
                     Debug.Log("Pause! : Save Failed!");
                 }
             }
-            else //복귀하면 전투를 이어간다
-                _phase = E_GamePhase.BATTLE;
+            else //복귀하면 일시정지 전 상태로 돌아간다
+                _phase = _phaseBeforePause;
         }
 
         
