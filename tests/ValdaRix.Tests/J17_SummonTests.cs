@@ -28,6 +28,8 @@ namespace ValdaRix.Tests
             EngineHost.Step();
             var click = prop.ActionWhenClicked_SummonBtn;
             Assert.NotNull(click);
+            EngineHost.Run(3.1f);
+            Assert.NotSame(click, prop.ActionWhenClicked_SummonBtn);
             int skills = Object.FindObjectsOfType<BattleSkillObject>().Length;
             click(null);
             Assert.Equal(skills + 1, Object.FindObjectsOfType<BattleSkillObject>().Length);

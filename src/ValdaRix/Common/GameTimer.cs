@@ -11,6 +11,7 @@ namespace ValdaRix.Common
     {
         [SerializeField] private string _timerName;
         [SerializeField] private float _timerLimit;
+        [SerializeField] private float _baseLifeCycle;
         [SerializeField] private float _elapsed;
         [SerializeField] private E_PausableTimerState _state;
 
@@ -33,7 +34,7 @@ namespace ValdaRix.Common
 
         public GameTimer SetInterval(float time, string timerName)
         {
-            _timerLimit = time;
+            _timerLimit = _baseLifeCycle = time;
             _timerName = timerName;
             return this;
         }
@@ -46,7 +47,7 @@ namespace ValdaRix.Common
 
         public GameTimer IncreaseBaseLifeCycle(float time)
         {
-            _timerLimit += time;
+            _timerLimit = _baseLifeCycle + time;
             return this;
         }
 
