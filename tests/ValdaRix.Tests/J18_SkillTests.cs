@@ -117,6 +117,13 @@ namespace ValdaRix.Tests
             EngineHost.Run(2.1f);
             Assert.True(enemy.CurHP < enemyHP, "and hurts it");
             Assert.False(enemy.GetComponentInChildren<FreezeMonoBuffer>(), "until its time is over");
+
+            enemyHP = enemy.CurHP;
+            enemy.transform.position = Field + Vector3.forward * 10;
+            Cast(SummonInfo.A_N_Death);
+            Assert.True(enemy.CurHP < enemyHP, "incinerate burns the aimed enemy out of the summon's own range");
+            EngineHost.Run(0.5f);
+            Assert.Equal(player.GetComponentsInChildren<BattleSkillObject>().Length, Object.FindObjectsOfType<BattleSkillObject>().Length);
         }
 
         [Fact]

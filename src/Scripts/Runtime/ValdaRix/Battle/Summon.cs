@@ -41,7 +41,10 @@ namespace ValdaRix.Battle
             var target = BattleManager.Shared.GetUnitByHash(int.TryParse(ActiveSkillManager.SummonInBattleUI_Hash, out var hash) ? hash : 0);
             var sko = BattleSkillObject.Create(_info_Summon.SkillId, this);
             if (sko)
+            {
                 sko.DoSkill(this, target);
+                Destroy(sko.gameObject, sko.Info.InstanceTime);
+            }
         }
     }
 
