@@ -122,6 +122,7 @@ namespace ValdaRix.Tests
 
             var boss = (Enemy)Assert.Single(bm.Enemies, e => ((Enemy)e).IsBoss);
             Assert.Equal(LocalDataManager.GetBossUnitInfo(10).key, boss.ID);
+            Assert.True(boss.FollowPosition.z > 10, "the boss enters where the waves do");
             int count = bm.Enemies.Count;
             EngineHost.Run(3f);
             Assert.Equal(count, bm.Enemies.Count);

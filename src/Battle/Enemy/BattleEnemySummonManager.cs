@@ -255,7 +255,7 @@ namespace ValdaRix.Battle
             ++_curSummonCount;
             var spot = new GameObject(nameof(EnemySummonSpot)).AddComponent<EnemySummonSpot>();
             spot.transform.SetParent(BattleManager.Shared.T_EnemyLayer, false);
-            spot.transform.localPosition = _portalAnchor.position;
+            spot.transform.localPosition = new Vector3(0, BattleConstant.BattleZoneYSize, BattleConstant.BattleArea.yMax * 2);
             spot.StartSummon(LocalDataManager.GetBossUnitInfo(BattleManager.Shared.CurStage).key);
         }
 
