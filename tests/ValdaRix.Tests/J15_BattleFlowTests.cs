@@ -83,10 +83,10 @@ namespace ValdaRix.Tests
 
             bm.ReleaseAllEnemies();
             bm.SummonManager.StopEnemySummoning();
-            var boss = (Enemy)bm.CreateEnemy(UnitInfo.E_Tanker_Boss, new Vector3(0, 0, 60), isBoss: true);
+            var boss = (Enemy)bm.CreateEnemy(UnitInfo.E_Tanker_Boss, new Vector3(0, 0, 105), isBoss: true);
             bm.RegistEnemy(boss);
             EngineHost.SendToAll("OnApplicationPause", false);
-            EngineHost.Run(29f);
+            EngineHost.Run(59f);
             Assert.True(bm.IsBattlePhase);
             Assert.True(boss.FollowPosition.z < 20);
             EngineHost.Run(1.5f);
