@@ -83,13 +83,15 @@ namespace ValdaRix.Tests
 
             bm.ReleaseAllEnemies();
             bm.SummonManager.StopEnemySummoning();
-            var boss = (Enemy)bm.CreateEnemy(UnitInfo.E_Tanker_Boss, new Vector3(0, 0, 60), isBoss: true);
+            var boss = (Enemy)bm.CreateEnemy(UnitInfo.E_Tanker_Boss, new Vector3(0, 0, 105), isBoss: true);
             bm.RegistEnemy(boss);
             EngineHost.SendToAll("OnApplicationPause", false);
-            EngineHost.Run(29f);
+            EngineHost.Run(59f);
             Assert.True(bm.IsBattlePhase);
             Assert.True(boss.FollowPosition.z < 20);
             EngineHost.Run(1.5f);
+            EngineHost.SendToAll("OnApplicationPause", true);
+            EngineHost.SendToAll("OnApplicationPause", false);
             Assert.Equal(E_GamePhase.TIMEOUT, bm.Phase);
             EngineHost.Run(1.5f);
             Assert.True(bm.IsBattlePhase);
@@ -120,6 +122,7 @@ namespace ValdaRix.Tests
 
             var boss = (Enemy)Assert.Single(bm.Enemies, e => ((Enemy)e).IsBoss);
             Assert.Equal(LocalDataManager.GetBossUnitInfo(10).key, boss.ID);
+            Assert.True(boss.FollowPosition.z > 10, "the boss enters where the waves do");
             int count = bm.Enemies.Count;
             EngineHost.Run(3f);
             Assert.Equal(count, bm.Enemies.Count);
