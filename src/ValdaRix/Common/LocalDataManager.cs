@@ -173,7 +173,7 @@ namespace ValdaRix.Common
 
             if (IsBossStage(stageNum))
             {
-                enemyStat *= float.Parse(DataBase.Get<RemoteConfig>(RemoteConfig.Stage_BossHPMultiplyThenNormalEnemy).value, CultureInfo.InvariantCulture);
+                enemyStat *= RemoteConfig.GetFloat(RemoteConfig.Stage_BossHPMultiplyThenNormalEnemy);
             }
 
             return enemyStat;

@@ -9,7 +9,7 @@ namespace ValdaRix.Battle
         public void Init(BattleManager battleManager, string unitId, UnityEngine.Vector3 startPos, UnityEngine.Vector3 targetPos, UnitStat stat, E_Camp camp, bool isBoss)
         {
             _isBoss = isBoss;
-            _bossLimitTime = float.Parse(Lanlezo.Statics.DataBase.Get<Lanlezo.Statics.RemoteConfig>(Lanlezo.Statics.RemoteConfig.Battle_BossClearLimitTimeSec).value, System.Globalization.CultureInfo.InvariantCulture);
+            _bossLimitTime = Lanlezo.Statics.RemoteConfig.GetFloat(Lanlezo.Statics.RemoteConfig.Battle_BossClearLimitTimeSec);
             UnitInfo = ValdaRix.Common.LocalDataManager.GetUnitInfo(unitId);
             base.Init(battleManager, unitId, startPos, stat, targetPos - startPos, camp);
         }

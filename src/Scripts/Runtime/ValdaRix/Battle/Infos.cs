@@ -36,18 +36,17 @@ namespace ValdaRix.Battle
         //능력치 포인트 -> 전투 수치
         public class StatManager
         {
-            static float Config(string key) => float.Parse(DataBase.Get<RemoteConfig>(key).value, System.Globalization.CultureInfo.InvariantCulture);
             static UnitInfo PlayerInfo => UnitInfo.GetData(UnitInfo.Player);
 
             public float GetInfo_MoveSpeed(int speed) => PlayerInfo.MoveSpeed * (1 + speed * 0.01f);
             public float GetInfo_DamageReductionRate(int resolve) => Mathf.Min(UserData.GetPlayerStat().Defense + resolve, 100f) * 0.01f;
-            public float GetInfo_Vit(int resolve) => UserData.GetPlayerStat().HpMax + resolve * Config(RemoteConfig.Stat_PerUpg_MaxHp);
-            public float GetInfo_ShortDamageBonusRate(int strength) => strength * Config(RemoteConfig.Stat_PerUpg_Atk) * 0.01f;
-            public float GetInfo_ShortTriggerChance(int agility) => (UserData.GetPlayerStat().CriticalChance + agility * Config(RemoteConfig.Stat_PerUpg_CritRate)) * 0.01f;
-            public float GetInfo_AttSpeed(int agility) => PlayerInfo.AtkSpd + agility * Config(RemoteConfig.Stat_PerUpg_AtkSpd);
+            public float GetInfo_Vit(int resolve) => UserData.GetPlayerStat().HpMax + resolve * RemoteConfig.GetFloat(RemoteConfig.Stat_PerUpg_MaxHp);
+            public float GetInfo_ShortDamageBonusRate(int strength) => strength * RemoteConfig.GetFloat(RemoteConfig.Stat_PerUpg_Atk) * 0.01f;
+            public float GetInfo_ShortTriggerChance(int agility) => (UserData.GetPlayerStat().CriticalChance + agility * RemoteConfig.GetFloat(RemoteConfig.Stat_PerUpg_CritRate)) * 0.01f;
+            public float GetInfo_AttSpeed(int agility) => PlayerInfo.AtkSpd + agility * RemoteConfig.GetFloat(RemoteConfig.Stat_PerUpg_AtkSpd);
             public float GetInfo_HitRate(int intellect) => 1f - UserData.GetPlayerStat().DodgeRate * 0.01f + intellect * 0.01f;
             public float GetInfo_IgnoreArmor(int intellect) => intellect * 0.01f;
-            public float GetInfo_LongTriggerChance(int power) => (UserData.GetPlayerStat().CriticalChance + power * Config(RemoteConfig.Stat_PerUpg_CritRate)) * 0.01f;
+            public float GetInfo_LongTriggerChance(int power) => (UserData.GetPlayerStat().CriticalChance + power * RemoteConfig.GetFloat(RemoteConfig.Stat_PerUpg_CritRate)) * 0.01f;
             public float GetInfo_ExplosionArea(int power) => 1f + power * 0.01f;
             public float GetInfo_ExplosionAttack(int power) => power * (1f + UserData.GetPlayerStat().CriticalDamage * 0.01f);
         }

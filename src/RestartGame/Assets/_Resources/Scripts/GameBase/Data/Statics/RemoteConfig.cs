@@ -8,6 +8,9 @@ namespace Lanlezo.Statics
 
         public string value;
 
+        // 설정 값을 숫자로 (기기 언어와 상관없이)
+        public static float GetFloat(string key) => float.Parse(DataBase.Get<RemoteConfig>(key).value, System.Globalization.CultureInfo.InvariantCulture);
+
         public const string Battle_BossStageCycle = "Battle_BossStageCycle";
 
         public const string KillCountHuddlePerStage = "KillCountHuddlePerStage";
