@@ -12,6 +12,7 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction> _calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => _calls.Add(call);
+        public void RemoveAllListeners() => _calls.Clear();
         public void Invoke()
         {
             foreach (var c in _calls.ToArray()) c();

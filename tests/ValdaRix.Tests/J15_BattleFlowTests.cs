@@ -48,7 +48,7 @@ namespace ValdaRix.Tests
             Assert.Equal(stage + 1, UserData.Battle.Stage);
             EngineHost.Run(1.5f);
             Assert.True(bm.IsBattlePhase);
-            Assert.NotEmpty(bm.Enemies);
+            Assert.Equal(3 + 4, bm.SummonManager.RemainCount + bm.SummonManager.KillCount); // stage 2: waves of 3, then 4
             Assert.Equal(2, bm.Player.Body.T_WeaponAnchor.childCount);
         }
 

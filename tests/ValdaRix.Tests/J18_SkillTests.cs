@@ -141,6 +141,7 @@ namespace ValdaRix.Tests
             Assert.True(reused.gameObject.activeSelf);
             Assert.True(Vector3.Distance(new Vector3(1, 2, 3), reused.transform.position) < 1e-4f);
             Assert.True(Vector3.Distance(Vector3.right, reused.transform.forward) < 1e-4f);
+            Assert.True(Vector3.Distance(reused.transform.position, BulletPool.CreateBullet("SKO_BA_RF", hostBullet: reused).transform.position) < 1e-4f);
 
             var fx = EffectPool.CreateEffect("VFX_Boss_Summon_Ro", Vector3.one, Vector3.forward);
             EngineHost.Run(fx.Info.Duration + 0.1f);
@@ -182,6 +183,33 @@ namespace ValdaRix.Tests
                 Assert.InRange(angle * side, gap - 15.01f, gap + 15.01f);
                 BattleManager.Shared.ReleaseAllBullets();
             }
+            // facing back, each bullet still turns to its own side
+            player.transform.forward = Vector3.back;
+            float turned = 0;
+            for (int i = 0; i < 20; i++)
+            {
+                smg.DoSkill(player);
+                turned += Active().Single().transform.forward.x * (i % 2 == 0 ? 1 : -1);
+                BattleManager.Shared.ReleaseAllBullets();
+            }
+            Assert.True(turned > 0);
+        }
+
+        [Fact]
+        public void DashesCarryThePlayerTwoUnitsAlongItsFacingOrTowardItsTarget()
+        {
+            var player = StartBattle();
+            BattleSkillObject.Create("SK_RV_1", player).DoSkill(player);
+            EngineHost.Run(0.1f);
+            Assert.InRange(player.transform.position.z - Field.z, 0.5f, 2f);
+            EngineHost.Run(0.2f);
+            Assert.True(Vector3.Distance(Field + Vector3.forward * 2, player.transform.position) < 1e-3f);
+
+            var start = player.transform.position;
+            BattleManager.Shared.SummonEnemy(UnitInfo.E_Melee, start + Vector3.right * 6);
+            BattleSkillObject.Create("SK_RV_3", player).DoSkill(player, BattleManager.Shared.GetNearestEnemy(start));
+            EngineHost.Run(0.5f);
+            Assert.True(Vector3.Distance(start + Vector3.right * 2, player.transform.position) < 1e-3f);
         }
     }
 }

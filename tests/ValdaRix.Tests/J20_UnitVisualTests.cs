@@ -26,8 +26,11 @@ namespace ValdaRix.Tests
             Assert.Same(skin.OriginMaterial_Body, skin.BodyRenderer.material);
             Assert.Equal(0f, skin.Anim.GetFloat("Fresnel"));
 
+            var other = new GameObject("other");
+            other.transform.SetParent(skin.T_WeaponAnchor_Other, false);
             skin.WeaponVisible = false;
             Assert.False(skin.WeaponVisible);
+            Assert.False(other.activeSelf);
 
             NecromanceManager.HasNecromanceState = false;
             skin.Necromance();

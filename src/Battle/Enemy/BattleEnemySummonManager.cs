@@ -285,7 +285,7 @@ namespace ValdaRix.Battle
         void CreateEnemyBunch_Group(int summonCount)
         {
             var pivot = BattleConstant.BattleArea.xMin * 1.25f;
-            var count = 5;
+            var count = summonCount;
 
             GameObject groupHandler = new GameObject("GroupHandler");
             groupHandler.transform.SetParent(_summonAreaObj, true);
@@ -301,12 +301,14 @@ namespace ValdaRix.Battle
 
                 SummonRandomUnit(createPos);
             }
+
+            Destroy(groupHandler);
         }
 
         void CreateEnemyBunch_FrontLine(int summonCount)
         {
             var pivot = BattleConstant.BattleArea.xMin * 1.25f;
-            var count = 5;
+            var count = summonCount;
 
             var randomDirIndices = new int[] { 0, 1 };
             var randomDirIndex = randomDirIndices[BattleManager.Shared.CurStage % randomDirIndices.Length].Random();
@@ -323,7 +325,7 @@ namespace ValdaRix.Battle
 
         void CreateEnemyBunch_Stage1(int summonCount)
         {
-            var count = 5;
+            var count = summonCount;
 
             for (int i = 0; i <= count; i++)
             {

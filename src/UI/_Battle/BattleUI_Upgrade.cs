@@ -53,6 +53,8 @@ namespace ValdaRix.UI
                 {
                     _AMT_BtnBoing.enabled = false;
                 }
+
+                CurElixir = _curElixir;
             }
         }
 

@@ -136,7 +136,7 @@ namespace ValdaRix.Battle
         public static E_Camp GetOppositeCamp(E_Camp hostCamp) => hostCamp == E_Camp.PLAYER ? E_Camp.ENEMY : E_Camp.PLAYER;
         
         //rate만큼 [true]
-        public static bool RateCheck(float rate) => rate >= Random.Range(0, 101);
+        public static bool RateCheck(float rate) => rate > Random.Range(0, 100);
         
         private int __calced_stage = -1;
         private UnitStat __calced_unitStat;
@@ -520,6 +520,7 @@ namespace ValdaRix.Battle
                 return;
             
             _refreshSummonsInBattleTimer.ActionWhenLifeCycleEnd = null;
+            _refreshSummonsInBattleTimer.OnTimerEnd.RemoveAllListeners();
             RefreshSummonsInBattle_Proc();
             
             _refreshSummonsInBattleTimer.IncreaseBaseLifeCycle(3.0f).OnTimerEnd.AddListener(() =>

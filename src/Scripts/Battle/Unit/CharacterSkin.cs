@@ -85,12 +85,7 @@ namespace ValdaRix.Battle
         {
             get
             {
-                if(this.T_WeaponAnchor.childCount <= 0)
-                {
-                    return false;
-                }
-                
-                if(this.T_WeaponAnchor.GetChild(0).gameObject.active)
+                if((this.T_WeaponAnchor.childCount > 0) && this.T_WeaponAnchor.GetChild(0).gameObject.active)
                 {
                     return true;
                 }
@@ -109,7 +104,7 @@ namespace ValdaRix.Battle
                     this.T_WeaponAnchor.GetChild(0).gameObject.SetActive(value);
                 }
                 
-                if((this.T_WeaponAnchor_Other.childCount > 0) && (this.WeaponVisible == false))
+                if((this.T_WeaponAnchor_Other.childCount > 0) && ((value == false) || (this.WeaponVisible == false)))
                 {
                     this.T_WeaponAnchor_Other.GetChild(0).gameObject.SetActive(value);
                 }

@@ -81,9 +81,9 @@ namespace ValdaRix.UI
             if (remainCoolTime <= 3.0f)
             {
                 TMP_CoolTime.text = remainCoolTime.ToString("F1");
-                TMP_CoolTime.enabled = true;
+                TMP_CoolTime.enabled = remainCoolTime > 0;
 
-                IMG_CoolTimeGuage.color = Color.Lerp(_color_Disabled, _color_Enabled, remainCoolTime / 3.0f);
+                IMG_CoolTimeGuage.color = Color.Lerp(_color_Enabled, _color_Disabled, remainCoolTime / 3.0f);
                 TMP_CoolTime.color = new Color(1f, 1f, 1f, Mathf.Lerp(1.0f, 0.0f, remainCoolTime / 3.0f));
             }
             else

@@ -47,6 +47,8 @@ namespace ValdaRix.Battle
         public static Bullet CreateBullet(string bulletName, [Optional] Bullet hostBullet, [Optional] UnityEngine.Vector3 lookVectorOverride, [Optional] UnityEngine.Vector3 forcePosition)
         {
             var info = Statics_Bullet.GetData(bulletName);
+            if (forcePosition == UnityEngine.Vector3.zero)
+                forcePosition = hostBullet.transform.position;
 
             var nObj = Spawn(bulletName, forcePosition, lookVectorOverride == UnityEngine.Vector3.zero ? hostBullet.transform.forward : lookVectorOverride, null);
 

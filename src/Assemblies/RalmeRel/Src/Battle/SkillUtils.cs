@@ -43,7 +43,7 @@ namespace ValdaRix.Battle
         // forward 를 lookVector 쪽으로 angleGap 만큼 Y 축 회전
         public static Vector3 RotateYLookVector(Vector3 forward, Vector3 lookVector, float angleGap, MonoBehaviour caller)
         {
-            return Quaternion.AngleAxis(lookVector.x < 0 ? -angleGap : angleGap, Vector3.up) * forward;
+            return Quaternion.AngleAxis(Vector3.Cross(forward, lookVector).y < 0 ? -angleGap : angleGap, Vector3.up) * forward;
         }
 
         // duration 초 동안 매초 chargePerSec 씩 HP 회복 (최대치까지)

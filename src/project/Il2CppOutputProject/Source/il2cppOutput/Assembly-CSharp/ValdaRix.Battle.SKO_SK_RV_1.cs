@@ -40,7 +40,7 @@ namespace ValdaRix.Battle
 			while (elapsed < 0.2f)
 			{
 				elapsed += Time.deltaTime;
-				hostUnit.CachedTransform.position = this.startPos + (this.destPos - this.startPos) / totalDuration * elapsed;
+				hostUnit.CachedTransform.position = this.startPos + (this.destPos - this.startPos) / skillDuration * elapsed;
 				yield return null;
 			}
 			hostUnit.CachedTransform.position = this.destPos;

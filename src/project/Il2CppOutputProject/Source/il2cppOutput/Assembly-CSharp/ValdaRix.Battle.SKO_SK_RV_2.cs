@@ -43,15 +43,16 @@ namespace ValdaRix.Battle
 		private System.Collections.IEnumerator CO_BackDash(Unit hostUnit, Vector3 lookVector)
 		{
 			WaitForSeconds interval = new WaitForSeconds(0.1f);
-			this.startPos = base.CachedTransform.position;
+			this.startPos = hostUnit.CachedTransform.position;
 			this.destPos = this.startPos - lookVector * 2f;
 			float elapsed = 0f;
 			while (elapsed < 0.2f)
 			{
-				base.CachedTransform.position = this.startPos + (this.destPos - this.startPos) / 0.2f * elapsed;
+				hostUnit.CachedTransform.position = this.startPos + (this.destPos - this.startPos) / 0.2f * elapsed;
 				elapsed += 0.1f;
 				yield return interval;
 			}
+			hostUnit.CachedTransform.position = this.destPos;
 			this.DestroySelf();
 			yield break;
 		}

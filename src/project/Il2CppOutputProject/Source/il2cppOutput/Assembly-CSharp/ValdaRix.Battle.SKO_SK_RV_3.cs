@@ -25,7 +25,7 @@ namespace ValdaRix.Battle
 
 		public override void DoSkill(Unit hostUnit, Unit aimingTargetUnit = null)
 		{
-			this.DoSkill(hostUnit, aimingTargetUnit.CachedTransform.position - hostUnit.CachedTransform.position);
+			this.DoSkill(hostUnit, (aimingTargetUnit.CachedTransform.position - hostUnit.CachedTransform.position).normalized);
 		}
 
 		public override void DoSkill(Unit hostUnit, Vector3 lookVector)
