@@ -55,6 +55,8 @@ namespace ValdaRix.UI
 		{
 			gameObject.SetActive(true);
 			BTN_ItemCard.interactable = true;
+			_weaponParts.gameObject.SetActive(false);
+			_summonParts.gameObject.SetActive(false);
 
 			_itemType = type;
 			_id = id;
@@ -109,6 +111,8 @@ namespace ValdaRix.UI
 		public virtual void SetEmptyInfo(E_ItemType type)
 		{
 			gameObject.SetActive(true);
+			_weaponParts.gameObject.SetActive(false);
+			_summonParts.gameObject.SetActive(false);
 
 			switch (type)
 			{

@@ -28,7 +28,11 @@ namespace ValdaRix.Tests
             Restart(dir, key);
             Assert.Equal(CoreConst.DEFAULT_KEY_CNT, User.Key);
 
+            int heard = 0;
+            User.OnChangedCoinEvent = () => heard++;
             User.Coin = 250;
+            User.OnChangedCoinEvent = null;
+            Assert.Equal(1, heard);
             User.Key = 7;
             User.Stage = 12;
             User.IncreaseSkinCnt(3, 4);

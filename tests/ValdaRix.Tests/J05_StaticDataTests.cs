@@ -51,6 +51,10 @@ namespace ValdaRix.Tests
 
             File.WriteAllText(Path.Combine(dir, "StageBosses.json"), "[{\"id\":10,\"key\":\"10\"},{\"id\":20,\"key\":\"10\"}]");
             Assert.Throws<Exception>(() => Helper.Load(null));
+            File.Delete(Path.Combine(dir, "versions.txt"));
+            bool? loaded = null;
+            Helper.Load(ok => loaded = ok);
+            Assert.False(loaded);
             StaticData.Load(); // the shipped tables again for the tests after this one
         }
     }

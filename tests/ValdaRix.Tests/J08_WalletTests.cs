@@ -1,3 +1,4 @@
+using Lanlezo.Statics;
 using System.Collections.Generic;
 using UnityEngine;
 using ValdaRix.Common;
@@ -57,6 +58,11 @@ namespace ValdaRix.Tests
             Assert.Equal(2, UserData.Currency.Level);
             Assert.Equal(7, UserData.Battle.Stage);
             Assert.True(UserData.Battle.IsAutoBattle);
+
+            UserData.Weapon.EquipList.Clear(); // a saved equip list shorter than three slots
+            UserData.Save(UserData.E_UserDataType.Weapon);
+            SavedGame.Restart(dir);
+            Assert.Equal(new List<string> { WeaponInfo.W_N_RV, WeaponInfo.W_N_SG, "" }, UserData.Weapon.EquipList);
         }
 
         [Fact]

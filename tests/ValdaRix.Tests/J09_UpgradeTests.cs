@@ -1,3 +1,4 @@
+using Lanlezo.Statics;
 using ValdaRix.Common;
 using Xunit;
 
@@ -36,12 +37,22 @@ namespace ValdaRix.Tests
             Assert.Equal(60f, UserData.GetPlayerStat().Attack);
 
             UserData.AddGold(100000);
+            var stat = UserData.GetPlayerStat();
+            Assert.True(UserData.TryUpgradeStat(E_UpgradeCategory.Defence));
+            Assert.Equal((stat.Defense + 5f, stat.CriticalChance, stat.CriticalDamage),
+                (UserData.GetPlayerStat().Defense, UserData.GetPlayerStat().CriticalChance, UserData.GetPlayerStat().CriticalDamage));
+            power = UserData.TotalPower;
+            UserData.AddSummonCard(SummonInfo.A_N_IceMage);
+            UserData.EquipSummonAt(0, SummonInfo.A_N_IceMage);
+            Assert.Equal(power + 110, UserData.TotalPower); // level 1: attack 10, hp 100
+
             int max = Upgrade_OffenseTable.Instance.MaxLv;
             for (int i = 0; i < max + 2; i++)
             {
                 UserData.TryUpgradeStat(E_UpgradeCategory.Hp);
             }
             Assert.Equal(max, UserData.Upgrade.GetLevel(E_UpgradeCategory.Hp));
+            Assert.False(UserData.TryUpgradeStat(E_UpgradeCategory.Hp));
             Assert.Equal(2000f + 500f * max, UserData.GetPlayerStat().HpMax);
         }
     }

@@ -19,13 +19,15 @@ namespace ValdaRix.Tests
             var ownCards = page.GetComponentsInChildren<ItemCard>();
             var card = System.Array.Find(ownCards, c => c.name == "Own_0");
             Assert.Equal(summon.Id, card.Id);
+            var slot = (ItemCard_Equipped)System.Array.Find(ownCards, c => c.name == "Equipped_1");
+            Outgame.Click(slot.BTN_ItemCard); // no summon picked yet
+            Assert.Equal(new List<string> { "", "", "" }, UserData.Summon.EquipList);
             Outgame.Click(card.BTN_ItemCard);
             var popup = ui.SummonDetailPopup.Contents;
             Assert.True(popup.gameObject.activeInHierarchy);
 
             Outgame.Click(Outgame.Button(popup, "BTN_Equip"));
             Assert.False(ui.SummonDetailPopup.gameObject.activeSelf);
-            var slot = (ItemCard_Equipped)System.Array.Find(ownCards, c => c.name == "Equipped_1");
             Outgame.Click(slot.BTN_ItemCard);
             Assert.Equal(summon.Id, UserData.Summon.EquipList[1]);
             Assert.True(slot.VisibleFocusingArrow);

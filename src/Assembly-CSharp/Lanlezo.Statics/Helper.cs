@@ -68,6 +68,7 @@ namespace Lanlezo.Statics
 					return;
 				}
 			}
+			callback?.Invoke(false);
 		}
 
 		private bool LoadFromResources()
@@ -77,7 +78,7 @@ namespace Lanlezo.Statics
 			if (!sourceVersionFile.Exists)
 				return false;
 
-			string loadedString1 = new StreamReader(dir + "versions.txt").ReadToEnd();
+			string loadedString1 = File.ReadAllText(dir + "versions.txt");
 
 			staticVersionSet?.Clear();
 			staticVersionSet = JSON.Parse(loadedString1)["result"].AsObject;

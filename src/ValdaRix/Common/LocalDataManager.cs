@@ -393,7 +393,7 @@ namespace ValdaRix.Common
             E_Rarity randRare = LocalDataManager.GetRandomRarity(gachaRateData);
 
             int tmp_charm_rareIndex = UserData.GetActivatedCharmValueOfType(E_CharmType.RARE_UNIT_UP);
-            if(tmp_charm_rareIndex > 0){
+            if(tmp_charm_rareIndex > 0 && Array.Exists(SummonInfoList, x => x.Rarity == (int)randRare + 1)){
                 randRare+= 1;
             }
             

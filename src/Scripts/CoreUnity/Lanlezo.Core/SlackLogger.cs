@@ -96,6 +96,7 @@ namespace Lanlezo.Core
             yield return new WaitForEndOfFrame();
             var texture = ScreenCapture.CaptureScreenshotAsTexture();
             var txtBytes = texture.EncodeToPNG();
+            UnityEngine.Object.Destroy(texture);
             WWWForm form = new WWWForm();
             form.AddBinaryData("screenshot", txtBytes);
 

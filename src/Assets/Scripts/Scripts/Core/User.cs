@@ -103,6 +103,7 @@ namespace Lanlezo.Core
                 catch (Exception e)
                 {
                     Debug.LogWarning($"System.IO Exception {e.Message}");
+                    _dirty = true;
                 }
             }
 
@@ -129,7 +130,7 @@ namespace Lanlezo.Core
         static int _lastLoseCoin;
 
         public static System.Action RefreshNoAds;
-        public static ChangedCoinEvent OnChangedCoinEvent { get; private set; }
+        public static ChangedCoinEvent OnChangedCoinEvent { get; set; }
         public static DateTime LastAdTime;
 
         public static void Init()
@@ -204,74 +205,74 @@ namespace Lanlezo.Core
         public static string NickName
         {
             get => _data.nick_name;
-            set => _data.nick_name = value;
+            set { _data.nick_name = value; _dirty = true; }
         }
 
         public static string Country
         {
             get => _data.country;
-            set => _data.country = value;
+            set { _data.country = value; _dirty = true; }
         }
 
         public static int Skin
         {
             get => _data.skin;
-            set => _data.skin = value;
+            set { _data.skin = value; _dirty = true; }
         }
 
         public static int Item
         {
             get => _data.item;
-            set => _data.item = value;
+            set { _data.item = value; _dirty = true; }
         }
 
         public static bool IsCountryUnlocked
         {
             get => _data.is_country_unlocked;
-            set => _data.is_country_unlocked = value;
+            set { _data.is_country_unlocked = value; _dirty = true; }
         }
 
         public static int Color
         {
             get => _data.color;
-            set => _data.color = value;
+            set { _data.color = value; _dirty = true; }
         }
 
 
         public static int AdImpressionCount
         {
             get => _data.adimpressionCount;
-            set => _data.adimpressionCount = value;
+            set { _data.adimpressionCount = value; _dirty = true; }
         }
 
         public static int IsImpressionCount
         {
             get => _data.isimpressionCount;
-            set => _data.isimpressionCount = value;
+            set { _data.isimpressionCount = value; _dirty = true; }
         }
 
         public static int RvImpressionCount
         {
             get => _data.rvimpressionCount;
-            set => _data.rvimpressionCount = value;
+            set { _data.rvimpressionCount = value; _dirty = true; }
         }
 
         public static int Score
         {
             get => _data.score;
-            set => _data.score = value;
+            set { _data.score = value; _dirty = true; }
         }
 
         public static int LastRanking
         {
             get => _data.last_ranking;
-            set => _data.last_ranking = value;
+            set { _data.last_ranking = value; _dirty = true; }
         }
 
         public static string FIREBASE_UID
         {
             get => _data.fb_id;
-            set => _data.fb_id = value;
+            set { _data.fb_id = value; _dirty = true; }
         }
 
         public static int GetSkinCnt(int skinID)

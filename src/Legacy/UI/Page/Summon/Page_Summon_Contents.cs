@@ -125,7 +125,7 @@ namespace ValdaRix.UI
             {
                 if (UserData.CheckSummonEquipped(x.Id) == UserData.CheckSummonEquipped(y.Id))
                 {
-                    return 0;
+                    return x.Level == y.Level ? UserData.Summon.OwnList.IndexOf(x) - UserData.Summon.OwnList.IndexOf(y) : y.Level - x.Level;
                 }
                 if (!UserData.CheckSummonEquipped(x.Id))
                 {
@@ -161,6 +161,10 @@ namespace ValdaRix.UI
 
         public void EquipSummonAt(int index)
         {
+            if (this._curSelectedEquipCandidate == null)
+            {
+                return;
+            }
             SummonOwnInfo summonOwnInfo = UserData.GetSummonOwnInfo(_curSelectedEquipCandidate.Id);
             if (summonOwnInfo == null)
             {

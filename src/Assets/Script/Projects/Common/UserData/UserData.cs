@@ -236,7 +236,6 @@ namespace ValdaRix.Common
             get
             {
                 BigInteger result = (GetAllEquippedSummonPower() +
-                    GetPowerByStat(new UnitStat(GetSummonStat(Summon.EquipList[0]), GetSummonStat(Summon.EquipList[1]), GetSummonStat(Summon.EquipList[2]))) +
                     GetPowerByStat(GetPlayerStat()));
 
                 return result;
@@ -488,8 +487,6 @@ namespace ValdaRix.Common
                         {
                             UnitStat defenceStat = new UnitStat();
                             defenceStat.Defense += defenceData.Defense;
-                            defenceStat.CriticalChance += defenceData.CriticalDamageReduction;
-                            defenceStat.CriticalDamage += defenceData.Defense;
 
                             stat += defenceStat;
                         }
@@ -545,6 +542,10 @@ namespace ValdaRix.Common
 
         public static bool TryUpgradeStat(E_UpgradeCategory category, bool showErrorToastPopup = false)
         {
+            if (Upgrade.GetLevel(category) >= Upgrade_OffenseTable.Instance.MaxLv)
+            {
+                return false;
+            }
             //데이터 // 골드
             var upgradeData = GetUpgradeCost(category);
             var isGoldEnough = CheckGoldEnough(upgradeData);
@@ -1244,9 +1245,13 @@ namespace ValdaRix.Common
             if (Weapon.EquipList.Count < 3)
             {
                 var ownList = GetAllWeaponOwnInfo();
-                for (int i = 0; i < 3 - Weapon.EquipList.Count; i++)
+                for (int i = Weapon.EquipList.Count; i < 3; i++)
                 {
-                    EquipWeaponAt(i, ownList[i].Id);
+                    Weapon.EquipList.Add("");
+                    if (i < ownList.Count && Weapon.EquipList.Contains(ownList[i].Id) == false)
+                    {
+                        EquipWeaponAt(i, ownList[i].Id);
+                    }
                 }
             }
         }
