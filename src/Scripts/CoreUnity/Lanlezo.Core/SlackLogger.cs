@@ -105,6 +105,7 @@ namespace Lanlezo.Core
             www.SetRequestHeader("Authorization", "Bearer " + "YOUR_SLACK_BOT_TOKEN");
             yield return www.SendWebRequest();
             var commentText = JsonUtility.ToJson(new ScreenshotMessage(www.downloadHandler.text, messages), true);
+            www.Dispose();
 
             www = UnityWebRequest.Put(OpsLogger.Settings.SlackLogURL, commentText);
             www.method = UnityWebRequest.kHttpVerbPOST;
