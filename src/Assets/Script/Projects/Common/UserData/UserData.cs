@@ -1248,7 +1248,7 @@ namespace ValdaRix.Common
                 for (int i = Weapon.EquipList.Count; i < 3; i++)
                 {
                     Weapon.EquipList.Add("");
-                    if (i < ownList.Count && Weapon.EquipList.Contains(ownList[i].Id) == false)
+                    if (i < ownList.Count && CheckWeaponEquipped(ownList[i].Id) == false)
                     {
                         EquipWeaponAt(i, ownList[i].Id);
                     }

@@ -36,7 +36,6 @@ namespace ValdaRix.Battle
 			this.destPos = this.startPos + lookVector * 2f;
 			base.CachedTransform.position = this.startPos;
 			float elapsed = 0f;
-			float totalDuration = 0.2f * (float)this.bulletCount - 0.13333334f;
 			while (elapsed < 0.2f)
 			{
 				elapsed += Time.deltaTime;
