@@ -73,18 +73,18 @@ namespace ValdaRix.UI
 						SetUIData(E_Rarity.Normal, Config.TexName_Gem, amount.ToString());
 					}
 					break;
-				case E_ItemType.BrawlClub:
+				case E_ItemType.Weapon:
 					{
 						var weapon = LocalDataManager.GetWeaponInfo(_id);
 						SetUIData((E_Rarity)weapon.Rarity, weapon.IconPath, amount.ToString());
-						_weaponParts.SetInfo(E_ItemType.BrawlClub, _id, amount);
+						_weaponParts.SetInfo(E_ItemType.Weapon, _id, amount);
 						_weaponParts.gameObject.SetActive(true);
 					}
 					break;
-				case E_ItemType.LarkSummon:
+				case E_ItemType.Summon:
 					{
 						SetUIData(E_Rarity.Normal, "", amount.ToString());
-						_summonParts.SetInfo(E_ItemType.LarkSummon, _id, amount);
+						_summonParts.SetInfo(E_ItemType.Summon, _id, amount);
 						_summonParts.gameObject.SetActive(true);
 					}
 					break;
@@ -122,12 +122,12 @@ namespace ValdaRix.UI
 				case E_ItemType.Gem:
 					SetUIData(E_Rarity.Normal, "", "" + (int)UserData.Currency.Gem);
 					break;
-				case E_ItemType.BrawlClub:
+				case E_ItemType.Weapon:
 					SetUIData(E_Rarity.Normal, "", "");
 					_weaponParts.SetEmptyInfo();
 					_weaponParts.gameObject.SetActive(true);
 					break;
-				case E_ItemType.LarkSummon:
+				case E_ItemType.Summon:
 					SetUIData(E_Rarity.Normal, "", "");
 					_summonParts.SetEmptyInfo();
 					_summonParts.gameObject.SetActive(true);
@@ -152,10 +152,10 @@ namespace ValdaRix.UI
 					case E_ItemType.Gem:
 						outgameUI.WeaponDetailPopup.OpenItem(Id);
 						break;
-					case E_ItemType.BrawlClub:
+					case E_ItemType.Weapon:
 						outgameUI.WeaponDetailPopup.OpenWeapon(Id);
 						break;
-					case E_ItemType.LarkSummon:
+					case E_ItemType.Summon:
 						outgameUI.SummonDetailPopup.OpenSummon(Id);
 						break;
 				}

@@ -36,7 +36,7 @@ namespace ValdaRix.UI
 
 		public override void SetInfo(E_ItemType type, string id, int amount)
 		{
-			if (type != E_ItemType.BrawlClub)
+			if (type != E_ItemType.Weapon)
 				return;
 
 			var userData = UserData.GetWeaponOwnInfo(id);

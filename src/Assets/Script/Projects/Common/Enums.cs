@@ -6,10 +6,7 @@ namespace ValdaRix.Common
         Gold,
         Gem,
         Weapon,
-        Summon,
-        // 아이템 카드의 무기 / 소환수 이름
-        BrawlClub = Weapon,
-        LarkSummon = Summon
+        Summon
     }
 
     public enum E_UpgradeCategory
