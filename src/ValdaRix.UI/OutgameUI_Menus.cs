@@ -85,10 +85,10 @@ namespace ValdaRix.UI
 					break;
 			}
 
-			UnityEngine.Color asd = Color.white;
-			ColorUtility.TryParseHtmlString("#ff4034", out asd);
+			UnityEngine.Color closeBtnColor = Color.white;
+			ColorUtility.TryParseHtmlString("#ff4034", out closeBtnColor);
 
-			BTN_X.image.color = asd;
+			BTN_X.image.color = closeBtnColor;
 			RectTransform rt_X = BTN_X.GetComponent<RectTransform>();
 			rt_X.anchoredPosition = new Vector2(closeBtnPos_X, rt_X.anchoredPosition.y);
 		}

@@ -78,10 +78,10 @@ namespace Lanlezo.Statics
 			if (!sourceVersionFile.Exists)
 				return false;
 
-			string loadedString1 = File.ReadAllText(dir + "versions.txt");
+			string loadedString = File.ReadAllText(dir + "versions.txt");
 
 			staticVersionSet?.Clear();
-			staticVersionSet = JSON.Parse(loadedString1)["result"].AsObject;
+			staticVersionSet = JSON.Parse(loadedString)["result"].AsObject;
 
 			JSONClass versions = staticVersionSet[VERSION].AsObject;
 			foreach (var file in versions.Keys)

@@ -18,7 +18,7 @@ namespace ValdaRix.Battle
             { E_EnemyType.Normal, Lanlezo.Statics.UnitInfo.E_Melee },
             { E_EnemyType.Ranged, Lanlezo.Statics.UnitInfo.E_Ranged },
             { E_EnemyType.Tanker, Lanlezo.Statics.UnitInfo.E_Tanker },
-            { E_EnemyType.F, Lanlezo.Statics.UnitInfo.E_Ranged_Tanker },
+            { E_EnemyType.RangedTanker, Lanlezo.Statics.UnitInfo.E_Ranged_Tanker },
             { E_EnemyType.Boss, Lanlezo.Statics.UnitInfo.E_Melee_Boss },
         };
     }

@@ -399,7 +399,7 @@ namespace ValdaRix.Battle
 
         Unit CreateRandomUnit(Vector3 startPos)
         {
-            var unitType = (E_EnemyType)UnityEngine.Random.Range(UnityEnumExtension.EnumToInt(E_EnemyType.Normal), UnityEnumExtension.EnumToInt(E_EnemyType.F));
+            var unitType = (E_EnemyType)UnityEngine.Random.Range(UnityEnumExtension.EnumToInt(E_EnemyType.Normal), UnityEnumExtension.EnumToInt(E_EnemyType.RangedTanker));
 
             return CreateUnit(unitType, startPos);
         }

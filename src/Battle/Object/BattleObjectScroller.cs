@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace ValdaRix.Battle
 {
-    public class BattleObjectScoller : MonoBehaviour
+    public class BattleObjectScroller : MonoBehaviour
     {
         [SerializeField] private Camera _targetCam;
         [SerializeField] private int _startOffsetZ;

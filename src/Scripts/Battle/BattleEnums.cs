@@ -8,7 +8,7 @@ namespace ValdaRix.Battle
 
     public enum E_EquaTrigger { None, OneTimeDeployActive }
 
-    public enum E_EnemyType { Normal, Ranged, Tanker, F, Boss }
+    public enum E_EnemyType { Normal, Ranged, Tanker, RangedTanker, Boss }
 
     public enum E_BattleObjectType { NONE, UNIT, DROP_ITEM }
 

@@ -95,10 +95,10 @@ namespace Lanlezo.Core
 
             yield return new WaitForEndOfFrame();
             var texture = ScreenCapture.CaptureScreenshotAsTexture();
-            var txtBytes = texture.EncodeToPNG();
+            var pngBytes = texture.EncodeToPNG();
             UnityEngine.Object.Destroy(texture);
             WWWForm form = new WWWForm();
-            form.AddBinaryData("screenshot", txtBytes);
+            form.AddBinaryData("screenshot", pngBytes);
 
             UnityWebRequest www = UnityWebRequest.Post("https://slack.com/api/files.upload", form);
             

@@ -57,7 +57,7 @@ namespace ValdaRix
                 }
                 else
                 {
-                    Echo.LogWarning("이미 선택중");
+                    Debug.LogWarning("이미 선택중");
                 }
             }
 

@@ -81,7 +81,7 @@ namespace ValdaRix.Battle
             return Quaternion.AngleAxis(isLeft ? -angle : angle, Vector3.up) * look;
         }
 
-        protected System.Collections.Generic.List<int> CandidaluateUnit(Unit hostUnit, int count, float range)
+        protected System.Collections.Generic.List<int> GetCandidateUnits(Unit hostUnit, int count, float range)
         {
             return BattleManager.Shared.GetNearEnemies(hostUnit.CachedTransform.position, range, count).ConvertAll(u => u.Hash);
         }

@@ -6,7 +6,7 @@ namespace ValdaRix.Battle
 {
     public class SKO_BA_RV : BattleSkillObject
     {
-        bool isLeft = false;
+        bool isRight = false;
 
         public override void Init()
         {
@@ -16,10 +16,10 @@ namespace ValdaRix.Battle
 
         public override void DoSkill(Unit hostUnit, Unit aimingTargetUnit = null)
         {
-            var s = isLeft ? "SKO_BA_RV_Right" : "SKO_BA_RV_Left";
+            var s = isRight ? "SKO_BA_RV_Right" : "SKO_BA_RV_Left";
             var bullet = BulletPool.CreateBullet(s, hostUnit: hostUnit);
             bullet.gameObject.SetActive(true);
-            isLeft = !isLeft;
+            isRight = !isRight;
         }
     }
 }

@@ -81,7 +81,7 @@ namespace ValdaRix.Battle
         }
 
         // 스킬 총알 메시지 (RV_1, RV_2) : 보낸 유닛에서 스킬 id 의 총알
-        public static void OnSkillBulletMessage(Conductor conductor, MessageLMN message)
+        public static void OnSkillBulletMessage(Conductor conductor, Message message)
         {
             bool found = false;
             var signal = (InteractionSignal)message.Data.Get("hitinteractionsignal", ref found);

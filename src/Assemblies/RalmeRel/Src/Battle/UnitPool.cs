@@ -14,7 +14,7 @@ namespace ValdaRix.Battle
                 return;
 
             UnitInfo
-                .ForEach_UnitInfoList(playerInfo => InitPool(playerInfo.key, playerInfo.PoolPath));
+                .ForEach_UnitInfoList(info => InitPool(info.key, info.PoolPath));
 
             _isInitialized = true;
         }

@@ -82,12 +82,12 @@ namespace ValdaRix.UI
 
         public void Cheat_GetRandomSummon()
         {
-            string characterType = LocalDataManager.GetGachaResult_Summon().key;
+            string summonId = LocalDataManager.GetGachaResult_Summon().key;
             UserData.AddGold(-GachaCost);
-            UserData.AddSummonCard(characterType, 1);
+            UserData.AddSummonCard(summonId, 1);
             this.UpdateEquipList();
             this.UpdateOwnList();
-            Analytics.Event_UseCoin("Gold", GachaCost, E_ItemType.Summon.ToString(), characterType);
+            Analytics.Event_UseCoin("Gold", GachaCost, E_ItemType.Summon.ToString(), summonId);
         }
 
         

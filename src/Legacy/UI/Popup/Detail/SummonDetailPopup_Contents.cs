@@ -19,10 +19,10 @@ namespace ValdaRix.UI
             bool isLocked = UserData.CheckSummonEquipped(summonOwnInfo.Id);
             this.BTN_Equip.interactable = (isLocked == false);
             IMG_RedDot_Equip.gameObject.SetActive(isLocked == false);
-            bool flag = UserData.CheckSummonLevelUpAble(summonOwnInfo.Id) && isLocked;
+            bool canLevelUp = UserData.CheckSummonLevelUpAble(summonOwnInfo.Id) && isLocked;
                 
-            IMG_RedDot_LevelUp.gameObject.SetActive(flag);
-            BTN_LevelUp.gameObject.SetActive(flag);
+            IMG_RedDot_LevelUp.gameObject.SetActive(canLevelUp);
+            BTN_LevelUp.gameObject.SetActive(canLevelUp);
         }
 
         public void Close()

@@ -9,18 +9,18 @@ namespace ValdaRix.UI
 {
     public class WeaponDetailPopup_Contents : WeaponDetailPopup_Contents_Base
     {
-        public void Pop(WeaponOwnInfo WeaponOwnInfo, BasePopup hostPopup)
+        public void Pop(WeaponOwnInfo weaponOwnInfo, BasePopup hostPopup)
         {
-            this._CurOwnInfo = WeaponOwnInfo;
+            this._CurOwnInfo = weaponOwnInfo;
             this._hostPopup = hostPopup;
-            this.SetInfo(WeaponOwnInfo);
-            bool isLocked = UserData.CheckWeaponEquipped(WeaponOwnInfo.Id);
+            this.SetInfo(weaponOwnInfo);
+            bool isLocked = UserData.CheckWeaponEquipped(weaponOwnInfo.Id);
             this.BTN_Equip.interactable = (isLocked == false);
             IMG_RedDot_Equip.gameObject.SetActive(isLocked == false);
-            bool flag = UserData.CheckWeaponLevelUpAble(WeaponOwnInfo.Id) && isLocked;
+            bool canLevelUp = UserData.CheckWeaponLevelUpAble(weaponOwnInfo.Id) && isLocked;
                 
-            IMG_RedDot_LevelUp.gameObject.SetActive(flag);
-            BTN_LevelUp.gameObject.SetActive(flag);
+            IMG_RedDot_LevelUp.gameObject.SetActive(canLevelUp);
+            BTN_LevelUp.gameObject.SetActive(canLevelUp);
         }
 
         public void Close()

@@ -929,33 +929,33 @@ namespace ValdaRix.Common
                 return null;
             }
 
-            var WeaponInfo = ownList.Find(x => x.Id == id);
-            if (WeaponInfo == null)
+            var weaponInfo = ownList.Find(x => x.Id == id);
+            if (weaponInfo == null)
             {
                 LogUtil.LogError("WeaponInfo is null");
                 return null;
             }
 
-            return WeaponInfo;
+            return weaponInfo;
         }
         public static int AddWeaponCard(string id, int count = 1)
         {
             LogUtil.Log($"AddWeaponCard {id} {count}");
             var ownList = UserData.Weapon.OwnList;
-            var WeaponInfo = GetWeaponOwnInfo(id);
+            var weaponInfo = GetWeaponOwnInfo(id);
 
-            if (WeaponInfo == null)
+            if (weaponInfo == null)
             {
                 ownList.Add(new WeaponOwnInfo { Id = id, Level = 1, Count = count });
-                WeaponInfo = GetWeaponOwnInfo(id);
+                weaponInfo = GetWeaponOwnInfo(id);
             }
             else
             {
-                WeaponInfo.Count += count;
+                weaponInfo.Count += count;
             }
 
             Save(E_UserDataType.Weapon);
-            return WeaponInfo.Count;
+            return weaponInfo.Count;
         }
 
         public static bool CheckWeaponCardExists(string id, out WeaponOwnInfo ownInfo)
@@ -1011,8 +1011,8 @@ namespace ValdaRix.Common
 
         public static int GetWeaponNextLevelUpRequireAmount(string id)
         {
-            var WeaponInfo = GetWeaponOwnInfo(id);
-            var key = WeaponLevelTable.ToKey(id, WeaponInfo.Level + 1);
+            var weaponInfo = GetWeaponOwnInfo(id);
+            var key = WeaponLevelTable.ToKey(id, weaponInfo.Level + 1);
             var nextLevelData = WeaponLevelTable.Instance.GetData(key);
 
             if (nextLevelData == null)
@@ -1050,13 +1050,13 @@ namespace ValdaRix.Common
 
         public static Dictionary<string, int> LevelUpAllAvailableWeapon()
         {
-            var WeaponInfoList = GetAllWeaponOwnInfo();
+            var weaponInfoList = GetAllWeaponOwnInfo();
             var result = new Dictionary<string, int>();
-            foreach (var WeaponInfo in WeaponInfoList)
+            foreach (var weaponInfo in weaponInfoList)
             {
-                if (LevelUpWeapon(WeaponInfo.Id))
+                if (LevelUpWeapon(weaponInfo.Id))
                 {
-                    result.Add(WeaponInfo.Id, UserData.Weapon.OwnList.Find(x => x.Id == WeaponInfo.Id).Level);
+                    result.Add(weaponInfo.Id, UserData.Weapon.OwnList.Find(x => x.Id == weaponInfo.Id).Level);
                 }
             }
 
@@ -1067,9 +1067,9 @@ namespace ValdaRix.Common
 
         public static bool LevelUpWeapon(string id, bool isErrPopup = false)
         {
-            var WeaponInfo = GetWeaponOwnInfo(id);
+            var weaponInfo = GetWeaponOwnInfo(id);
 
-            if (WeaponInfo == null)
+            if (weaponInfo == null)
             {
                 string message = "ErrorMsg_AlreadyMaxLevel".Locale();
                 Define.ShowToastPopup(message);
@@ -1091,13 +1091,13 @@ namespace ValdaRix.Common
 
             UseWeaponCard(id, amount, false);
 
-            if (WeaponInfo.Level == Consts.WEAPON_MAX_LEVEL)
+            if (weaponInfo.Level == Consts.WEAPON_MAX_LEVEL)
             {
-                OverWeaponMaxLevel(WeaponInfo);
+                OverWeaponMaxLevel(weaponInfo);
             }
             else
             {
-                WeaponInfo.Level++;
+                weaponInfo.Level++;
             }
 
             Save(E_UserDataType.Weapon);

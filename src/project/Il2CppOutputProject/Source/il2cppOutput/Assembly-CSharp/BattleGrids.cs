@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace BattleGrids
 {
-	// 전투 메시지 : GridDictionary 를 MessageLMN 으로 보내면 id 에 등록된 핸들러가 받는다
+	// 전투 메시지 : GridDictionary 를 Message 으로 보내면 id 에 등록된 핸들러가 받는다
 	public class Conductor
 	{
 	}
@@ -26,12 +26,12 @@ namespace BattleGrids
 		}
 	}
 
-	public class MessageLMN
+	public class Message
 	{
 		public int Id { get; }
 		public GridDictionary Data { get; }
 
-		public MessageLMN(int id, GridDictionary data)
+		public Message(int id, GridDictionary data)
 		{
 			Id = id;
 			Data = data;
@@ -42,11 +42,11 @@ namespace BattleGrids
 
 	public class MessageDispatcher_Layer1 : ScriptableObject
 	{
-		readonly Dictionary<int, Action<Conductor, MessageLMN>> _handlers = new Dictionary<int, Action<Conductor, MessageLMN>>();
+		readonly Dictionary<int, Action<Conductor, Message>> _handlers = new Dictionary<int, Action<Conductor, Message>>();
 
-		public void SetHandler(int messageId, Action<Conductor, MessageLMN> handler) => _handlers[messageId] = handler;
+		public void SetHandler(int messageId, Action<Conductor, Message> handler) => _handlers[messageId] = handler;
 
-		public void DispatchMessage(Conductor conductor, MessageLMN message)
+		public void DispatchMessage(Conductor conductor, Message message)
 		{
 			if (_handlers.TryGetValue(message.Id, out var handler))
 				handler(conductor, message);

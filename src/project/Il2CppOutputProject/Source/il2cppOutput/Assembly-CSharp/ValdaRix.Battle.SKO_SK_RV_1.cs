@@ -61,10 +61,10 @@ namespace ValdaRix.Battle
 			gridDictionary.Put("TimeOutDuration", true, this._duration.Value);
 			gridDictionary.Put("bulletCreateType", true, "Front");
 			gridDictionary.Put("followUnitID", true, this._hostUnit.ID);
-			MessageLMN messageLMN = new MessageLMN(150, gridDictionary);
-			messageLMN.SetGroup(9);
+			Message message = new Message(150, gridDictionary);
+			message.SetGroup(9);
 			bool found = false;
-			SingletonScriptableObject<MessageDispatcher_Layer1>.instance.DispatchMessage(gridDictionary.Get("conductor", ref found) as BattleGrids.Conductor, messageLMN);
+			SingletonScriptableObject<MessageDispatcher_Layer1>.instance.DispatchMessage(gridDictionary.Get("conductor", ref found) as BattleGrids.Conductor, message);
 		}
 
 		private Unit _hostUnit;

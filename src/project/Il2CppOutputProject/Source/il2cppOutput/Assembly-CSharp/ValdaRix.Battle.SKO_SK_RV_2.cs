@@ -30,7 +30,7 @@ namespace ValdaRix.Battle
 				1,
 				14
 			};
-			this.targetUnitIndexList = this.CandidaluateUnit(hostUnit, 5, 8f);
+			this.targetUnitIndexList = this.GetCandidateUnits(hostUnit, 5, 8f);
 			base.DoSkill(hostUnit, aimingTargetUnit);
 		}
 
@@ -80,10 +80,10 @@ namespace ValdaRix.Battle
 			gridDictionary.Put("linearVelocity", true, this._speed.Value);
 			gridDictionary.Put("TimeOutDuration", true, this._duration.Value);
 			gridDictionary.Put("bulletCreateType", true, "BulletUnitDirection");
-			MessageLMN messageLMN = new MessageLMN(150, gridDictionary);
-			messageLMN.SetGroup(9);
+			Message message = new Message(150, gridDictionary);
+			message.SetGroup(9);
 			bool found = false;
-			SingletonScriptableObject<MessageDispatcher_Layer1>.instance.DispatchMessage(gridDictionary.Get("conductor", ref found) as BattleGrids.Conductor, messageLMN);
+			SingletonScriptableObject<MessageDispatcher_Layer1>.instance.DispatchMessage(gridDictionary.Get("conductor", ref found) as BattleGrids.Conductor, message);
 		}
 
 		private Unit _hostUnit;
