@@ -26,7 +26,7 @@ namespace ValdaRix.Common
         public static bool IsBossStage(int stage)
         {
             Lanlezo.Statics.StageInfo stageInfo = GetStageInfo(stage);
-            bool isBossStage = stageInfo.Stage % 10 == 0;
+            bool isBossStage = stageInfo.Stage % Define.BOSSSTAGE_EVERY_CNT == 0;
 
             return isBossStage;
         }

@@ -35,7 +35,7 @@ namespace ValdaRix.Battle
                 objKey = nameKey_Player;
             else
             {
-                if (hostUnit.TeamId == 0)
+                if (hostUnit.TeamId == (int)E_Camp.PLAYER)
                     objKey = nameKey_Ally;
                 else
                     objKey = nameKey_Enemy;

@@ -31,12 +31,12 @@ namespace ValdaRix.Battle
 
 		private System.Collections.IEnumerator CO_DashAttack(Unit hostUnit, Vector3 lookVector)
 		{
-			this.destPos = this.startPos + lookVector * 6f;
+			this.destPos = this.startPos + lookVector * moveDistance;
 			float elapsed = 0f;
-			while (elapsed < 0.01f)
+			while (elapsed < skillDuration)
 			{
 				elapsed += Time.deltaTime;
-				hostUnit.CachedTransform.position = this.startPos + (this.destPos - this.startPos) / 0.01f * elapsed;
+				hostUnit.CachedTransform.position = this.startPos + (this.destPos - this.startPos) / skillDuration * elapsed;
 				yield return null;
 			}
 			hostUnit.CachedTransform.position = this.destPos;

@@ -27,12 +27,12 @@ namespace ValdaRix.Battle
 
 		private System.Collections.IEnumerator CO_Whirlwind(Unit hostUnit, Vector3 lookVector)
 		{
-			WaitForSeconds interval = new WaitForSeconds(0.1f);
+			WaitForSeconds interval = new WaitForSeconds(hitInterval);
 			float elapsed = 0f;
-			while (elapsed < 2.5f)
+			while (elapsed < skillDuration)
 			{
-				base.FireSkillBullet(hostUnit, new Vector3(0f, 0f, 360f * elapsed / 2.5f));
-				elapsed += 0.1f;
+				base.FireSkillBullet(hostUnit, new Vector3(0f, 0f, 360f * elapsed / skillDuration));
+				elapsed += hitInterval;
 				yield return interval;
 			}
 			this.DestroySelf();

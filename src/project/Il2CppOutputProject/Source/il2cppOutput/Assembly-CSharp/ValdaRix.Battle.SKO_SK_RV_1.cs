@@ -15,7 +15,6 @@ namespace ValdaRix.Battle
 			this._level.SetValue(1.0);
 			this._damageMultiplier.SetValue(0.5);
 			this._size.SetValue(1.0);
-			this.bulletCount = (int)this._level.Value;
 		}
 
 		public override void DoSkill(Unit hostUnit, Unit aimingTargetUnit = null)
@@ -33,10 +32,10 @@ namespace ValdaRix.Battle
 		{
 			this._hostUnit = hostUnit;
 			this.startPos = hostUnit.CachedTransform.position;
-			this.destPos = this.startPos + lookVector * 2f;
+			this.destPos = this.startPos + lookVector * moveDistance;
 			base.CachedTransform.position = this.startPos;
 			float elapsed = 0f;
-			while (elapsed < 0.2f)
+			while (elapsed < skillDuration)
 			{
 				elapsed += Time.deltaTime;
 				hostUnit.CachedTransform.position = this.startPos + (this.destPos - this.startPos) / skillDuration * elapsed;
@@ -50,8 +49,7 @@ namespace ValdaRix.Battle
 		public override void FireSingleSkillBullet(int bulletIndex)
 		{
 			this.isLeft = (bulletIndex % 2 == 0);
-			float damageMultiplier = this._damageMultiplier.Value;
-			InteractionSignal hitInteractionSignal = new InteractionSignal(this._hostUnit, 3, damageMultiplier);
+			InteractionSignal hitInteractionSignal = new InteractionSignal(this._hostUnit, 3, this._damageMultiplier.Value);
 			Vector3 lookVector = base.GetBulletLookVector(this._hostUnit, default(Vector3), 0f, this.isLeft);
 			GridDictionary gridDictionary = new GridDictionary();
 			gridDictionary.Put("lookVector", true, lookVector);
@@ -61,7 +59,7 @@ namespace ValdaRix.Battle
 			gridDictionary.Put("TimeOutDuration", true, this._duration.Value);
 			gridDictionary.Put("bulletCreateType", true, "Front");
 			gridDictionary.Put("followUnitID", true, this._hostUnit.ID);
-			Message message = new Message(150, gridDictionary);
+			Message message = new Message(SkillUtils.MSG_CREATE_SKILL_BULLET, gridDictionary);
 			message.SetGroup(9);
 			bool found = false;
 			SingletonScriptableObject<MessageDispatcher_Layer1>.instance.DispatchMessage(gridDictionary.Get("conductor", ref found) as BattleGrids.Conductor, message);
@@ -78,7 +76,5 @@ namespace ValdaRix.Battle
 		private const float moveDistance = 2f;
 
 		private bool isLeft;
-
-		private int bulletCount;
 	}
 }

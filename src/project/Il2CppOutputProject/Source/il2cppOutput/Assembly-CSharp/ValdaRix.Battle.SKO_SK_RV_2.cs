@@ -30,7 +30,7 @@ namespace ValdaRix.Battle
 				1,
 				14
 			};
-			this.targetUnitIndexList = this.GetCandidateUnits(hostUnit, 5, 8f);
+			this.targetUnitIndexList = this.GetCandidateUnits(hostUnit, targetCount, skillRange);
 			base.DoSkill(hostUnit, aimingTargetUnit);
 		}
 
@@ -44,11 +44,11 @@ namespace ValdaRix.Battle
 		{
 			WaitForSeconds interval = new WaitForSeconds(0.1f);
 			this.startPos = hostUnit.CachedTransform.position;
-			this.destPos = this.startPos - lookVector * 2f;
+			this.destPos = this.startPos - lookVector * dashDistance;
 			float elapsed = 0f;
-			while (elapsed < 0.2f)
+			while (elapsed < dashDuration)
 			{
-				hostUnit.CachedTransform.position = this.startPos + (this.destPos - this.startPos) / 0.2f * elapsed;
+				hostUnit.CachedTransform.position = this.startPos + (this.destPos - this.startPos) / dashDuration * elapsed;
 				elapsed += 0.1f;
 				yield return interval;
 			}
@@ -69,9 +69,8 @@ namespace ValdaRix.Battle
 			{
 				return;
 			}
-			float damageMultiplier = this._damageMultiplier.Value;
 			Vector3 lookVector = unit.CachedTransform.position - this._hostUnit.CachedTransform.position;
-			InteractionSignal hitInteractionSignal = new InteractionSignal(this._hostUnit, 3, damageMultiplier);
+			InteractionSignal hitInteractionSignal = new InteractionSignal(this._hostUnit, 3, this._damageMultiplier.Value);
 			GridDictionary gridDictionary = new GridDictionary();
 			gridDictionary.Put("unit", true, unit);
 			gridDictionary.Put("lookVector", true, lookVector);
@@ -80,7 +79,7 @@ namespace ValdaRix.Battle
 			gridDictionary.Put("linearVelocity", true, this._speed.Value);
 			gridDictionary.Put("TimeOutDuration", true, this._duration.Value);
 			gridDictionary.Put("bulletCreateType", true, "BulletUnitDirection");
-			Message message = new Message(150, gridDictionary);
+			Message message = new Message(SkillUtils.MSG_CREATE_SKILL_BULLET, gridDictionary);
 			message.SetGroup(9);
 			bool found = false;
 			SingletonScriptableObject<MessageDispatcher_Layer1>.instance.DispatchMessage(gridDictionary.Get("conductor", ref found) as BattleGrids.Conductor, message);

@@ -37,7 +37,7 @@ namespace ValdaRix.Battle
 
 		private System.Collections.IEnumerator CO_DashAttack(Unit hostUnit, Vector3 lookVector)
 		{
-			this.destPos = this.startPos + lookVector * 2f;
+			this.destPos = this.startPos + lookVector * moveDistance;
 			float elapsed = 0f;
 			while (elapsed < skillDuration)
 			{
