@@ -330,7 +330,7 @@ namespace ValdaRix.Common
             float sum = 0f;
             for (int i = 0; i < gachaRateInfoList.Length; i++)
             {
-                sum += (float)gachaRateInfoList[i].rate;
+                sum += gachaRateInfoList[i].rate;
             }
 
             // 0 ~ sum 범위내에서 Random 값을 나타냄 , sum 은 1000 이고, 
@@ -443,7 +443,7 @@ namespace ValdaRix.Common
 
                             BigInteger.Divide(
                               BigInteger.Multiply(
-                                BigInteger.Divide(targetLevel, 1),
+                                targetLevel,
                                valueIncRate),
                               loop)));
         }

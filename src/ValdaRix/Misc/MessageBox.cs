@@ -10,6 +10,6 @@ namespace ValdaRix.Misc
 
         public static MessageBox GetInstance() => _instance;
 
-        public void Add(string message) => BattleManager.Shared.CreateToastPopup(message, (Sprite)null);
+        public void Add(string message) => BattleManager.Shared.CreateToastPopup(message, null);
     }
 }

@@ -20,7 +20,7 @@ namespace ValdaRix.Battle
             this.transform.localScale = 0.01f * (UnityEngine.Vector3.one);
             this.transform.localRotation = UnityEngine.Quaternion.identity;
             this.HostFX.StartEffect();
-            if(ValdaRix.Battle.BattleManager.IsTutorial != false)
+            if(ValdaRix.Battle.BattleManager.IsTutorial)
             {
                 ValdaRix.Battle.TutorialManager.AddExp(this._rewardEXP);
             }

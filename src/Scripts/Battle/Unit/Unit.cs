@@ -48,7 +48,7 @@ namespace ValdaRix.Battle
             _id = id;
             _unitStat = stat;
             _campType = camp;
-            _maxHP = _curHP = stat != null ? Mathf.Max(1.0f, (float)stat.HpMax) : 1.0f;
+            _maxHP = _curHP = stat != null ? Mathf.Max(1.0f, stat.HpMax) : 1.0f;
             _state = E_UnitState.IDLE;
             _isVoid = false;
             if (_body)

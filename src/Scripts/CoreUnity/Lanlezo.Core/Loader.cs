@@ -103,7 +103,7 @@ namespace Lanlezo.Core
             }
 
             var s = _loadingGauge.anchoredPosition;
-            var e = new Vector2((_loadingGauge.parent as RectTransform).sizeDelta.x * 1 - GAUGE_POSITION_X, 14f);
+            var e = new Vector2((_loadingGauge.parent as RectTransform).sizeDelta.x - GAUGE_POSITION_X, 14f);
             var loadingTimer = 0f;
 
             void MoveGauge()

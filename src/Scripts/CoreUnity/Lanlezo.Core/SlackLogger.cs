@@ -38,7 +38,7 @@ namespace Lanlezo.Core
                 packageId = Application.identifier,
                 deviceId = SystemInfo.deviceUniqueIdentifier,
                 scid = scGame.Account.uuid,
-                title = $"{inCondition}",
+                title = inCondition,
                 message = inStackTrace.IndexOf('\n') > 0
                     ? inStackTrace.Substring(0, inStackTrace.IndexOf('\n'))
                     : inStackTrace,

@@ -30,7 +30,7 @@ namespace ValdaRix.Battle
             if (isParentToHostUnit)
             {
                 hostUnit.CachedTransform.forward = lookVector;
-                DoSkill(hostUnit, (Unit)null);
+                DoSkill(hostUnit, null);
             }
             // 호스트에 붙는 스킬은 직접 쏘고, 나머지는 총알을 하나씩 보낸다
             if (_isSkillBullet && !isParentToHostUnit)

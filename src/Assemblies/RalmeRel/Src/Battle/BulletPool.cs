@@ -1,5 +1,4 @@
 using ValdaRix.Common;
-using System.Runtime.InteropServices;
 using System.Diagnostics.Contracts;
 using Lanlezo.Statics;
 using BattleGrids;
@@ -26,7 +25,7 @@ namespace ValdaRix.Battle
             _isInitialized = true;
         }
 
-        public static Bullet CreateBullet(string bulletName, [Optional] Unit hostUnit, [Optional] UnityEngine.Vector3 lookVectorOverride, [Optional] UnityEngine.Vector3 forcePosition)
+        public static Bullet CreateBullet(string bulletName, Unit hostUnit = null, UnityEngine.Vector3 lookVectorOverride = default, UnityEngine.Vector3 forcePosition = default)
         {
             var info = Statics_Bullet.GetData(bulletName);
             if (forcePosition == UnityEngine.Vector3.zero)
@@ -44,7 +43,7 @@ namespace ValdaRix.Battle
             return nObj;
         }
 
-        public static Bullet CreateBullet(string bulletName, [Optional] Bullet hostBullet, [Optional] UnityEngine.Vector3 lookVectorOverride, [Optional] UnityEngine.Vector3 forcePosition)
+        public static Bullet CreateBullet(string bulletName, Bullet hostBullet = null, UnityEngine.Vector3 lookVectorOverride = default, UnityEngine.Vector3 forcePosition = default)
         {
             var info = Statics_Bullet.GetData(bulletName);
             if (forcePosition == UnityEngine.Vector3.zero)

@@ -14,7 +14,7 @@ namespace ValdaRix.Common
             var battle = BattleManager.Shared;
             if (battle)
             {
-                battle.CreateToastPopup(message, (Sprite)null);
+                battle.CreateToastPopup(message, null);
             }
         }
     }

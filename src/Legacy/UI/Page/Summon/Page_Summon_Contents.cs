@@ -35,20 +35,20 @@ namespace ValdaRix.UI
         {
         }
 
-        private new void OnEnable()
+        private void OnEnable()
         {
             for (int i = 0; i < this._equipSummonItemCards.Count; i++)
             {
                 if (this._equipSummonItemCards[i].OnButton == null)
                 {
-                    this._equipSummonItemCards[i].OnButton = new Action<Button>(this.OnButtonEvent);
+                    this._equipSummonItemCards[i].OnButton = this.OnButtonEvent;
                 }
             }
             for (int j = 0; j < this._ownSummonItemCards.Count; j++)
             {
                 if (this._ownSummonItemCards[j].OnButton == null)
                 {
-                    this._ownSummonItemCards[j].OnButton = new Action<Button>(this.OnButtonEvent);
+                    this._ownSummonItemCards[j].OnButton = this.OnButtonEvent;
                 }
             }
         }

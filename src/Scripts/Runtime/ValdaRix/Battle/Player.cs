@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.InteropServices;
 using Lanlezo.Statics;
 using UnityEngine;
 using ValdaRix.Common;
@@ -243,7 +242,7 @@ namespace ValdaRix.Battle
         }
 
 
-        public bool TryDoWeaponSkill(int index, [Optional]Vector3 lookVectorOverride)
+        public bool TryDoWeaponSkill(int index, Vector3 lookVectorOverride = default)
         {
             var info = _curWeapon.Info_Weapon;
             if (CDelayManager.My.HasDelay($"Skill_{info.key}_{index}"))

@@ -27,7 +27,7 @@ namespace ValdaRix.Battle
 			WaitForSeconds interval = new WaitForSeconds(0.1f);
 			for (int i = 0; i < count; i++)
 			{
-				base.FireSkillBullet(hostUnit, new Vector3(0f, (float)i * 0.1f, 0f));
+				base.FireSkillBullet(hostUnit, new Vector3(0f, i * 0.1f, 0f));
 				yield return interval;
 			}
 			yield break;

@@ -34,11 +34,11 @@ namespace ValdaRix.Battle
 			this.PlaySwingSound();
 			int bulletCount = (int)this._level.Value;
 			WaitForSeconds interval = new WaitForSeconds(0.08f);
-			float angle = (bulletCount > 1) ? (20f / (float)(bulletCount - 1)) : 0f;
+			float angle = (bulletCount > 1) ? (20f / (bulletCount - 1)) : 0f;
 			bool arrow = false;
 			for (int i = 0; i < bulletCount; i++)
 			{
-				base.FireSkillBullet(hostUnit, lookVector, angle * (float)this.animSignArr[(arrow ? 1 : 0)] * (float)(i / 2), true);
+				base.FireSkillBullet(hostUnit, lookVector, angle * this.animSignArr[(arrow ? 1 : 0)] * (i / 2), true);
 				arrow = !arrow;
 				yield return interval;
 			}

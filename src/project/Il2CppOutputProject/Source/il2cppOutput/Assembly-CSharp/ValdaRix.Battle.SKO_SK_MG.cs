@@ -27,7 +27,7 @@ namespace ValdaRix.Battle
 			WaitForSeconds interval = new WaitForSeconds(0.1f);
 			for (int i = 0; i < bulletCount; i++)
 			{
-				float angle = 20f * (float)(1 - (bulletCount - i) % 2 * 2);
+				float angle = 20f * (1 - (bulletCount - i) % 2 * 2);
 				base.FireSkillBullet(hostUnit, new Vector3(0f, angle, 0f), 0f, true);
 				yield return interval;
 			}

@@ -27,7 +27,7 @@ namespace ValdaRix.Battle
 			WaitForSeconds interval = new WaitForSeconds(0.25f);
 			for (int i = 0; i < bulletCount; i++)
 			{
-				base.FireSkillBullet(hostUnit, new Vector3(0f, 360f / (float)bulletCount * (float)i, 0f));
+				base.FireSkillBullet(hostUnit, new Vector3(0f, 360f / bulletCount * i, 0f));
 				yield return interval;
 			}
 			yield break;

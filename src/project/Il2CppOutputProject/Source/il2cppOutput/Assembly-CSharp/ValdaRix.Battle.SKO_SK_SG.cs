@@ -27,7 +27,7 @@ namespace ValdaRix.Battle
 			WaitForSeconds interval = new WaitForSeconds(0.25f);
 			for (int i = 0; i < bulletCount; i++)
 			{
-				base.FireSkillBullet(hostUnit, new Vector3(0f, 12.857142f * (float)(i + 1), 0f));
+				base.FireSkillBullet(hostUnit, new Vector3(0f, 12.857142f * (i + 1), 0f));
 				yield return interval;
 			}
 			yield break;
