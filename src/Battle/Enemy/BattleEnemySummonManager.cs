@@ -285,7 +285,6 @@ namespace ValdaRix.Battle
         void CreateEnemyBunch_Group(int summonCount)
         {
             var pivot = BattleConstant.BattleArea.xMin * 1.25f;
-            var count = summonCount;
 
             GameObject groupHandler = new GameObject("GroupHandler");
             groupHandler.transform.SetParent(_summonAreaObj, true);
@@ -293,7 +292,7 @@ namespace ValdaRix.Battle
 
             var randomDirIndex = pivot < 0 ? 1 : -1;
 
-            for (int i = 0; i < count; i++)
+            for (int i = 0; i < summonCount; i++)
             {
                 var randomPos = new Vector3((pivot + i) * randomDirIndex, BattleConstant.BattleZoneYSize, BattleConstant.BattleArea.yMax * 2);
 
@@ -308,12 +307,11 @@ namespace ValdaRix.Battle
         void CreateEnemyBunch_FrontLine(int summonCount)
         {
             var pivot = BattleConstant.BattleArea.xMin * 1.25f;
-            var count = summonCount;
 
             var randomDirIndices = new int[] { 0, 1 };
             var randomDirIndex = randomDirIndices[BattleManager.Shared.CurStage % randomDirIndices.Length].Random();
 
-            for (int i = 0; i < count; i++)
+            for (int i = 0; i < summonCount; i++)
             {
                 var randomPos = new Vector3((pivot + i) * randomDirIndex, BattleConstant.BattleZoneYSize, BattleConstant.BattleArea.yMax * 2);
 
@@ -325,11 +323,9 @@ namespace ValdaRix.Battle
 
         void CreateEnemyBunch_Stage1(int summonCount)
         {
-            var count = summonCount;
-
-            for (int i = 0; i <= count; i++)
+            for (int i = 0; i <= summonCount; i++)
             {
-                var curSummonCount = count - i;
+                var curSummonCount = summonCount - i;
 
                 StartCoroutine(CO_SummonEnemy_Stage1(curSummonCount));
             }

@@ -26,9 +26,7 @@ namespace ValdaRix.Common
         public static bool IsBossStage(int stage)
         {
             Lanlezo.Statics.StageInfo stageInfo = GetStageInfo(stage);
-            bool isBossStage = stageInfo.Stage % Define.BOSSSTAGE_EVERY_CNT == 0;
-
-            return isBossStage;
+            return stageInfo.Stage % Define.BOSSSTAGE_EVERY_CNT == 0;
         }
 
         public static int GetStageHuddle(int stage)
@@ -38,9 +36,7 @@ namespace ValdaRix.Common
 
         public static Locale GetLocaleText(string key)
         {
-            Locale info = DataBase.Get<Locale>(key);
-
-            return info;
+            return DataBase.Get<Locale>(key);
         }
 
         public static UnitInfo[] UnitInfoList
@@ -53,16 +49,12 @@ namespace ValdaRix.Common
 
         public static UnitInfo GetUnitInfo(string id)
         {
-            UnitInfo result = DataBase.Get<UnitInfo>(id);
-
-            return result;
+            return DataBase.Get<UnitInfo>(id);
         }
 
         public static UnitInfo GetBossUnitInfo(int stageNum)
         {
-            UnitInfo result = GetUnitInfo("unit_drone_big");
-
-            return result;
+            return GetUnitInfo("unit_drone_big");
         }
 
         public static SummonInfo[] SummonInfoList
@@ -75,9 +67,7 @@ namespace ValdaRix.Common
 
         public static SummonInfo GetSummonInfo(string id)
         {
-            SummonInfo result = DataBase.Get<SummonInfo>(id);
-
-            return result;
+            return DataBase.Get<SummonInfo>(id);
         }
 
         public static BulletInfo[] BulletInfoList
@@ -90,9 +80,7 @@ namespace ValdaRix.Common
 
         public static BulletInfo GetBulletInfo(string id)
         {
-            BulletInfo result = DataBase.Get<BulletInfo>(id);
-
-            return result;
+            return DataBase.Get<BulletInfo>(id);
         }
 
         public static EffectInfo[] EffectInfoList
@@ -105,9 +93,7 @@ namespace ValdaRix.Common
 
         public static EffectInfo GetEffectInfo(string id)
         {
-            EffectInfo result = DataBase.Get<EffectInfo>(id);
-
-            return result;
+            return DataBase.Get<EffectInfo>(id);
         }
 
         public static WeaponInfo[] WeaponInfoList
@@ -120,9 +106,7 @@ namespace ValdaRix.Common
 
         public static WeaponInfo GetWeaponInfo(string id)
         {
-            WeaponInfo result = DataBase.Get<WeaponInfo>(id);
-
-            return result;
+            return DataBase.Get<WeaponInfo>(id);
         }
 
         public static SkillInfo[] SkillInfoList
@@ -135,23 +119,17 @@ namespace ValdaRix.Common
 
         public static SkillInfo GetSkillInfo(string id)
         {
-            SkillInfo result = DataBase.Get<SkillInfo>(id);
-
-            return result;
+            return DataBase.Get<SkillInfo>(id);
         }
         
         public static StageInfo GetStageInfo(int stage){
 
-            StageInfo result = DataBase.Get<StageInfo>(stage);
-
-            return result;
+            return DataBase.Get<StageInfo>(stage);
         }
 
         public static StageInfo[] GetAllStageInfo()
         {
-            StageInfo[] stageInfoList = DataBase.GetValues<StageInfo>(DataBase.TYPE_BY.ID);
-
-            return stageInfoList;
+            return DataBase.GetValues<StageInfo>(DataBase.TYPE_BY.ID);
         }
 
         public static ValdaRix.Battle.UnitStat GetEnemyStatOfStage(int stageNum)
@@ -183,9 +161,7 @@ namespace ValdaRix.Common
         {
             
             StageHuddleInfo[] stageHuddleNamedArr = SO_Config.stageHuddleNamedArray.list;
-            StageHuddleInfo stageHuddleInfo = NamedArrayBase<StageHuddleInfo>.GetNextInfo(stageHuddleNamedArr, curStage);
-
-            return stageHuddleInfo;
+            return NamedArrayBase<StageHuddleInfo>.GetNextInfo(stageHuddleNamedArr, curStage);
         }
 
         // 15층 : 에디터에서 설정
@@ -193,16 +169,12 @@ namespace ValdaRix.Common
         {
             
             StageHuddleInfo[] stageHuddleNamedArr = SO_Config.stageHuddleNamedArray.list;
-            StageHuddleInfo stageHuddleInfo = stageHuddleNamedArr[stageHuddleNamedArr.Length - 1];
-
-            return stageHuddleInfo;
+            return stageHuddleNamedArr[stageHuddleNamedArr.Length - 1];
         }
 
         public static BigInteger GetNextLevelUpRequireExp_Player(int curLevel)
         {
-            BigInteger result = SamplePowGraph("Player_BeforeLevelUpRequireExp", curLevel);
-
-            return result;
+            return SamplePowGraph("Player_BeforeLevelUpRequireExp", curLevel);
         }
 
         public static int GetCurrentLevelByAccExp(int beforeLevel, BigInteger curExp_Acc)

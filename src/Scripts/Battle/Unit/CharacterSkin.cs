@@ -136,8 +136,7 @@ namespace ValdaRix.Battle
                 return;
             }
             
-            UnityEngine.Rigidbody[] ragdollBodies = this.RagdollRigidbodys;
-            foreach(UnityEngine.Rigidbody body in ragdollBodies)
+            foreach(UnityEngine.Rigidbody body in this.RagdollRigidbodys)
             {
                 body.velocity = UnityEngine.Vector3.zero;
                 body.angularVelocity = UnityEngine.Vector3.zero;
@@ -154,8 +153,7 @@ namespace ValdaRix.Battle
         }
         public void SetMaterialToAllRenderers(UnityEngine.Material mat)
         {
-            UnityEngine.SkinnedMeshRenderer[] renderers = this._allRenderers;
-            foreach(UnityEngine.SkinnedMeshRenderer renderer in renderers)
+            foreach(UnityEngine.SkinnedMeshRenderer renderer in this._allRenderers)
             {
                 renderer.material = mat;
                 renderer.receiveShadows = false;
@@ -166,8 +164,7 @@ namespace ValdaRix.Battle
         }
         public void ResetAllMaterials()
         {
-            UnityEngine.SkinnedMeshRenderer[] renderers = this._allRenderers;
-            foreach(UnityEngine.SkinnedMeshRenderer renderer in renderers)
+            foreach(UnityEngine.SkinnedMeshRenderer renderer in this._allRenderers)
             {
                 renderer.material = this._originMaterial_Body;
                 renderer.receiveShadows = true;

@@ -86,19 +86,17 @@ namespace Lanlezo.Core
             logoCanvasGroup.alpha = 0;
             #endregion
 
-            #region Loading Animation`
+            #region Loading Animation
             _bar.SetActive(true); // Animator가 붙어 있기에 BAR_ANIMATION_TIME 조정 필요
             yield return new WaitForSeconds(BAR_ANIMATION_TIME); 
 
-            int scene = NextSceneIdx;
-            AsyncOperation async = SceneManager.LoadSceneAsync(scene);
+            AsyncOperation async = SceneManager.LoadSceneAsync(NextSceneIdx);
             async.allowSceneActivation = false;
             while (async.progress < 0.9f)
             {
                 var ratio = Mathf.Min(1, async.progress + 0.1f);
 
-                var sizeDelta = (_loadingGauge.parent as RectTransform).sizeDelta.x;
-                _loadingGauge.anchoredPosition = new Vector2(sizeDelta * ratio - GAUGE_POSITION_X, 14f);
+                _loadingGauge.anchoredPosition = new Vector2((_loadingGauge.parent as RectTransform).sizeDelta.x * ratio - GAUGE_POSITION_X, 14f);
                 yield return null;
             }
 

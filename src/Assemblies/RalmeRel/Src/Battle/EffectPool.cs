@@ -24,11 +24,10 @@ namespace ValdaRix.Battle
         public static Effect CreateEffect(string effectName, UnityEngine.Vector3 startPos, UnityEngine.Vector3 lookVector)
         {
             var info = EffectInfo.GetData(effectName);
-            var nObj = Spawn(info.key, startPos, lookVector, fx =>
+            return Spawn(info.key, startPos, lookVector, fx =>
             {
                 fx.Info = info;
             });
-            return nObj;
         }
     }
 }

@@ -17,7 +17,7 @@ namespace ValdaRix.Battle
         public override void DoSkill(Unit hostUnit, Unit aimingTargetUnit = null)
         {
             var s = _isRight ? "SKO_BA_DB_Right" : "SKO_BA_DB_Left";
-            var bullet = BulletPool.CreateBullet(s, hostUnit: hostUnit);
+            BulletPool.CreateBullet(s, hostUnit: hostUnit);
             _isRight = !_isRight;
         }
     }

@@ -14,7 +14,7 @@ namespace ValdaRix.Battle
 
         public override void DoSkill(Unit hostUnit, Unit aimingTargetUnit = null)
         {
-            var reproduceCount = SkillUtils.FireAll_BulletPattern(
+            SkillUtils.FireAll_BulletPattern(
                 patternID: SkillId, 
                 hostUnit: hostUnit,
                 startPos: hostUnit.FollowPosition + hostUnit.PivotGap * 2);

@@ -21,11 +21,10 @@ namespace ValdaRix.Battle
 
         public static Unit CreateUnit(string unitName, UnityEngine.Vector3 startPos, UnityEngine.Vector3 lookVector) {
             var info = UnitInfo.GetData(unitName);
-            var nObj = Spawn(info.key, startPos, lookVector, obj =>
+            return Spawn(info.key, startPos, lookVector, obj =>
             {
                 obj.UnitInfo = info;
             });
-            return nObj;
         }
     }
 }

@@ -59,17 +59,15 @@ namespace ValdaRix.UI
         {
             get
             {
-                GameObject selectArrow = this._selectArrow;
-                return selectArrow != null && selectArrow.activeSelf;
+                return this._selectArrow != null && this._selectArrow.activeSelf;
             }
             set
             {
-                GameObject selectArrow = this._selectArrow;
-                if (selectArrow == null)
+                if (this._selectArrow == null)
                 {
                     return;
                 }
-                selectArrow.SetActive(value);
+                this._selectArrow.SetActive(value);
             }
         }
     }

@@ -67,15 +67,14 @@ namespace ValdaRix.UI
 
         public void UpdateCostAvailable(BigInteger curGold)
         {
-            int num = GachaCost;
-            if (curGold >= num)
+            if (curGold >= GachaCost)
             {
-                this.TMP_CostAmount_Cheat.text = num.ToString();
+                this.TMP_CostAmount_Cheat.text = GachaCost.ToString();
 
                 this.TMP_CostAmount_Cheat.color = UtilHandler.HTMLToColor("ffffff");
                 return;
             }
-            this.TMP_CostAmount_Cheat.text = num.ToString();
+            this.TMP_CostAmount_Cheat.text = GachaCost.ToString();
             this.TMP_CostAmount_Cheat.color = UtilHandler.HTMLToColor("ff0000");
             this.IMG_RedDot.gameObject.SetActive(false);
         }

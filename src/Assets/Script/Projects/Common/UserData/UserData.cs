@@ -235,10 +235,8 @@ namespace ValdaRix.Common
         {
             get
             {
-                BigInteger result = (GetAllEquippedSummonPower() +
-                    GetPowerByStat(GetPlayerStat()));
-
-                return result;
+                return GetAllEquippedSummonPower() +
+                    GetPowerByStat(GetPlayerStat());
             }
         }
         public static MyBigIntEvent OnChangedGoldEvent { get; private set; }
@@ -346,8 +344,7 @@ namespace ValdaRix.Common
         public static void AddExp(BigInteger amount)
         {
 
-            BigInteger newExp = Currency.Exp_Acc + amount;
-            Currency.Exp_Acc = newExp;
+            Currency.Exp_Acc += amount;
             OnChangedExpEvent?.Invoke(Currency.Exp_Acc);
             //경험치 곡선의 다음 레벨에 닿은 만큼 레벨업
             while (GameStaticDataManager.GetInstance().GetExpTable(Currency.Exp_Acc + 1, out _) > Currency.Level)
@@ -586,9 +583,8 @@ namespace ValdaRix.Common
 
         public static string Gacha(E_ItemType itemType)
         {
-            var GachaTable = GachaDataTable.Instance;
             var key = GachaDataTable.GetKey(itemType, E_GachaType.Default);
-            var gachaData = GachaTable.GetData(key);
+            var gachaData = GachaDataTable.Instance.GetData(key);
 
             if (gachaData == null)
             {
@@ -618,9 +614,8 @@ namespace ValdaRix.Common
 
         public static List<string> ManyGacha_Summon(E_ItemType itemType, int times)
         {
-            var GachaTable = GachaDataTable.Instance;
             var key = GachaDataTable.GetKey(itemType, E_GachaType.Default);
-            var gachaData = GachaTable.GetData(key);
+            var gachaData = GachaDataTable.Instance.GetData(key);
             List<string> gachaResultList = new List<string>();
 
             if (gachaData == null)
