@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace ValdaRix.Battle
 {
-	public partial class SKO_SK_RV_2 : BattleSkillObject
+	public class SKO_SK_RV_2 : BattleSkillObject
 	{
 		public override void Init()
 		{

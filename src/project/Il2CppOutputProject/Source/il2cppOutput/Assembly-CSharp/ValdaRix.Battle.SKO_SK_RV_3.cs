@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace ValdaRix.Battle
 {
-	public partial class SKO_SK_RV_3 : BattleSkillObject
+	public class SKO_SK_RV_3 : BattleSkillObject
 	{
 		public override void Init()
 		{

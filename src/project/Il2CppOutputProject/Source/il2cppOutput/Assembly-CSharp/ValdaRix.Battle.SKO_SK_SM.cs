@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace ValdaRix.Battle
 {
-	public partial class SKO_SK_SM : BattleSkillObject
+	public class SKO_SK_SM : BattleSkillObject
 	{
 		public override void Init()
 		{

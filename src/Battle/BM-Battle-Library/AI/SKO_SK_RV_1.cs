@@ -1,8 +1,0 @@
-using UnityEngine;
-
-namespace ValdaRix.Battle
-{
-	public partial class SKO_SK_RV_1: BattleSkillObject
-	{
-	}
-}

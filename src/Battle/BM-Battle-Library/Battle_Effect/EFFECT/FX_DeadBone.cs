@@ -1,8 +1,0 @@
-using UnityEngine;
-
-namespace ValdaRix.Battle
-{
-	public partial class FX_DeadBone : MonoBehaviour
-	{
-	}
-}
