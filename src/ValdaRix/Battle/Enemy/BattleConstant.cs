@@ -27,11 +27,6 @@ namespace ValdaRix.Battle
 
     public enum E_Axis { X, Y }
 
-    public static class DebugModule
-    {
-        public static void Log(object message) => Debug.Log(message);
-    }
-
     public static class MathT
     {
         public static bool IsZero(float v) => Mathf.Abs(v) < 0.0001f;
@@ -45,14 +40,6 @@ namespace ValdaRix.Battle
     public static class WaitTimeHelper
     {
         public static float Get(float seconds) => seconds;
-    }
-
-    //초 단위 대기
-    public class DelayT : CustomYieldInstruction
-    {
-        private readonly float _endTime;
-        public DelayT(float seconds) => _endTime = Time.time + seconds;
-        public override bool keepWaiting => Time.time < _endTime;
     }
 
     public static class BattleExtensions

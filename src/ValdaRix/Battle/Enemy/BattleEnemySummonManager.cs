@@ -167,7 +167,7 @@ namespace ValdaRix.Battle
 
         public void StageClear()
         {
-            DebugModule.Log($"Stage {BattleManager.Shared.CurStage} Clear!!!!");
+            Debug.Log($"Stage {BattleManager.Shared.CurStage} Clear!!!!");
             BattleManager.Shared.StageClear(BattleManager.Shared.Player);
         }
 
@@ -345,7 +345,7 @@ namespace ValdaRix.Battle
 
                 SummonRandomUnit(createPos);
 
-                yield return new DelayT(WaitTimeHelper.Get(interval));
+                yield return new WaitForSeconds(WaitTimeHelper.Get(interval));
             }
         }
 
@@ -375,7 +375,7 @@ namespace ValdaRix.Battle
 
                 SummonRandomUnit(createPos);
 
-                yield return new DelayT(WaitTimeHelper.Get(interval));
+                yield return new WaitForSeconds(WaitTimeHelper.Get(interval));
             }
         }
 
