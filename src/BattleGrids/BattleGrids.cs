@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace BattleGrids
 {
-	// 전투 메시지 : GridDictionary 를 Message 으로 보내면 id 에 등록된 핸들러가 받는다
+	// 전투 메시지 : GridDictionary 를 Message 로 보내면 id 에 등록된 핸들러가 받는다
 	public class Conductor
 	{
 	}
